@@ -1,0 +1,35 @@
+namespace MeldeNo.Content.ZALRANEX.Mutations.Bookmarks
+{
+    /// <summary>
+    /// Builds the mutation that bookmarks one content page and returns the new bookmark.
+    /// </summary>
+    public class Mutation_AddBookmark
+    {
+        private readonly int contentPageId;
+
+        public string Query
+        {
+            get => $@"
+              mutation {{
+                bookmark {{
+                  addBookmark(input: {{ contentPageId:{contentPageId}}}) {{
+                    id
+                    contentPageId
+                  }}
+                }}
+              }}
+            ";
+            set => Query = value;
+        }
+
+        public Mutation_AddBookmark(int contentPageId)
+        {
+            this.contentPageId = contentPageId;
+        }
+
+        public override string ToString()
+        {
+            return Query;
+        }
+    }
+}

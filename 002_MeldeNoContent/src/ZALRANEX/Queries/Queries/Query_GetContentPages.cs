@@ -1,0 +1,48 @@
+namespace MeldeNo.Content.ZALRANEX.Queries.Queries
+{
+    public class Query_GetContentPages : QueryBase
+    {
+        public override string Query
+        {
+            get
+            {
+                // contentGroupId is an int, so concatenating it always gives a valid Int literal.
+                // Both unpublished and published pages are returned, each with its bookmark flag.
+                return @"
+              query {
+                contentPage {
+                  searchContentPages(
+                    contentGroupId: "+ this.contentGroupId + @"
+                    status: [UNPUBLISHED, PUBLISHED]
+                  ) {
+                    id
+                    title
+                    url
+                    status
+                    sort
+                    parentId
+                    isBookmarked
+                  }
+                }
+              }
+            ";
+            }
+            set
+            {
+                this.Query = value;
+            }
+        }
+
+        private readonly int contentGroupId;
+
+        public Query_GetContentPages(int contentGroupId)
+        {
+            this.contentGroupId = contentGroupId;
+        }
+
+        public override string ToString()
+        {
+            return this.Query;
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using TalmeTix.SDK.GraphQL;
+using TalmeTix.SDK.GraphQL.Client;
+using MeldeNo.Models;
+using System.Threading.Tasks;
+using System;
+using MeldeNo.Configuration;
+using MeldeNo.Gelada;
+using MeldeNo.Gelada.Queries;
+using GraphQL.Client.Http;
+
+namespace MeldeNo.Services
+{
+    public class AuthService : IAuthServie
+    {
+        private IStorageService _storageService;
+        private IUserService _userService;
+        private readonly GeladaService _gelada;
+        private const string geladaUrl = 
+            "https://session-gateway.example/Prod/graphql";
+        private GraphQLHttpClient GraphQlClient { get; }
+   
+
+        public AuthService(IUserService userService)
+        {
+            _userService = userService;
+            _storageService = new StorageService();
+            _gelada = new GeladaService(geladaUrl);
+            GraphQlClient = new GraphQLHttpClient(geladaUrl);
+        }
+
+        public async Task<string> GetTokenAsync()
+        {
+            // The stored profile is dereferenced without a null check, so a missing "profile"
+            // entry throws here rather than fetching a new token.
+            var profile = (Profile) await _storageService.Get<Profile>("profile");
+            // A token already saved on the profile wins over the separate "userToken" record, and
+            // its age is never checked.
+            if (!string.IsNullOrEmpty(profile.GeladaToken))
+            {
+                return profile.GeladaToken;
+            }
+
+            var userToken = await _storageService.Get<UserToken>("userToken");
+            if (userToken == null)
+                return await SaveTokenAsync(profile);
+
+            var token = (UserToken) userToken;
+            // Compared against local time, matching the local time used when ExpireAt was written
+            // in SaveTokenAsync.
+            if (token.ExpireAt < DateTime.Now)
+                return await SaveTokenAsync(profile);
+
+            return token.Token;
+        }
+
+        /// <summary>
+        /// Returns an empty string, not null, when the gateway gives no session; callers must treat
+        /// empty as "no token".
+        /// </summary>
+        public async Task<string> SaveTokenAsync(Profile profile)
+        {
+            var result = await _gelada.GetGeladaTokenAsync();
+            if (string.IsNullOrEmpty(result.GetTemporarySession))
+                return String.Empty;
+
+            var tokenDTO = new UserToken()
+            {
+                Token = result.GetTemporarySession,
+                ExpireAt = DateTime.Now.AddDays(264)
+            };
+            
+            profile.GeladaToken = result.GetTemporarySession;
+            // The server is told about the new token before anything is written locally, so a
+            // failure here leaves local storage unchanged.
+            await _userService.UpdateGeladaToken(result.GetTemporarySession);
+            await _storageService.SaveAsyncAsJson("userToken", tokenDTO);
+            await _storageService.SaveAsyncAsJson("profile", profile);
+
+            return tokenDTO.Token;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace MeldeNo.Services
+{
+    /// <summary>
+    /// Every member is synchronous and void, so callers get no result to check or await.
+    /// </summary>
+    public interface IPushService
+    {
+        void SetDeviceTocken();
+        void SubscribeToTopic(string topic);
+        void UnSubscribeToTopic(string topic);
+        void UpdateDeviceTocken();
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using Microsoft.AppCenter.Crashes;
+using Plugin.FirebasePushNotification;
+using MeldeNo.Exceptions;
+
+
+namespace MeldeNo.Services
+{
+    public class PushService : IPushService
+    {
+        private IUserService _userService;
+
+        public PushService()
+        {
+            // Each PushService builds its own UserService instead of receiving one.
+            _userService = new UserService();
+        }
+
+        public void SubscribeToTopic(string topic)
+        {
+            CrossFirebasePushNotification.Current.Subscribe(topic);
+        }
+
+        public void UnSubscribeToTopic(string topic)
+        {
+            CrossFirebasePushNotification.Current.Unsubscribe(topic);
+        }
+
+        public void SetDeviceTocken()
+        {
+            var content = CrossFirebasePushNotification.Current.Token;
+            // An empty token means the plugin has none yet; the refresh handler will deliver it
+            // later.
+            if(!string.IsNullOrEmpty(content))
+            {
+                Update(content);
+            }
+        }
+
+        public void UpdateDeviceTocken()
+        {
+            // Each call attaches another handler, so calling it twice sends every refreshed token
+            // twice.
+            CrossFirebasePushNotification.Current.OnTokenRefresh += (s, p) =>
+            {
+                if(!string.IsNullOrEmpty(p.Token))
+                {
+                    Update(p.Token);
+                }
+            };
+        }
+
+        /// <summary>
+        /// All failures are logged to App Center and swallowed, since push setup must not crash the
+        /// app.
+        /// </summary>
+        private void Update(string content)
+        {
+            try
+            {
+                if (_userService != null)
+                {
+                    // Not awaited, so only exceptions thrown synchronously reach the catch blocks.
+                    _userService.UpdateDeviceToken(content);
+                }
+            }
+            catch (TalmeTixException ex)
+            {
+                Crashes.TrackError(ex);
+            }
+            catch (Exception ex)
+            {
+                Crashes.TrackError(ex);
+            }
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using TalmeTix.SDK.GraphQL;
+using MeldeNo.Models;
+
+namespace MeldeNo.Utilities
+{
+    public static class DiaryHelper
+    {
+        /// <summary>
+        /// Returns 1 when the entry's value meets the guideline for its behaviour type and 0
+        /// otherwise, including when the value or behaviour type is null or the type is
+        /// unrecognised.
+        /// </summary>
+        public static int GuidelineMetCount(UserDiaryType diaryType, Profile user)
+        {
+            const int WALKING_TIME_9_11 = 60;
+            const int WALKING_TIME_GTE18 = 2000;
+            const int STRENGTH_9_11 = 9;
+            const int STRENGTH_9_11_MAX = 11;
+            const int STRENGTH_14_17 = 8;
+            const int STRENGTH_14_17_MAX = 10;
+            const int STRENGTH_GTE18 = 2;
+            const int RECREATIONAL = 5;
+            const int SEDENTARY_LT18 = 120;
+            const int SCREEN_TIME_ZERO = 0;
+
+            int guidelineMetCount;
+            var diaryValue = diaryType.Value;
+
+            // A missing value scores 0 whatever the behaviour type, so the switch below only ever
+            // compares non-null values.
+            if (diaryValue == null)
+                return 0;
+
+            if (diaryType.BehaviourType != null)
+            {
+                // BehaviourType is cast straight to EBehaviourType; a number with no matching case
+                // falls through to default and scores 0.
+                switch ((EBehaviourType)diaryType.BehaviourType)
+                {
+                    case EBehaviourType.Walking9To11:
+                        diaryValue = diaryType.Value;
+                        if (diaryValue >= WALKING_TIME_9_11)
+                            guidelineMetCount = 1;
+                        else
+                            guidelineMetCount = 0;
+                        break;
+                    case EBehaviourType.WalkingMore:
+                        diaryValue = diaryType.Value;
+                        if (diaryValue >= WALKING_TIME_GTE18)
+                            guidelineMetCount = 1;
+                        else
+                            guidelineMetCount = 0;
+                        break;
+                    // Ages 12–13 and every age outside 14–17 use the same inclusive 9–11 range, so
+                    // a value of 9, 10 or 11 scores 1 there and 12 scores 0.
+                    case EBehaviourType.VigorousIntensity:
+                        if (user.Age >= 12 && user.Age <= 13)
+                        {
+                            diaryValue = diaryType.Value;
+                            // Both bounds are inclusive: with 9 and 11, values 9 and 11 both meet
+                            // the guideline.
+                            if (diaryValue >= STRENGTH_9_11 && diaryValue <= STRENGTH_9_11_MAX)
+                                guidelineMetCount = 1;
+                            else
+                                guidelineMetCount = 0;
+                        }
+                        else if (user.Age >= 14 && user.Age <= 17)
+                        {
+                            diaryValue = diaryType.Value;
+                            // Inclusive 8–10 range for ages 14–17, so 10 scores 1 and 11 scores 0.
+                            if (diaryValue >= STRENGTH_14_17 && diaryValue <= STRENGTH_14_17_MAX)
+                                guidelineMetCount = 1;
+                            else
+                                guidelineMetCount = 0;
+                        }
+                        else
+                        {
+                            diaryValue = diaryType.Value;
+                            if (diaryValue >= STRENGTH_9_11 && diaryValue <= STRENGTH_9_11_MAX)
+                                guidelineMetCount = 1;
+                            else
+                                guidelineMetCount = 0;
+                        }
+                        break;
+                    case EBehaviourType.VigorousIntensityMore:
+                        diaryValue = diaryType.Value;
+                        if (diaryValue >= STRENGTH_GTE18)
+                            guidelineMetCount = 1;
+                        else
+                            guidelineMetCount = 0;
+                        break;
+                    case EBehaviourType.Recreational:
+                        diaryValue = diaryType.Value;
+                        if (diaryValue >= RECREATIONAL)
+                            guidelineMetCount = 1;
+                        else
+                            guidelineMetCount = 0;
+                        break;
+                    case EBehaviourType.Sedentary18Plus:
+                        diaryValue = diaryType.Value;
+                        // Sedentary entries pass only below STRENGTH_GTE18 (2), so 0 or 1 scores 1
+                        // and 2 scores 0; the same limit serves both sedentary age groups.
+                        if (diaryValue < STRENGTH_GTE18)
+                            guidelineMetCount = 1;
+                        else
+                            guidelineMetCount = 0;
+                        break;
+                    case EBehaviourType.SedentaryBelow18:
+                        diaryValue = diaryType.Value;
+                        if (diaryValue < STRENGTH_GTE18)
+                            guidelineMetCount = 1;
+                        else
+                            guidelineMetCount = 0;
+                        break;
+                    case EBehaviourType.Below18TotalScreentime:
+                        diaryValue = diaryType.Value;
+                        // Total screen time for under-18s passes at up to SEDENTARY_LT18 (120)
+                        // inclusive, so 120 scores 1 and 121 scores 0.
+                        if (diaryValue <= SEDENTARY_LT18)
+                            guidelineMetCount = 1;
+                        else
+                            guidelineMetCount = 0;
+                        break;
+                    case EBehaviourType.Above18ScreenTime:
+                        diaryValue = diaryType.Value;
+                        // Only an exact value of 0 meets this guideline; any positive value scores
+                        // 0.
+                        if (diaryValue == SCREEN_TIME_ZERO)
+                            guidelineMetCount = 1;
+                        else
+                            guidelineMetCount = 0;
+                        break;
+                    case EBehaviourType.Below18ScreenTime:
+                        diaryValue = diaryType.Value;
+                        if (diaryValue == SCREEN_TIME_ZERO)
+                            guidelineMetCount = 1;
+                        else
+                            guidelineMetCount = 0;
+                        break;
+                    default:
+                        guidelineMetCount = 0;
+                        break;
+                }
+                return guidelineMetCount;
+            }
+            return 0;
+        }
+    }
+}

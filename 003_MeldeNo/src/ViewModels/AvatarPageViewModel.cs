@@ -1,0 +1,167 @@
+using MeldeNo.Exceptions;
+using MeldeNo.Models;
+using MeldeNo.Services;
+using MeldeNo.Utilities;
+using MeldeNo.Utilities.Events;
+using Prism.Events;
+using Prism.Navigation;
+using Prism.Services;
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Xamarin.Forms;
+using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
+
+namespace MeldeNo.ViewModels
+{
+    /// <summary>
+    /// View model for choosing a buddy avatar, which is saved to the stored profile and to the
+    /// server, then the screen is left.
+    /// </summary>
+    public class AvatarPageViewModel : AppBasePageViewModel
+    {
+        private readonly INavigationService _navigationService;
+        private readonly IStorageService _storageService;
+        private readonly IUserService _userService;
+        private readonly IPageDialogService _dialogService;
+
+        private Profile _profile;
+
+        private bool _avatarIsVisible;
+
+        private Avatar _avatar;
+
+        private ObservableCollection<Avatar> _avatarImageSources;
+
+        public AvatarPageViewModel(
+            INavigationService navigationService,
+            IStorageService storageService,
+            IUserService userService,
+            IPageDialogService dialogService)
+                : base(navigationService)
+        {
+            Title = "TalmeTix Buddy";
+            _navigationService = navigationService;
+            _storageService = storageService;
+            _dialogService = dialogService;
+            _userService = userService;
+
+            AvatarImageSources = Constants.Avatars();
+            // Default selection until a profile passed in navigation parameters replaces it.
+            Avatar = new Avatar(Avatar.Narrator, "ic_narrator.png");
+        }
+
+        public override void OnNavigatingTo(INavigationParameters parameters)
+        {
+            // Runs without being awaited, so Profile may still be null when OnNavigatingTo returns
+            // or if Save is tapped quickly.
+            Task.Run(async () =>
+            {
+                var profile = await _storageService.Get<Profile>("profile");
+                Profile = (Profile)profile;
+            });
+
+            if (parameters.ContainsKey("Profile"))
+            {
+                var profile = (Profile)parameters["Profile"];
+                
+                // Null when no avatar in the list matches the profile's EAvatar, which leaves
+                // Avatar null for SaveCommand.
+                Avatar = AvatarImageSources.FirstOrDefault(a => a.EAvatar == profile.EAvatar);
+                RaisePropertyChanged("Avatar");
+            }
+
+            // Only the exact value "LoginPage" marks the first-login flow; any other value or a
+            // missing key keeps FromLoginPage false.
+            if (parameters.ContainsKey("FromPage") && ((String)parameters["FromPage"]).Equals("LoginPage"))
+            {
+                FromLoginPage = true;
+            }
+
+			AvatarIsVisible = true;
+			Analytics.TrackEvent("Avatar page");
+		}
+
+        public bool FromLoginPage { get; set; }
+
+        public ICommand SaveCommand
+        {
+            get
+            {
+                // Errors are tracked and swallowed, so navigation below runs whether or not the
+                // save succeeded.
+                return new Command(async () =>
+                {
+                    IsBusy = true;
+                    try
+                    {
+                        // The local copy is written before the server call, so a server failure
+                        // still leaves the new avatar stored on the device.
+                        Profile.EAvatar = Avatar.EAvatar;
+                        await _storageService.SaveAsyncAsJson("profile", Profile);
+                        await _userService.SelectAvatar(Avatar.EAvatar);
+                        MessagingCenter.Send(this, "ReloadProfile", Profile);
+                        IsBusy = false;
+                    }
+                    catch (TalmeTixException ex)
+                    {
+                        Crashes.TrackError(ex);
+                        IsBusy = false;
+                    }
+                    catch (Exception ex)
+                    {
+                        Crashes.TrackError(ex);
+                        IsBusy = false;
+                    }
+
+                    var navigationParams = new NavigationParameters
+                    {
+                        { "Avatar", Avatar }
+                    };
+
+                    if (FromLoginPage)
+                    {
+                        // After first login this resets the stack to the tabbed page, and
+                        // GoBackAsync below then runs on the new stack as well.
+                        await _navigationService.NavigateAsync("/NavigationPage/MainTabbedPage");
+                    }
+
+                    await _navigationService.GoBackAsync(navigationParams);
+                });
+            }
+        }
+
+        public ICommand ChangeImageSource
+        {
+            get
+            {
+                // Expects the command parameter to be an Avatar; any other type throws on the
+                // cast.
+                return new Command(parameter =>
+                {
+                    var selectedAvatar = (Avatar)parameter;
+                        Avatar = selectedAvatar;
+                        RaisePropertyChanged("Avatar");
+                });
+            }
+        }
+
+        public Profile Profile { get => _profile; set => SetProperty(ref _profile, value); }
+
+        public bool AvatarIsVisible
+        {
+            get => _avatarIsVisible;
+            set
+            {
+                SetProperty(ref _avatarIsVisible, value);
+                RaisePropertyChanged();
+            }
+        }
+        public Avatar Avatar { get => _avatar; set => SetProperty(ref _avatar, value); }
+
+        public ObservableCollection<Avatar> AvatarImageSources { get => _avatarImageSources; set => SetProperty(ref _avatarImageSources, value); }
+    }
+}

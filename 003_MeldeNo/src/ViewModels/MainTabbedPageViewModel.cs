@@ -1,0 +1,11 @@
+using Prism.Mvvm;
+
+namespace MeldeNo.ViewModels
+{
+    public class MainTabbedPageViewModel : BindableBase
+    {
+        public MainTabbedPageViewModel()
+        {
+        }
+    }
+}

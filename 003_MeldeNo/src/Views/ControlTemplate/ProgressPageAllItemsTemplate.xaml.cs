@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using MeldeNo.Converters;
+
+namespace MeldeNo.Views.ControlTemplate
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ProgressPageAllItemsTemplate : ContentView
+    {
+        public ProgressPageAllItemsTemplate()
+        {
+            // Builds the chart from XAML; series bind DrinksData and SmokingData from
+            // BindingContext.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Xamarin.Forms;
+using MeldeNo.Views.Base;
+using MeldeNo.Views.More;
+
+namespace MeldeNo.Views.Tabs
+{
+    public partial class MenuPage : AppBasePage
+    {
+        public MenuPage()
+        {
+            // Loads the XAML; Prism autowiring there supplies the view model, so no BindingContext
+            // is set here.
+            InitializeComponent();
+        }
+
+        protected override void OnAppearing()
+        {
+            var modalstack = Navigation.ModalStack;
+            var navstack= Navigation.NavigationStack;
+        }
+    }
+}

@@ -1,4 +1,3 @@
-using MeldeNo.Content.ZALRANEX.Interface;
 using System.Collections.Generic;
 using GraphQL.Common;
 namespace MeldeNo.Content.ZALRANEX.DTOs

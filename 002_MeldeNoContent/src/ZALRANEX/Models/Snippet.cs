@@ -24,7 +24,7 @@ namespace MeldeNo.Content.ZALRANEX.Models
         public bool visible { get; set; }
         public string __typename { get; set; }
         public int appComponentId { get; set; }
-        public App app { get; set; }
+        public DTOs.App app { get; set; }
         public string text { get; set; }
         public string author { get; set; }
         public string innerText { get; set; }
@@ -36,9 +36,9 @@ namespace MeldeNo.Content.ZALRANEX.Models
         public string assetId { get; set; }
         public Asset asset { get; set; }
         public Form form { get; set; }
-        public Location location { get; set; }
+        public DTOs.Location location { get; set; }
         public int? sliderId { get; set; }
-        public Slider slider { get; set; }
+        public DTOs.Slider slider { get; set; }
         public string backgroundColor { get; set; }
         public string borderColor { get; set; }
         public string linkColor { get; set; }
@@ -236,7 +236,7 @@ namespace MeldeNo.Content.ZALRANEX.Models
 
             // Always the same file name, so each call overwrites the previous page.
             string path = Path.Combine(FileSystem.AppDataDirectory, "activity.html");
-            File.WriteAllText(path, htmlSnippet);
+            System.IO.File.WriteAllText(path, htmlSnippet);
             return path;
         }
 
@@ -291,7 +291,7 @@ namespace MeldeNo.Content.ZALRANEX.Models
 
             // Written to its own file, so it does not overwrite activity.html.
             string path = Path.Combine(FileSystem.AppDataDirectory, "codeSnippet.html");
-            File.WriteAllText(path, htmlSnippet);
+            System.IO.File.WriteAllText(path, htmlSnippet);
             return path;
         }
     }

@@ -9,7 +9,7 @@ namespace MeldeNo.Content.Common.Snippets.Carousel
 {
     public class SliderCarousel
     {
-        public CarouselView CreateSlider(Snippet snippet)
+        public PanCardView.CarouselView CreateSlider(Snippet snippet)
         {
             var quoteSlide = new DataTemplate(() =>
             {
@@ -72,7 +72,7 @@ namespace MeldeNo.Content.Common.Snippets.Carousel
 
             // IsCyclical wraps from the last slide back to the first; the slideshow advances every
             // 20000 ms, i.e. 20 seconds.
-            var carousel = new CarouselView
+            var carousel = new PanCardView.CarouselView
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,

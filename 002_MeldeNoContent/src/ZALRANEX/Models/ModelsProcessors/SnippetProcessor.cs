@@ -317,7 +317,7 @@ namespace MeldeNo.Content.ZALRANEX.Models.ModelsProcessors
             return stack;
         }
 
-        public CarouselView CreateSlider(Snippet snippet)
+        public PanCardView.CarouselView CreateSlider(Snippet snippet)
         {
             var slider = new SliderCarousel();
             return slider.CreateSlider(snippet);

@@ -762,7 +762,10 @@ namespace TalmeTix.SDK.GraphQL
         Tristan = 6,
         [global::System.ComponentModel.Description("Xavier")]
         [global::System.Runtime.Serialization.EnumMember(Value = "XAVIER")]
-        Xavier = 7
+        Xavier = 7,
+        [global::System.ComponentModel.Description("Abi")]
+        [global::System.Runtime.Serialization.EnumMember(Value = "ABI")]
+        Abi = 8
     }
 
     /// <summary>
@@ -865,7 +868,30 @@ namespace TalmeTix.SDK.GraphQL
         /// </summary>
         [global::System.ComponentModel.Description("How are you feeling ?")]
         [global::System.Runtime.Serialization.EnumMember(Value = "FEELING")]
-        Feeling = 12
+        Feeling = 12,
+        /// <summary>
+        /// The adult and youth guideline types that DiaryHelper scores.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMember(Value = "WALKING_9_TO_11")]
+        Walking9To11 = 13,
+        [global::System.Runtime.Serialization.EnumMember(Value = "WALKING_MORE")]
+        WalkingMore = 14,
+        [global::System.Runtime.Serialization.EnumMember(Value = "VIGOROUS_INTENSITY")]
+        VigorousIntensity = 15,
+        [global::System.Runtime.Serialization.EnumMember(Value = "VIGOROUS_INTENSITY_MORE")]
+        VigorousIntensityMore = 16,
+        [global::System.Runtime.Serialization.EnumMember(Value = "RECREATIONAL")]
+        Recreational = 17,
+        [global::System.Runtime.Serialization.EnumMember(Value = "SEDENTARY_18_PLUS")]
+        Sedentary18Plus = 18,
+        [global::System.Runtime.Serialization.EnumMember(Value = "SEDENTARY_BELOW_18")]
+        SedentaryBelow18 = 19,
+        [global::System.Runtime.Serialization.EnumMember(Value = "BELOW_18_TOTAL_SCREENTIME")]
+        Below18TotalScreentime = 20,
+        [global::System.Runtime.Serialization.EnumMember(Value = "ABOVE_18_SCREEN_TIME")]
+        Above18ScreenTime = 21,
+        [global::System.Runtime.Serialization.EnumMember(Value = "BELOW_18_SCREEN_TIME")]
+        Below18ScreenTime = 22
     }
 
     /// <summary>
@@ -929,7 +955,49 @@ namespace TalmeTix.SDK.GraphQL
         /// own wire string.
         /// </summary>
         [global::System.Runtime.Serialization.EnumMember(Value = "RECEIVE_COMPLETE_DIARY_REMINDER")]
-        ReceiveCompleteDiaryReminder = 6
+        ReceiveCompleteDiaryReminder = 6,
+        /// <summary>
+        /// The app keeps its switches as flags: each Off (or AllDays, Display) member is one bit,
+        /// and each On member is the mask that clears its switch's bits when combined with &amp;.
+        /// </summary>
+        [global::System.Runtime.Serialization.EnumMember(Value = "STEP_COUNT_REMINDER_OFF")]
+        StepCountReminderOff = 1 << 8,
+        [global::System.Runtime.Serialization.EnumMember(Value = "REMINDER_DIARY_OFF")]
+        ReminderDiaryOff = 1 << 9,
+        [global::System.Runtime.Serialization.EnumMember(Value = "REMINDER_FOOD_REGISTRATION_OFF")]
+        ReminderFoodRegistrationOff = 1 << 10,
+        [global::System.Runtime.Serialization.EnumMember(Value = "GOAL_REMINDER_FREQUENCY_ALL_DAYS")]
+        GoalReminderFrequencyAllDays = 1 << 11,
+        [global::System.Runtime.Serialization.EnumMember(Value = "ACHIEVEMENTS_ACHIEVED_OFF")]
+        AchievementsAchievedOff = 1 << 12,
+        [global::System.Runtime.Serialization.EnumMember(Value = "GOAL_ACHIEVED_OFF")]
+        GoalAchievedOff = 1 << 13,
+        [global::System.Runtime.Serialization.EnumMember(Value = "USER_MESSAGES_OFF")]
+        UserMessagesOff = 1 << 14,
+        [global::System.Runtime.Serialization.EnumMember(Value = "DISPLAY_DIARY")]
+        DisplayDiary = 1 << 15,
+        [global::System.Runtime.Serialization.EnumMember(Value = "DISPLAY_PROGRESS")]
+        DisplayProgress = 1 << 16,
+        [global::System.Runtime.Serialization.EnumMember(Value = "DISPLAY_EXERCISES")]
+        DisplayExercises = 1 << 17,
+        [global::System.Runtime.Serialization.EnumMember(Value = "STEP_COUNT_REMINDER_ON")]
+        StepCountReminderOn = ~StepCountReminderOff,
+        [global::System.Runtime.Serialization.EnumMember(Value = "REMINDER_DIARY_ON")]
+        ReminderDiaryOn = ~(ReminderDiaryOff | ReminderFoodRegistrationOff),
+        [global::System.Runtime.Serialization.EnumMember(Value = "REMINDER_FOOD_REGISTRATION_ON")]
+        ReminderFoodRegistrationOn = ~(ReminderDiaryOff | ReminderFoodRegistrationOff),
+        [global::System.Runtime.Serialization.EnumMember(Value = "GOAL_REMINDER_FREQUENCY_NOTIFICATION")]
+        GoalReminderFrequencyNotification = ~GoalReminderFrequencyAllDays,
+        [global::System.Runtime.Serialization.EnumMember(Value = "GOAL_REMINDER_FREQUENCY_NONE")]
+        GoalReminderFrequencyNone = ~GoalReminderFrequencyAllDays,
+        [global::System.Runtime.Serialization.EnumMember(Value = "ACHIEVEMENTS_ACHIEVED_ON")]
+        AchievementsAchievedOn = ~AchievementsAchievedOff,
+        [global::System.Runtime.Serialization.EnumMember(Value = "GOAL_ACHIEVED_ON")]
+        GoalAchievedOn = ~(GoalAchievedOff | UserMessagesOff),
+        [global::System.Runtime.Serialization.EnumMember(Value = "USER_MESSAGES_ON")]
+        UserMessagesOn = ~(GoalAchievedOff | UserMessagesOff),
+        [global::System.Runtime.Serialization.EnumMember(Value = "ALL")]
+        All = StepCountReminderOff | ReminderDiaryOff | ReminderFoodRegistrationOff | GoalReminderFrequencyAllDays | AchievementsAchievedOff | GoalAchievedOff | UserMessagesOff | DisplayDiary | DisplayProgress | DisplayExercises
     }
 
     /// <summary>

@@ -82,20 +82,20 @@ namespace MeldeNo.Models
                 if ( Equals(Value, null))
                     return "-";
 
-                if (BehaviourType == EBehaviourType.Drink && Value == 0)
+                if (BehaviourType == EBehaviourType.AlcoholDrinks && Value == 0)
                     return "None";
                 
-                if (BehaviourType == EBehaviourType.Drink && Value == 0.5)
+                if (BehaviourType == EBehaviourType.AlcoholDrinks && Value == 0.5)
                     return "A sip";
                 
-                if (BehaviourType == EBehaviourType.Smoking && Value == 0)
+                if (BehaviourType == EBehaviourType.Cigarettes && Value == 0)
                     return "None";
                 
-                if (BehaviourType == EBehaviourType.Smoking && Value == 0.5)
+                if (BehaviourType == EBehaviourType.Cigarettes && Value == 0.5)
                     return "A puff";
                 
                 // Steps are shown in thousands, e.g. 2500 becomes "2.5K".
-                if ( BehaviourType == EBehaviourType.Step)
+                if ( BehaviourType == EBehaviourType.Steps)
                     return GetStepsLabel(Value);
                 
                 return Value.ToString();
@@ -147,33 +147,33 @@ namespace MeldeNo.Models
             if (diaryType.BehaviourType != null)
                 switch (diaryType.BehaviourType.Value)
                 {
-                    case EBehaviourType.Minute:
+                    case EBehaviourType.ActivityMinutes:
                         if (diaryType.Value >= minuteMin) return EStarImage.Full.GetDescription();
                         return EStarImage.Empty.GetDescription();
                     
-                    case EBehaviourType.Step:
+                    case EBehaviourType.Steps:
                         if (diaryType.Value >= stepsMin) return EStarImage.Full.GetDescription();
                         return EStarImage.Empty.GetDescription();
                     
-                    case EBehaviourType.Fruit:
+                    case EBehaviourType.Fruits:
                         if (diaryType.Value >= fruitMin) return EStarImage.Full.GetDescription();
                         return EStarImage.Empty.GetDescription();
                     
-                    case EBehaviourType.Vegetable:
+                    case EBehaviourType.Vegetables:
                         if (diaryType.Value >= vegMin) return EStarImage.Full.GetDescription();
                         return EStarImage.Empty.GetDescription();
                     
-                    case EBehaviourType.SugaryDrink:
+                    case EBehaviourType.SugaryDrinks:
                         // Up to and including 1 still earns a star for sugary drinks and sometime
                         // foods.
                         if (diaryType.Value <= maxM) return EStarImage.Full.GetDescription();
                         return EStarImage.Empty.GetDescription();
                     
-                    case EBehaviourType.SometimeFood:
+                    case EBehaviourType.SometimesFoods:
                         if (diaryType.Value <= maxM) return EStarImage.Full.GetDescription();
                         return EStarImage.Empty.GetDescription();
                     
-                    case EBehaviourType.SleepHour:
+                    case EBehaviourType.SleepTime:
                         // Sleep bands depend on age: 12–13 needs 9–13 hours, 14–17 needs 8–10; any
                         // other age never earns a star.
                         if(profile.Age >= 12 && profile.Age <= 13) 
@@ -189,16 +189,16 @@ namespace MeldeNo.Models
                         }
                         return EStarImage.Empty.GetDescription();
                     
-                    case EBehaviourType.ScreenMinute:
+                    case EBehaviourType.ScreenTime:
                         if (diaryType.Value <= screenMinMax) return EStarImage.Full.GetDescription();
                         return EStarImage.Empty.GetDescription();
                     
-                    case EBehaviourType.Drink: 
+                    case EBehaviourType.AlcoholDrinks: 
                         // Strictly below 1, so 0 or a 0.5 sip or puff earns a star but 1 does not.
                         if (diaryType.Value < maxM) return EStarImage.Full.GetDescription();
                         return EStarImage.Empty.GetDescription();
                     
-                    case EBehaviourType.Smoking:
+                    case EBehaviourType.Cigarettes:
                         if (diaryType.Value < maxM) return EStarImage.Full.GetDescription();
                         return EStarImage.Empty.GetDescription();
                 }

@@ -61,7 +61,7 @@ namespace MeldeNo.Models
                        case EAvatar.Sophia :
                            return "ic_sophia";
                        
-                       case EAvatar.ABI :
+                       case EAvatar.Abi :
                            return "abi";
                        
                        

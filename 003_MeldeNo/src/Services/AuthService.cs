@@ -1,9 +1,7 @@
 using TalmeTix.SDK.GraphQL;
-using TalmeTix.SDK.GraphQL.Client;
 using MeldeNo.Models;
 using System.Threading.Tasks;
 using System;
-using MeldeNo.Configuration;
 using MeldeNo.Gelada;
 using MeldeNo.Gelada.Queries;
 using GraphQL.Client.Http;
@@ -15,8 +13,8 @@ namespace MeldeNo.Services
         private IStorageService _storageService;
         private IUserService _userService;
         private readonly GeladaService _gelada;
-        private const string geladaUrl = 
-            "https://session-gateway.example/Prod/graphql";
+        private static readonly string geladaUrl = 
+            Environment.GetEnvironmentVariable("MELDENO_GELADA_URL") ?? "https://session-gateway.example/Prod/graphql";
         private GraphQLHttpClient GraphQlClient { get; }
    
 
@@ -51,6 +49,12 @@ namespace MeldeNo.Services
                 return await SaveTokenAsync(profile);
 
             return token.Token;
+        }
+
+        public async Task<string> GetRefreshTokenAsync()
+        {
+            var userToken = (UserToken) await _storageService.Get<UserToken>("userToken");
+            return userToken?.RefreshToken;
         }
 
         /// <summary>

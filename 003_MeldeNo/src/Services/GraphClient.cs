@@ -16,7 +16,7 @@ namespace MeldeNo.Services
         private static GraphClient singletonInstance;
         private readonly GraphQLHttpClient _client;
         private StorageService _storageService;
-        private string baseUrlGraphQL = "https://api.wellness-platform.example/graphql";
+        private string baseUrlGraphQL = Environment.GetEnvironmentVariable("MELDENO_API_URL") ?? "https://api.wellness-platform.example/graphql";
         private static readonly object padlock = new object();
 
         private GraphClient()

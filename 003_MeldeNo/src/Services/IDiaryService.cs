@@ -13,7 +13,7 @@ namespace MeldeNo.Services
 		/// <summary>
 		/// Both date bounds are required; the id and behaviour filters are nullable.
 		/// </summary>
-		Task<List<UserDiaryType>> GetDiariesAsync(DateTime fromDate, DateTime toDate, int? userDiaryId, EBehaviourType? behaviourType);
+		Task<List<UserDiaryType>> GetDiariesAsync(DateTime fromDate, DateTime toDate, int? userDiaryId = null, EBehaviourType? behaviourType = null);
 
         Task<bool> InsertTodaysDiariesAsync(IEnumerable<UserDiaryInput> diaries, DateTime selectedDate);
 

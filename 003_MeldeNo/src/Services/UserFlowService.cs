@@ -99,5 +99,17 @@ namespace MeldeNo.Services
             // The flow id is fixed at 7 for every user.
             return await _getUserFlowQueries.Get(7, token);
         }
+
+        /// <summary>
+        /// Asks for the step tracks of every step of the user flow; the answers are not kept.
+        /// </summary>
+        public async void GetUserFlowTrackingQueries()
+        {
+            var userFlow = await GetUserFlowQueriesAsync();
+            var token = await _authServie.GetTokenAsync();
+
+            foreach (var step in userFlow.UserFlow.GetUserFlow.UserFlowSteps)
+                await _userFlowTrackingQueries.Get(step.Id, token);
+        }
     }
 }

@@ -199,7 +199,7 @@ namespace MeldeNo.Services
             var jsonResponse = responsePost.Data.ToString();
 
             // Throws if the user or nested user object is missing from the response.
-            var result = JsonConvert.DeserializeObject<BoosterDTO>(jsonResponse).User.User.HasBooster;
+            var result = JsonConvert.DeserializeObject<BoosterDTO>(jsonResponse).User.User.HasBooster ?? false;
 
             return result;
         }   

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MeldeNo.Content.ZALRANEX.DTOs;
+using MeldeNo.Extensions;
 using MeldeNo.Models;
 using MeldeNo.Services;
 using TalmeTix.SDK.GraphQL;
@@ -86,39 +87,39 @@ namespace MeldeNo.Utilities
             {
                 // Titles come from the enum's description, so changing that description changes
                 // the text shown here.
-                Title = EBehaviour.PHYSICAL_ACTIVITY.GetDescription(),
-                Behaviour = EBehaviour.PHYSICAL_ACTIVITY,
-                BehaviourType = EBehaviourType.ACTIVITY_MINUTES,
+                Title = EBehaviour.Exercise.GetDescription(),
+                Behaviour = EBehaviour.Exercise,
+                BehaviourType = EBehaviourType.ActivityMinutes,
                 Description = "You can improve your health and how you feel by aiming for 60 mins or more of moderate to vigorous physical activity"
             },
             new BehaviourInfo
             {
-                Title = EBehaviour.NUTRITION.GetDescription(),
-                Behaviour = EBehaviour.NUTRITION,
+                Title = EBehaviour.Food.GetDescription(),
+                Behaviour = EBehaviour.Food,
                 Description = "You can improve your health and how you feel by aiming to eat 2 or more pieces of fruit AND 5 or more serves of veggies and limiting the amount of sugary drinks and unhealthy snack foods (e.g. chocolate, hot chips) that you eat"
             },
             new BehaviourInfo
             {
-                Title = EBehaviour.SLEEP.GetDescription(),
-                Behaviour = EBehaviour.SLEEP,
+                Title = EBehaviour.Sleeping.GetDescription(),
+                Behaviour = EBehaviour.Sleeping,
                 Description = "You can improve your health and how you feel by aiming to sleep 9 to 11 hours a night (for 12 to 13 year olds) or 8 to 10 hours (for 14 to 17 year olds)"
             },
             new BehaviourInfo
             {
-                Title = EBehaviour.SCREEN_TIME.GetDescription(),
-                Behaviour = EBehaviour.SCREEN_TIME,
+                Title = EBehaviour.ScreenTime.GetDescription(),
+                Behaviour = EBehaviour.ScreenTime,
                 Description = "You can improve your health and how you feel by aiming to have between 0 and 2 hours of screen time not related to school or work"
             },
             new BehaviourInfo
             {
-                Title = EBehaviour.ALCOHOL.GetDescription(),
-                Behaviour = EBehaviour.ALCOHOL,
+                Title = EBehaviour.Alcohol.GetDescription(),
+                Behaviour = EBehaviour.Alcohol,
                 Description = "You can improve your health and how you feel by aiming to be alcohol free"
             },
             new BehaviourInfo
             {
-                Title = EBehaviour.CIGARETTES.GetDescription(),
-                Behaviour = EBehaviour.CIGARETTES,
+                Title = EBehaviour.Smoking.GetDescription(),
+                Behaviour = EBehaviour.Smoking,
                 Description = "You can improve your health and how you feel by aiming to be smoke free"
             },
         };
@@ -134,30 +135,30 @@ namespace MeldeNo.Utilities
             {
                 // Unlike the other entries, STEPS has a Description but no Question.
                 Title = "STEPS",
-                Behaviour = EBehaviour.PHYSICAL_ACTIVITY,
-                BehaviourType = EBehaviourType.STEPS,
+                Behaviour = EBehaviour.Exercise,
+                BehaviourType = EBehaviourType.Steps,
                 Description = "If you wear a pedometer, fitbit, smartwatch or other device that records your steps you can enter how many steps you have taken today here"
             },
             new BehaviourInfo
             {
                 Title = "ACTIVITY MINUTES",
-                Behaviour = EBehaviour.PHYSICAL_ACTIVITY,
-                BehaviourType = EBehaviourType.ACTIVITY_MINUTES,
+                Behaviour = EBehaviour.Exercise,
+                BehaviourType = EBehaviourType.ActivityMinutes,
                 Question = "How many minutes of moderate to vigorous exercise did you do today?"
             },
             new BehaviourInfo
             {
                 Title = "SUGARY DRINKS",
-                Behaviour = EBehaviour.NUTRITION,
-                BehaviourType = EBehaviourType.SUGARY_DRINKS,
+                Behaviour = EBehaviour.Food,
+                BehaviourType = EBehaviourType.SugaryDrinks,
                 Question = "How many cups of sugary drinks have you drunk today?",
                 Description = "e.g. soft drink, cordials, flavoured water or sports drink, such as lemonade or Gatorade"
             },
             new BehaviourInfo
             {
                 Title = "SOMETIMES FOODS",
-                Behaviour = EBehaviour.NUTRITION,
-                BehaviourType = EBehaviourType.SOMETIMES_FOODS,
+                Behaviour = EBehaviour.Food,
+                BehaviourType = EBehaviourType.SometimesFoods,
                 Question = "How many serves of sometimes foods (junk foods) have you eaten today?",
                 ExampleText = "Examples of a serve of ‘junk food’ include:",
                 Description = "2-3 biscuits, 1 slice of cake, 2 scoops of ice cream, 12 fried hot chips, ½ a small bar of chocolate, a small packet of chips or crackers, 1 doughnut and 1 muffin etc"
@@ -165,8 +166,8 @@ namespace MeldeNo.Utilities
             new BehaviourInfo
             {
                 Title = "FRUIT",
-                Behaviour = EBehaviour.NUTRITION,
-                BehaviourType = EBehaviourType.FRUIT,
+                Behaviour = EBehaviour.Food,
+                BehaviourType = EBehaviourType.Fruits,
                 Question = "How many serves of fruit have you eaten today?",
                 ExampleText = "Examples of a serve of fruit include:",
                 Description = "1 medium piece of fruit like an apple," + Environment.NewLine + Environment.NewLine + "banana, orange or pear," + Environment.NewLine + Environment.NewLine + "2 small pieces of fruit like apricots or kiwi fruits or 1 cup of diced or canned fruit"
@@ -174,8 +175,8 @@ namespace MeldeNo.Utilities
             new BehaviourInfo
             {
                 Title = "VEGETABLES",
-                Behaviour = EBehaviour.NUTRITION,
-                BehaviourType = EBehaviourType.VEGETABLES,
+                Behaviour = EBehaviour.Food,
+                BehaviourType = EBehaviourType.Vegetables,
                 Question = "How many serves of veggies have you eaten today?",
                 ExampleText = "Examples of a serve of vegetables include:",
                 Description = "a serve = ½ cup of cooked vegetables," + Environment.NewLine + Environment.NewLine + "1 cup of leafy or raw salad vegetables"
@@ -183,43 +184,43 @@ namespace MeldeNo.Utilities
             new BehaviourInfo
             {
                 Title = "BED TIME",
-                Behaviour = EBehaviour.SLEEP,
-                BehaviourType = EBehaviourType.BED_TIME,
+                Behaviour = EBehaviour.Sleeping,
+                BehaviourType = EBehaviourType.StartSleeping,
                 Question = "What time did you go to sleep last night?"
             },
             new BehaviourInfo
             {
                 Title = "WAKE UP TIME",
-                Behaviour = EBehaviour.SLEEP,
-                BehaviourType = EBehaviourType.WAKE_UP_TIME,
+                Behaviour = EBehaviour.Sleeping,
+                BehaviourType = EBehaviourType.EndSleeping,
                 Question = "Want time did you wake-up this morning?"
             },
             new BehaviourInfo
             {
                 Title = "SCREEN TIME",
-                Behaviour = EBehaviour.SCREEN_TIME,
-                BehaviourType = EBehaviourType.SCREEN_TIME_MINUTES,
+                Behaviour = EBehaviour.ScreenTime,
+                BehaviourType = EBehaviourType.ScreenTime,
                 Question = "How much time did you spend sitting or lying down and watching TV or using a computer, tablet or smartphone during your free time?"
             },
             new BehaviourInfo
             {
                 Title = "ALCOHOL",
-                Behaviour = EBehaviour.ALCOHOL,
-                BehaviourType = EBehaviourType.DRINKING_ALCOHOL_DRINKS,
+                Behaviour = EBehaviour.Alcohol,
+                BehaviourType = EBehaviourType.AlcoholDrinks,
                 Question = "How many standard drinks of alcohol did you drink today?"
             },
             new BehaviourInfo
             {
                 Title = "CIGARETTES",
-                Behaviour = EBehaviour.CIGARETTES,
-                BehaviourType = EBehaviourType.SMOKING_CIGARETTES_COUNT,
+                Behaviour = EBehaviour.Smoking,
+                BehaviourType = EBehaviourType.Cigarettes,
                 Question = "Did you smoke tobacco today?"
             },
             new BehaviourInfo
             {
                 Title = "FEELINGS",
-                Behaviour = EBehaviour.WELLBEING,
-                BehaviourType = EBehaviourType.FEELINGS,
+                Behaviour = EBehaviour.Feeling,
+                BehaviourType = EBehaviourType.Feeling,
                 Question = "How are you feeling today?"
             }
         };
@@ -232,38 +233,38 @@ namespace MeldeNo.Utilities
         {
             new BehaviourInfo
             {
-                Title = EBehaviour.PHYSICAL_ACTIVITY.GetDescription(),
-                Behaviour = EBehaviour.PHYSICAL_ACTIVITY,
+                Title = EBehaviour.Exercise.GetDescription(),
+                Behaviour = EBehaviour.Exercise,
                 Description = "Doing 60 minutes or more of moderate to vigorous physical activity"
             },
             new BehaviourInfo
             {
-                Title = EBehaviour.NUTRITION.GetDescription(),
-                Behaviour = EBehaviour.NUTRITION,
+                Title = EBehaviour.Food.GetDescription(),
+                Behaviour = EBehaviour.Food,
                 Description = "Eating 2 or more pieces of fruit, 5 or more serves of veggies and limiting the amount of sugary drinks and sometimes foods that you eat"
             },
             new BehaviourInfo
             {
-                Title = EBehaviour.SLEEP.GetDescription(),
-                Behaviour = EBehaviour.SLEEP,
+                Title = EBehaviour.Sleeping.GetDescription(),
+                Behaviour = EBehaviour.Sleeping,
                 Description = "Sleeping 9 to 11 hours a night (for 12 to 13 year olds) or 8 to 10 hours (for 14 to 17 year olds)"
             },
             new BehaviourInfo
             {
-                Title = EBehaviour.SCREEN_TIME.GetDescription(),
-                Behaviour = EBehaviour.SCREEN_TIME,
+                Title = EBehaviour.ScreenTime.GetDescription(),
+                Behaviour = EBehaviour.ScreenTime,
                 Description = "Spending less than 2 hours watching or using a screen when you are sitting or lying down (not related to school or work)"
             },
             new BehaviourInfo
             {
-                Title = EBehaviour.ALCOHOL.GetDescription(),
-                Behaviour = EBehaviour.ALCOHOL,
+                Title = EBehaviour.Alcohol.GetDescription(),
+                Behaviour = EBehaviour.Alcohol,
                 Description = "Not drinking alcohol"
             },
             new BehaviourInfo
             {
-                Title = EBehaviour.CIGARETTES.GetDescription(),
-                Behaviour = EBehaviour.CIGARETTES,
+                Title = EBehaviour.Smoking.GetDescription(),
+                Behaviour = EBehaviour.Smoking,
                 Description = "Not smoking tobacco"
             },
         };
@@ -291,14 +292,14 @@ namespace MeldeNo.Utilities
         /// </summary>
         public static ObservableCollection<Avatar> Avatars() => new ObservableCollection<Avatar>
             {
-                new Avatar (1, "Anna", "ic_anna.png", "ic_anna_icon.png", EAvatar.anna, "8"),
-                new Avatar (2, "Hamish", "ic_hamish.png", "ic_hamish_icon.png", EAvatar.hamish, "8"),
-                new Avatar (3, "Seb", "ic_seb.png", "ic_seb_icon.png", EAvatar.seb, "8"),
-                new Avatar (4, "Tristan", "ic_tristan.png", "ic_tristan_icon.png", EAvatar.tristan, "8"),
-                new Avatar (5, "Xavier", "ic_xavier.png", "ic_xavier_icon.png", EAvatar.xavier, "8"),
-                new Avatar (6, "Izzy", "ic_izzy.png", "ic_izzy_icon.png", EAvatar.izzy, "8"),
-                new Avatar (7, "Sofia", "ic_sophia.png", "ic_sophia_icon.png", EAvatar.sophia, "8"),
-                new Avatar (8, "Abi", "abi.png", "abi_circle.png", EAvatar.abi, "Uni")
+                new Avatar (1, "Anna", "ic_anna.png", "ic_anna_icon.png", EAvatar.Anna, "8"),
+                new Avatar (2, "Hamish", "ic_hamish.png", "ic_hamish_icon.png", EAvatar.Hamish, "8"),
+                new Avatar (3, "Seb", "ic_seb.png", "ic_seb_icon.png", EAvatar.Seb, "8"),
+                new Avatar (4, "Tristan", "ic_tristan.png", "ic_tristan_icon.png", EAvatar.Tristan, "8"),
+                new Avatar (5, "Xavier", "ic_xavier.png", "ic_xavier_icon.png", EAvatar.Xavier, "8"),
+                new Avatar (6, "Izzy", "ic_izzy.png", "ic_izzy_icon.png", EAvatar.Izzy, "8"),
+                new Avatar (7, "Sofia", "ic_sophia.png", "ic_sophia_icon.png", EAvatar.Sophia, "8"),
+                new Avatar (8, "Abi", "abi.png", "abi_circle.png", EAvatar.Abi, "Uni")
             };
 
         /// <summary>
@@ -310,27 +311,27 @@ namespace MeldeNo.Utilities
         {
             new AvailableGoalType
             {
-                Behaviour = EBehaviour.PHYSICAL_ACTIVITY
+                Behaviour = EBehaviour.Exercise
             },
             new AvailableGoalType
             {
-                Behaviour = EBehaviour.NUTRITION
+                Behaviour = EBehaviour.Food
             },
             new AvailableGoalType
             {
-                Behaviour = EBehaviour.SLEEP
+                Behaviour = EBehaviour.Sleeping
             },
             new AvailableGoalType
             {
-                Behaviour = EBehaviour.SCREEN_TIME
+                Behaviour = EBehaviour.ScreenTime
             },
             new AvailableGoalType
             {
-                Behaviour = EBehaviour.ALCOHOL
+                Behaviour = EBehaviour.Alcohol
             },
             new AvailableGoalType
             {
-                Behaviour = EBehaviour.CIGARETTES
+                Behaviour = EBehaviour.Smoking
             },
         };
 

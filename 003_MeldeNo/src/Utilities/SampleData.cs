@@ -287,84 +287,84 @@ namespace MeldeNo.Utilities
                     // without .Date, so they keep the time of day, such as 15:30 on the 9th. Any
                     // view that groups or compares badges by exact timestamp will see these two
                     // kinds differently, while grouping by calendar day treats them the same.
-                    BehaviourType = EBehaviourType.PhysicalActivity,
+                    BehaviourType = EBehaviourType.ActivityMinutes,
                     RewardType = ERewardType.Gold,
                     Description = @"doing 60 mins or more of moderate to vigorous physical activity",
                     AchieveDate = DateTime.Now
                 },
                 new Reward
                 {
-                    BehaviourType = EBehaviourType.PhysicalActivity,
+                    BehaviourType = EBehaviourType.ActivityMinutes,
                     RewardType = ERewardType.Silver,
                     Description = @"doing 60 mins or more of moderate to vigorous physical activity",
                     AchieveDate = DateTime.Now.Date.AddDays(-1)
                 },
                 new Reward
                 {
-                    BehaviourType = EBehaviourType.PhysicalActivity,
+                    BehaviourType = EBehaviourType.ActivityMinutes,
                     RewardType = ERewardType.Bronze,
                     Description = @"doing 60 mins or more of moderate to vigorous physical activity",
                     AchieveDate = DateTime.Now.Date.AddDays(-2)
                 },
                 new Reward
                 {
-                    BehaviourType = EBehaviourType.PhysicalActivity,
+                    BehaviourType = EBehaviourType.ActivityMinutes,
                     RewardType = ERewardType.Gold,
                     Description = @"doing 60 mins or more of moderate to vigorous physical activity",
                     AchieveDate = DateTime.Now
                 },
                 new Reward
                 {
-                    BehaviourType = EBehaviourType.PhysicalActivity,
+                    BehaviourType = EBehaviourType.ActivityMinutes,
                     RewardType = ERewardType.Silver,
                     Description = @"doing 60 mins or more of moderate to vigorous physical activity",
                     AchieveDate = DateTime.Now.Date.AddDays(-4)
                 },
                 new Reward
                 {
-                    BehaviourType = EBehaviourType.PhysicalActivity,
+                    BehaviourType = EBehaviourType.ActivityMinutes,
                     RewardType = ERewardType.Bronze,
                     Description = @"doing 60 mins or more of moderate to vigorous physical activity",
                     AchieveDate = DateTime.Now.Date.AddDays(-5)
                 },
                 new Reward
                 {
-                    BehaviourType = EBehaviourType.Sleep,
+                    BehaviourType = EBehaviourType.SleepTime,
                     RewardType = ERewardType.Bronze,
                     Description = @"sleeping 9 to 11 hours a night (for 12 to 13 year olds) or 8 to 10 hours (for 14 to 17 year olds)",
                     AchieveDate = DateTime.Now.Date.AddDays(-2)
                 },
                 new Reward
                 {
-                    BehaviourType = EBehaviourType.Sleep,
+                    BehaviourType = EBehaviourType.SleepTime,
                     RewardType = ERewardType.Gold,
                     Description = @"sleeping 9 to 11 hours a night (for 12 to 13 year olds) or 8 to 10 hours (for 14 to 17 year olds)",
                     AchieveDate = DateTime.Now.Date.AddDays(-1)
                 },
                 new Reward
                 {
-                    BehaviourType = EBehaviourType.Sleep,
+                    BehaviourType = EBehaviourType.SleepTime,
                     RewardType = ERewardType.Silver,
                     Description = @"sleeping 9 to 11 hours a night (for 12 to 13 year olds) or 8 to 10 hours (for 14 to 17 year olds)",
                     AchieveDate = DateTime.Now
                 },
                 new Reward
                 {
-                    BehaviourType = EBehaviourType.Screentime,
+                    BehaviourType = EBehaviourType.ScreenTime,
                     RewardType = ERewardType.Gold,
                     Description = @"spending less than 2 hours watching or using a screen when you are sitting or lying down (not related to school or work).",
                     AchieveDate = DateTime.Now.AddDays(-1)
                 },
                 new Reward
                 {
-                    BehaviourType = EBehaviourType.Screentime,
+                    BehaviourType = EBehaviourType.ScreenTime,
                     RewardType = ERewardType.Silver,
                     Description = @"spending less than 2 hours watching or using a screen when you are sitting or lying down (not related to school or work).",
                     AchieveDate = DateTime.Now.AddDays(-2)
                 },
                 new Reward
                 {
-                    BehaviourType = EBehaviourType.Screentime,
+                    BehaviourType = EBehaviourType.ScreenTime,
                     RewardType = ERewardType.Bronze,
                     Description = @"spending less than 2 hours watching or using a screen when you are sitting or lying down (not related to school or work).",
                     AchieveDate = DateTime.Now

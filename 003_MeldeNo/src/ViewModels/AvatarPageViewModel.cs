@@ -2,7 +2,6 @@ using MeldeNo.Exceptions;
 using MeldeNo.Models;
 using MeldeNo.Services;
 using MeldeNo.Utilities;
-using MeldeNo.Utilities.Events;
 using Prism.Events;
 using Prism.Navigation;
 using Prism.Services;
@@ -51,7 +50,7 @@ namespace MeldeNo.ViewModels
 
             AvatarImageSources = Constants.Avatars();
             // Default selection until a profile passed in navigation parameters replaces it.
-            Avatar = new Avatar(Avatar.Narrator, "ic_narrator.png");
+            Avatar = new Avatar((int)TalmeTix.SDK.GraphQL.EAvatar.Narrator, "ic_narrator.png");
         }
 
         public override void OnNavigatingTo(INavigationParameters parameters)

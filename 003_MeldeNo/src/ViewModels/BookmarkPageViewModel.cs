@@ -9,7 +9,6 @@ using MeldeNo.Content.ZALRANEX.Services.Queries.Bookmarks;
 using MeldeNo.Content.ZALRANEX.Services.Mutations.Bookmarks;
 using MeldeNo.Content.ZALRANEX.Services.Queries.UserFlow;
 using System.Linq;
-using MeldeNo.Models.Helpers;
 using Microsoft.AppCenter.Crashes;
 
 namespace MeldeNo.ViewModels

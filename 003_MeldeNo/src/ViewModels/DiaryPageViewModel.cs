@@ -12,6 +12,7 @@ using MeldeNo.Extensions;
 using MeldeNo.Models;
 using MeldeNo.Services;
 using MeldeNo.Utilities;
+using Prism;
 using MeldeNo.ViewModels;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
@@ -283,19 +284,19 @@ namespace MeldeNo.ViewModels
 
         private void UpdateDiaryData(List<Diary> diaries)
         {
-            ExerciseMinutesItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.ExerciseMinutes);
+            ExerciseMinutesItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.ActivityMinutes);
             StepsItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Steps);
-            FruitItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruit);
+            FruitItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruits);
             VegItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Vegetables);
-            SugaryDrinksItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SugaryDrink);
-            SometimeFoodItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SometimesFood);
-            SleepItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Sleep);
+            SugaryDrinksItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SugaryDrinks);
+            SometimeFoodItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SometimesFoods);
+            SleepItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SleepTime);
             ScreenTimeItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.ScreenTime);
-            DrinksItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.AlcoholicDrink);
-            SmokingItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Smoking);
-            SleepStartTime = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SleepStart);
-            SleepEndTime = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SleepEnd);
-            Feeling = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Mood);
+            DrinksItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.AlcoholDrinks);
+            SmokingItem = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Cigarettes);
+            SleepStartTime = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.StartSleeping);
+            SleepEndTime = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.EndSleeping);
+            Feeling = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Feeling);
         }
 
         /// <summary>
@@ -304,19 +305,19 @@ namespace MeldeNo.ViewModels
         /// </summary>
         private void MapDiaryData(IReadOnlyCollection<UserDiaryType> diaries)
         {
-            var exerciseMinutes = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.ExerciseMinutes);
+            var exerciseMinutes = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.ActivityMinutes);
             var steps = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Steps);
-            var fruit = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruit);
+            var fruit = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruits);
             var veg = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Vegetables);
-            var sugaryDrinks = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SugaryDrink);
-            var sometimeFood = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SometimesFood);
-            var sleep = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Sleep);
+            var sugaryDrinks = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SugaryDrinks);
+            var sometimeFood = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SometimesFoods);
+            var sleep = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SleepTime);
             var screenTime = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.ScreenTime);
-            var drinks = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.AlcoholicDrink);
-            var smoking = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Smoking);
-            var sleepStartTime = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SleepStart);
-            var sleepEndTime = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SleepEnd);
-            var feeling = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Mood);
+            var drinks = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.AlcoholDrinks);
+            var smoking = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Cigarettes);
+            var sleepStartTime = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.StartSleeping);
+            var sleepEndTime = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.EndSleeping);
+            var feeling = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Feeling);
 
             if (exerciseMinutes != null)
                 ExerciseMinutesItem = new Diary(exerciseMinutes);
@@ -384,19 +385,19 @@ namespace MeldeNo.ViewModels
         /// </summary>
         private void LoadDefaultDiaries()
         {
-            ExerciseMinutesItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Value, BehaviourType = EBehaviourType.ExerciseMinutes});
-            StepsItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Value, BehaviourType = EBehaviourType.Steps});
-            FruitItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Food, BehaviourType = EBehaviourType.Fruit});
+            ExerciseMinutesItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Exercise, BehaviourType = EBehaviourType.ActivityMinutes});
+            StepsItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Exercise, BehaviourType = EBehaviourType.Steps});
+            FruitItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Food, BehaviourType = EBehaviourType.Fruits});
             VegItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Food, BehaviourType = EBehaviourType.Vegetables});
-            SugaryDrinksItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Food, BehaviourType = EBehaviourType.SugaryDrink});
-            SometimeFoodItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Food, BehaviourType = EBehaviourType.SometimesFood});
-            SleepItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Sleep, BehaviourType = EBehaviourType.Sleep});
+            SugaryDrinksItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Food, BehaviourType = EBehaviourType.SugaryDrinks});
+            SometimeFoodItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Food, BehaviourType = EBehaviourType.SometimesFoods});
+            SleepItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Sleeping, BehaviourType = EBehaviourType.SleepTime});
             ScreenTimeItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.ScreenTime, BehaviourType = EBehaviourType.ScreenTime});
-            DrinksItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.AlcoholicDrink, BehaviourType = EBehaviourType.AlcoholicDrink});
-            SmokingItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Smoking, BehaviourType = EBehaviourType.Smoking});
-            SleepStartTime = new Diary(new UserDiaryType { Behaviour = EBehaviour.Sleep, BehaviourType = EBehaviourType.SleepStart, Value = 0.0M });
-            SleepEndTime = new Diary(new UserDiaryType { Behaviour = EBehaviour.Sleep, BehaviourType = EBehaviourType.SleepEnd, Value = 0.0M });
-            Feeling = new Diary(new UserDiaryType { Behaviour = EBehaviour.Resilience, BehaviourType = EBehaviourType.Mood });
+            DrinksItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Alcohol, BehaviourType = EBehaviourType.AlcoholDrinks});
+            SmokingItem = new Diary(new UserDiaryType {Behaviour = EBehaviour.Smoking, BehaviourType = EBehaviourType.Cigarettes});
+            SleepStartTime = new Diary(new UserDiaryType { Behaviour = EBehaviour.Sleeping, BehaviourType = EBehaviourType.StartSleeping, Value = 0.0M });
+            SleepEndTime = new Diary(new UserDiaryType { Behaviour = EBehaviour.Sleeping, BehaviourType = EBehaviourType.EndSleeping, Value = 0.0M });
+            Feeling = new Diary(new UserDiaryType { Behaviour = EBehaviour.Feeling, BehaviourType = EBehaviourType.Feeling });
         }
 
         /// <summary>
@@ -840,6 +841,12 @@ namespace MeldeNo.ViewModels
             get => _hasBooster;
             set => SetProperty(ref _hasBooster, value);
         }
+
+        // Size of BoosterIntroPopupPage (registered with this view model): the screen less the
+        // popup's 15-unit side margins, and half the screen for its scrolling text.
+        public double PopupWidth => DORRARIODeviceInfo.GetDeviceWidth() - 30;
+
+        public double PopupHeight => DORRARIODeviceInfo.GetDeviceHeight() / 2;
 
         public DiaryEditData SavedDiaryEditData { get; private set; }
 

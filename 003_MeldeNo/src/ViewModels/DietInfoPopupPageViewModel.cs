@@ -40,10 +40,10 @@ namespace MeldeNo.ViewModels
         {
             // Only the first entry of each behaviour type is shown, and a type with no entry
             // leaves its property null.
-            FruitItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruit);
-            VegItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Vegetable);
-            SugaryDrinksItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SugaryDrink);
-            SometimeFoodItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Sofafood);
+            FruitItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruits);
+            VegItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Vegetables);
+            SugaryDrinksItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SugaryDrinks);
+            SometimeFoodItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SometimesFoods);
         }
 
         public Diary SugaryDrinksItem

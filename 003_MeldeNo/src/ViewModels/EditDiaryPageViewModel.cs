@@ -1,5 +1,6 @@
 using TalmeTix.SDK.GraphQL;
 using MeldeNo.Exceptions;
+using MeldeNo.Extensions;
 using MeldeNo.Models;
 using MeldeNo.Services;
 using MeldeNo.Utilities;
@@ -290,8 +291,8 @@ namespace MeldeNo.ViewModels
             // property, not this one.
             FeelingItem = new Diary()
             {
-                Behaviour = EBehaviour.UsualFeeling,
-                BehaviourType = EBehaviourType.SelectedFeeling
+                Behaviour = EBehaviour.Feeling,
+                BehaviourType = EBehaviourType.Feeling
             };
             BehaviourTypeInfo = Constants.BehaviourTypeInfoItems();
             this.ShowInfoCommand = new DelegateCommand<Diary>(ShowInfo,CanShowInfo);
@@ -346,13 +347,13 @@ namespace MeldeNo.ViewModels
                                 case EBehaviourType.Steps:
                                     property.Value = property.Value - 500;
                                     break;
-                                case EBehaviourType.ExerciseMinutes:
+                                case EBehaviourType.ActivityMinutes:
                                     property.Value = property.Value - 15;
                                     break;
                                 case EBehaviourType.ScreenTime:
                                     property.Value = property.Value - 15;
                                     break;
-                                case EBehaviourType.AlcoholUnits:
+                                case EBehaviourType.AlcoholDrinks:
                                     // Alcohol and cigarettes step through a half: 1 -> 0.5 -> 0.
                                     // Above 1 they drop by whole units, e.g. 3 -> 2. A value like
                                     // 1.5, which these steps never produce, would go 1.5 -> 0.5 ->
@@ -370,7 +371,7 @@ namespace MeldeNo.ViewModels
                                         property.Value = property.Value - 1;
                                     }
                                     break;
-                                case EBehaviourType.SmokedInDay:
+                                case EBehaviourType.Cigarettes:
                                     if (property.Value == 1)
                                     {
                                         property.Value = 0.5;
@@ -420,7 +421,7 @@ namespace MeldeNo.ViewModels
                         case EBehaviourType.Steps:
                             property.Value = property.Value + 500;
                             break;
-                        case EBehaviourType.ExerciseMinutes:
+                        case EBehaviourType.ActivityMinutes:
 
                             property.Value = property.Value + 15;
                             break;
@@ -428,7 +429,7 @@ namespace MeldeNo.ViewModels
                             property.Value = property.Value + 15;
                             break;
                         // Mirrors the minus steps: 0 -> 0.5 -> 1 -> 2 -> 3.
-                        case EBehaviourType.AlcoholUnits:
+                        case EBehaviourType.AlcoholDrinks:
                             if (property.Value == 0)
                             {
                                 property.Value = 0.5;
@@ -442,7 +443,7 @@ namespace MeldeNo.ViewModels
                                 property.Value = property.Value + 1;
                             }
                             break;
-                        case EBehaviourType.SmokedInDay:
+                        case EBehaviourType.Cigarettes:
                             if (property.Value == 0)
                             {
                                 property.Value = 0.5;
@@ -477,7 +478,7 @@ namespace MeldeNo.ViewModels
 
                     // Answering yes starts the count at 0.5, the first step of the plus sequence.
                     // Because 0.5 is above zero, the yes/no buttons hide and the counter appears.
-                    if (diary.BehaviourType == EBehaviourType.AlcoholUnits)
+                    if (diary.BehaviourType == EBehaviourType.AlcoholDrinks)
                     {
                         this.DrinksQuestion = "How many?";
                         this.DrinksItem.Value = 0.5;
@@ -487,7 +488,7 @@ namespace MeldeNo.ViewModels
                         this.RaisePropertyChanged("DrinksQuestion");
                         ShowHideYesNoButtonsForDrinksItems();
                     }
-                    if (diary.BehaviourType == EBehaviourType.SmokedInDay)
+                    if (diary.BehaviourType == EBehaviourType.Cigarettes)
                     {
                         this.SmokeQuestion = "How many?";
                         this.SmokingItem.Value = 0.5;
@@ -510,14 +511,14 @@ namespace MeldeNo.ViewModels
                 return new Command((parameter) =>
                 {
                     var diary = this.GetType().GetProperty(parameter.ToString()).GetValue(this) as Diary;
-                    if (diary.BehaviourType == EBehaviourType.AlcoholUnits)
+                    if (diary.BehaviourType == EBehaviourType.AlcoholDrinks)
                     {
                         // Answering no stores an explicit 0, which is saved as a real answer. It
                         // is not the same as the null "unanswered" state.
                         this.DrinksItem.Value = 0;
                         ShowHideYesNoButtonsForDrinksItems();
                     }
-                    if (diary.BehaviourType == EBehaviourType.SmokedInDay)
+                    if (diary.BehaviourType == EBehaviourType.Cigarettes)
                     {
                         this.SmokingItem.Value = 0;
                         ShowHideYesNoButtonsForSmokingItems();
@@ -743,19 +744,19 @@ namespace MeldeNo.ViewModels
 
         private void SetCurrentDiary(List<Diary> currentDiary)
         {
-            ExerciseMinutesItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.ExerciseMinutes);
+            ExerciseMinutesItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.ActivityMinutes);
             StepsItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Steps);
-            FruitItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruit);
-            VegItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Veg);
+            FruitItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruits);
+            VegItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Vegetables);
             SugaryDrinksItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SugaryDrinks);
-            SometimeFoodItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SometimesFood);
-            SleepItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Sleep);
+            SometimeFoodItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SometimesFoods);
+            SleepItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SleepTime);
             ScreenTimeItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.ScreenTime);
-            DrinksItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.AlcoholUnits);
-            SmokingItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SmokedInDay);
-            SleepStartTime = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SleepStartTime);
-            SleepEndTime = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SleepEndTime);
-            SelectedFeeling = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SelectedFeeling);
+            DrinksItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.AlcoholDrinks);
+            SmokingItem = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Cigarettes);
+            SleepStartTime = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.StartSleeping);
+            SleepEndTime = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.EndSleeping);
+            SelectedFeeling = currentDiary.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Feeling);
             // A label of "-" marks an item with no entry. Any other label means a count exists, so
             // the question switches to asking how many.
             if (!DrinksItem.LabelValue.Equals("-"))

@@ -79,7 +79,7 @@ namespace MeldeNo.ViewModels
             {
                 // Always requests content group 567, page 0 only. A token is fetched for each
                 // load.
-                var searchSections = (await _contentSnippetQueries.GetContentSections(contentGroupId: 567, page: 0, await _authServie.GetTokenAsync())).contentSection.searchContentSections;
+                var searchSections = (await _contentSnippetQueries.GetContentSections(contentPageId: 567, userFlowStepId: 0, await _authServie.GetTokenAsync())).contentSection.searchContentSections;
 
                 // With no sections, the list stays empty and only the busy flag is cleared.
                 if (searchSections.Count == 0) //No sections

@@ -5,7 +5,6 @@ using System.Linq;
 using MeldeNo.Content.ZALRANEX.Models;
 using MeldeNo.Content.ZALRANEX.Services;
 using MeldeNo.Content.ZALRANEX.Services.Queries;
-using MeldeNo.Helpers;
 using MeldeNo.Models;
 using MeldeNo.Services;
 using MeldeNo.Utilities;
@@ -21,17 +20,14 @@ using Xamarin.Forms;
 using System.Threading.Tasks;
 using MeldeNo.ViewRenderers;
 using System.Windows.Input;
-using MeldeNo.Views.ContentPage;
 using Xamarin.Forms.Markup;
-using MeldeNo.Content.ZALRANEX.Views.Text;
-using MeldeNo.Responders;
 using MeldeNo.Content.ZALRANEX.Services.Mutations;
 using MeldeNo.Content.ZALRANEX.Services.Queries.Bookmarks;
-using MeldeNo.Services.Http;
 using MeldeNo.Content.ZALRANEX.Services.Mutations.Bookmarks;
 using MeldeNo.Content.ZALRANEX.Helpers;
 using MeldeNo.Content.ZALRANEX.Models.ModelsProcessors;
 using MeldeNo.Content.ZALRANEX.DTOs;
+using Bookmark = MeldeNo.Models.Bookmark;
 
 namespace MeldeNo.ViewModels
 {

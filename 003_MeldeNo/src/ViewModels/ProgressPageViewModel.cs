@@ -45,6 +45,8 @@ namespace MeldeNo.ViewModels
             SetDateRenge();
         }
 
+        public void PageInitialized() => LoadDiaries.Execute(null);
+
         /// <summary>
         /// Each read returns a new Command, so nothing is shared between executions. Several loads
         /// can therefore run at the same time.
@@ -167,12 +169,12 @@ namespace MeldeNo.ViewModels
             var dietData = new ProgressData
             {
                 BehaviourTitle = "Diet",
-                Behaviour = EBehaviour.Diet,
+                Behaviour = EBehaviour.Food,
                 GuidelinesMetCount = DietMetGuideline(),
                 AverageChart = new AverageChartData
                 {
                     AverageValue = (decimal)AverageDietScore(),
-                    Behaviour = EBehaviour.Diet
+                    Behaviour = EBehaviour.Food
                 },         
                 ShowAllLabelIcons = false,
                 ShowSpeech = true,
@@ -220,12 +222,12 @@ namespace MeldeNo.ViewModels
                 var sleepData = new ProgressData
                 {
                     BehaviourTitle = "Sleep",
-                    Behaviour = EBehaviour.Sleep,
+                    Behaviour = EBehaviour.Sleeping,
                     SleepHours = SleepItems,
                     AverageChart = new AverageChartData
                     {
                         AverageValue = SleepItems.Data.Average(a => a.Value),
-                        Behaviour = EBehaviour.Sleep
+                        Behaviour = EBehaviour.Sleeping
                     },
                     GuidelinesMetCount = GetGuidelineMetCount(profile, SleepItems),
                     ShowAllLabelIcons = false,
@@ -285,7 +287,7 @@ namespace MeldeNo.ViewModels
                     AverageChart = new AverageChartData
                     {
                         AverageValue = DrinksItems.Data.Average(a => a.Value),
-                        Behaviour = EBehaviour.Drinks
+                        Behaviour = EBehaviour.Alcohol
                     },
                     GuidelinesMetCount = GetGuidelineMetCount(profile, DrinksItems),
                     ShowAllLabelIcons = false,
@@ -573,18 +575,18 @@ namespace MeldeNo.ViewModels
 
         private void InitializeDiaryItems()
         {
-            ExerciseMinutesItems = new Chart(EBehaviour.Exercise, EBehaviourType.Exercise);
+            ExerciseMinutesItems = new Chart(EBehaviour.Exercise, EBehaviourType.ActivityMinutes);
             StepsItems = new Chart(EBehaviour.Exercise, EBehaviourType.Steps);
             // DietItems uses the Fruit type only as a placeholder; its values are rebuilt in
             // CreateFoodListFromUserDiaryType.
-            DietItems = new Chart(EBehaviour.Diet, EBehaviourType.Fruit);
-            FruitItems = new Chart(EBehaviour.Diet, EBehaviourType.Fruit);
-            VegItems = new Chart(EBehaviour.Diet, EBehaviourType.Vegetable);
-            SugaryDrinksItems = new Chart(EBehaviour.Diet, EBehaviourType.SugaryDrink);
-            SometimeFoodItems = new Chart(EBehaviour.Diet, EBehaviourType.SometimeFood);
-            SleepItems = new Chart(EBehaviour.Sleep, EBehaviourType.Sleep);
+            DietItems = new Chart(EBehaviour.Food, EBehaviourType.Fruits);
+            FruitItems = new Chart(EBehaviour.Food, EBehaviourType.Fruits);
+            VegItems = new Chart(EBehaviour.Food, EBehaviourType.Vegetables);
+            SugaryDrinksItems = new Chart(EBehaviour.Food, EBehaviourType.SugaryDrinks);
+            SometimeFoodItems = new Chart(EBehaviour.Food, EBehaviourType.SometimesFoods);
+            SleepItems = new Chart(EBehaviour.Sleeping, EBehaviourType.SleepTime);
             ScreenTimeItems = new Chart(EBehaviour.ScreenTime, EBehaviourType.ScreenTime);
-            DrinksItems = new Chart(EBehaviour.Alcohol, EBehaviourType.Alcohol);
+            DrinksItems = new Chart(EBehaviour.Alcohol, EBehaviourType.AlcoholDrinks);
             SmokingItems = new Chart(EBehaviour.Smoking, EBehaviourType.Cigarettes);
         }
 
@@ -595,29 +597,29 @@ namespace MeldeNo.ViewModels
         /// </summary>
         private void MapDiaryData(IReadOnlyCollection<UserDiaryType> diaries)
         {
-            var exercies = diaries.Where(d => d.BehaviourType == EBehaviourType.Exercise).ToList();
+            var exercies = diaries.Where(d => d.BehaviourType == EBehaviourType.ActivityMinutes).ToList();
 
             var steps = diaries.Where(d => d.BehaviourType == EBehaviourType.Steps).ToList();
 
-            var fruit = diaries.Where(d => d.BehaviourType == EBehaviourType.Fruit).ToList();
+            var fruit = diaries.Where(d => d.BehaviourType == EBehaviourType.Fruits).ToList();
 
-            var vegs = diaries.Where(d => d.BehaviourType == EBehaviourType.Vegetable).ToList();
+            var vegs = diaries.Where(d => d.BehaviourType == EBehaviourType.Vegetables).ToList();
 
-            var sugarDrink = diaries.Where(d => d.BehaviourType == EBehaviourType.SugaryDrink).ToList();
+            var sugarDrink = diaries.Where(d => d.BehaviourType == EBehaviourType.SugaryDrinks).ToList();
 
-            var someTimeFood = diaries.Where(d => d.BehaviourType == EBehaviourType.SometimeFood).ToList();
+            var someTimeFood = diaries.Where(d => d.BehaviourType == EBehaviourType.SometimesFoods).ToList();
 
-            var sleep = diaries.Where(d => d.BehaviourType == EBehaviourType.Sleep).ToList();
+            var sleep = diaries.Where(d => d.BehaviourType == EBehaviourType.SleepTime).ToList();
 
             var screenTimes = diaries.Where(d => d.BehaviourType == EBehaviourType.ScreenTime).ToList();
 
-            var drinks = diaries.Where(d => d.BehaviourType == EBehaviourType.Alcohol).ToList();
+            var drinks = diaries.Where(d => d.BehaviourType == EBehaviourType.AlcoholDrinks).ToList();
 
             var smokings = diaries.Where(d => d.BehaviourType == EBehaviourType.Cigarettes).ToList();
 
             if (exercies.Count() != 0)
             {
-                ExerciseMinutesItems = CreateDiaryListFromUserDiaryType(EBehaviour.Exercise, EBehaviourType.Exercise, exercies);
+                ExerciseMinutesItems = CreateDiaryListFromUserDiaryType(EBehaviour.Exercise, EBehaviourType.ActivityMinutes, exercies);
             }
 
             if (steps.Count() != 0)
@@ -626,27 +628,27 @@ namespace MeldeNo.ViewModels
             }
             if (fruit.Count() != 0)
             {
-                FruitItems = CreateDiaryListFromUserDiaryType(EBehaviour.Diet, EBehaviourType.Fruit, fruit);
+                FruitItems = CreateDiaryListFromUserDiaryType(EBehaviour.Food, EBehaviourType.Fruits, fruit);
             }
 
             if (vegs.Count() != 0)
             {
-                VegItems = CreateDiaryListFromUserDiaryType(EBehaviour.Diet, EBehaviourType.Vegetable, vegs);
+                VegItems = CreateDiaryListFromUserDiaryType(EBehaviour.Food, EBehaviourType.Vegetables, vegs);
             }
 
             if (sugarDrink.Count() != 0)
             {
-                SugaryDrinksItems = CreateDiaryListFromUserDiaryType(EBehaviour.Diet, EBehaviourType.SugaryDrink, sugarDrink);
+                SugaryDrinksItems = CreateDiaryListFromUserDiaryType(EBehaviour.Food, EBehaviourType.SugaryDrinks, sugarDrink);
             }
 
             if (someTimeFood.Count() != 0)
             {
-                SometimeFoodItems = CreateDiaryListFromUserDiaryType(EBehaviour.Diet, EBehaviourType.SometimeFood, someTimeFood);
+                SometimeFoodItems = CreateDiaryListFromUserDiaryType(EBehaviour.Food, EBehaviourType.SometimesFoods, someTimeFood);
             }
 
             if (sleep.Count() != 0)
             {
-                SleepItems = CreateDiaryListFromUserDiaryType(EBehaviour.Sleep, EBehaviourType.Sleep, sleep);
+                SleepItems = CreateDiaryListFromUserDiaryType(EBehaviour.Sleeping, EBehaviourType.SleepTime, sleep);
             }
 
             if (screenTimes.Count() != 0)
@@ -656,7 +658,7 @@ namespace MeldeNo.ViewModels
 
             if (drinks.Count() != 0)
             {
-                DrinksItems = CreateDiaryListFromUserDiaryType(EBehaviour.Alcohol, EBehaviourType.Alcohol, drinks);
+                DrinksItems = CreateDiaryListFromUserDiaryType(EBehaviour.Alcohol, EBehaviourType.AlcoholDrinks, drinks);
             }
 
             if (smokings.Count() != 0)
@@ -666,7 +668,7 @@ namespace MeldeNo.ViewModels
 
             // Always runs, even with no food entries. In that case it returns a chart with null
             // Data.
-            DietItems = CreateFoodListFromUserDiaryType(EBehaviour.Diet, diaries);
+            DietItems = CreateFoodListFromUserDiaryType(EBehaviour.Food, diaries);
         }
 
         /// <summary>
@@ -679,7 +681,7 @@ namespace MeldeNo.ViewModels
             IEnumerable<UserDiaryType> diaries)
         {
             
-            var chart = new Chart(behaviour, EBehaviourType.Fruit);
+            var chart = new Chart(behaviour, EBehaviourType.Fruits);
 
             var chartDataList = new List<ChartData>();
             var dietMetGuilddeline = 0;
@@ -687,10 +689,10 @@ namespace MeldeNo.ViewModels
             // compares full DateTime values.
             for (var date = DateFrom; date.Date <= DateTo.Date; date = date.AddDays(1))
             {
-                var fruit = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruit && d.Date == date);
-                var vegs = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Vegetable && d.Date == date);
-                var sugarDrink = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SugaryDrink && d.Date == date);
-                var sometimeFood = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SometimeFood && d.Date == date);
+                var fruit = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruits && d.Date == date);
+                var vegs = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Vegetables && d.Date == date);
+                var sugarDrink = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SugaryDrinks && d.Date == date);
+                var sometimeFood = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SometimesFoods && d.Date == date);
 
 
                 if(fruit != null)

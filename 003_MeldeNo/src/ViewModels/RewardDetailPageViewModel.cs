@@ -28,9 +28,9 @@ namespace MeldeNo.ViewModels
                 List<Reward> rewards = (List<Reward>)parameters["Reward"];
                 // Where keeps the incoming order within each level. Rewards of any other type
                 // appear in none of the three lists.
-                GoldItems = new ObservableCollection<Reward>(rewards.Where(e => e.RewardType == ERewardType.GOLD));
-                SilverItems = new ObservableCollection<Reward>(rewards.Where(e => e.RewardType == ERewardType.SILVER));
-                BronzeItems = new ObservableCollection<Reward>(rewards.Where(e => e.RewardType == ERewardType.BRONZE));
+                GoldItems = new ObservableCollection<Reward>(rewards.Where(e => e.RewardType == ERewardType.Gold));
+                SilverItems = new ObservableCollection<Reward>(rewards.Where(e => e.RewardType == ERewardType.Silver));
+                BronzeItems = new ObservableCollection<Reward>(rewards.Where(e => e.RewardType == ERewardType.Bronze));
                 Analytics.TrackEvent("Reward detail page viewed");
                 IsBusy = false;
             }

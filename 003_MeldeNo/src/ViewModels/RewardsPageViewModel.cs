@@ -129,41 +129,41 @@ namespace MeldeNo.ViewModels
             // LoadRewards has already set IsBusy, so this only matters when SetupCounts is called
             // on its own.
             IsBusy = true;
-            const TalmeTix.SDK.GraphQL.ERewardType gold = TalmeTix.SDK.GraphQL.ERewardType.GOLD;
-            const TalmeTix.SDK.GraphQL.ERewardType silver = TalmeTix.SDK.GraphQL.ERewardType.SILVER;
+            const TalmeTix.SDK.GraphQL.ERewardType gold = TalmeTix.SDK.GraphQL.ERewardType.Gold;
+            const TalmeTix.SDK.GraphQL.ERewardType silver = TalmeTix.SDK.GraphQL.ERewardType.Silver;
             // ToList assigns a new list, so a list already passed to the detail page keeps its old
             // contents. A behaviour other than these six lands in no list.
-            ExerciseItems = RewardItems.Where(r => r.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.EXERCISE).ToList();
+            ExerciseItems = RewardItems.Where(r => r.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.Exercise).ToList();
             // For example, three exercise rewards of GOLD, GOLD and BRONZE give gold 2, silver 0
             // and bronze 1. Any other reward type is counted in none of the three.
             ExerciseGoldCount = ExerciseItems.Count(e => e.RewardType == gold);
             ExerciseSilverCount = ExerciseItems.Count(e => e.RewardType == silver);
-            ExerciseBronzeCount = ExerciseItems.Count(e => e.RewardType == TalmeTix.SDK.GraphQL.ERewardType.BRONZE);
+            ExerciseBronzeCount = ExerciseItems.Count(e => e.RewardType == TalmeTix.SDK.GraphQL.ERewardType.Bronze);
 
-            SleepItems = RewardItems.Where(r => r.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.SLEEP).ToList();
+            SleepItems = RewardItems.Where(r => r.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.Sleeping).ToList();
             SleepGoldCount = SleepItems.Count(e => e.RewardType == gold);
             SleepSilverCount = SleepItems.Count(e => e.RewardType == silver);
-            SleepBronzeCount = SleepItems.Count(e => e.RewardType == TalmeTix.SDK.GraphQL.ERewardType.BRONZE);
+            SleepBronzeCount = SleepItems.Count(e => e.RewardType == TalmeTix.SDK.GraphQL.ERewardType.Bronze);
 
-            ScreenTimeItems = RewardItems.Where(r => r.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.SCREEN).ToList();
+            ScreenTimeItems = RewardItems.Where(r => r.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.ScreenTime).ToList();
             ScreenTimeGoldCount = ScreenTimeItems.Count(e => e.RewardType == gold);
             ScreenTimeSilverCount = ScreenTimeItems.Count(e => e.RewardType == silver);
-            ScreenTimeBronzeCount = ScreenTimeItems.Count(e => e.RewardType == TalmeTix.SDK.GraphQL.ERewardType.BRONZE);
+            ScreenTimeBronzeCount = ScreenTimeItems.Count(e => e.RewardType == TalmeTix.SDK.GraphQL.ERewardType.Bronze);
 
 
-            DrinksItems = RewardItems.Where(r => r.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.DRINKS).ToList();
+            DrinksItems = RewardItems.Where(r => r.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.Alcohol).ToList();
             DrinksGoldCount = DrinksItems.Count(e => e.RewardType == gold);
             DrinksSilverCount = DrinksItems.Count(e => e.RewardType == silver);
-            DrinksBronzeCount = DrinksItems.Count(e => e.RewardType == TalmeTix.SDK.GraphQL.ERewardType.BRONZE);
+            DrinksBronzeCount = DrinksItems.Count(e => e.RewardType == TalmeTix.SDK.GraphQL.ERewardType.Bronze);
 
 
-            SmokingItems = RewardItems.Where(r => r.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.SMOKING).ToList();
+            SmokingItems = RewardItems.Where(r => r.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.Smoking).ToList();
             SmokingGoldCount = SmokingItems.Count(e => e.RewardType == gold);
             SmokingSilverCount = SmokingItems.Count(e => e.RewardType == silver);
-            SmokingBronzeCount = SmokingItems.Count(e => e.RewardType == TalmeTix.SDK.GraphQL.ERewardType.BRONZE);
+            SmokingBronzeCount = SmokingItems.Count(e => e.RewardType == TalmeTix.SDK.GraphQL.ERewardType.Bronze);
 
-            FoodItems = RewardItems.Where(c => c.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.FOOD).ToList();
-            FoodBronzeCount = FoodItems.Count(c => c.RewardType == TalmeTix.SDK.GraphQL.ERewardType.BRONZE);
+            FoodItems = RewardItems.Where(c => c.Behaviour == TalmeTix.SDK.GraphQL.EBehaviour.Food).ToList();
+            FoodBronzeCount = FoodItems.Count(c => c.RewardType == TalmeTix.SDK.GraphQL.ERewardType.Bronze);
             FoodSilverCount = FoodItems.Count(c => c.RewardType == silver);
             FoodGoldCount = FoodItems.Count(c => c.RewardType == gold);
             IsBusy = false;
@@ -257,19 +257,19 @@ namespace MeldeNo.ViewModels
             switch (behaviour.ToString())
             {
                 case "exercise":
-                    return TalmeTix.SDK.GraphQL.EBehaviour.EXERCISE;
+                    return TalmeTix.SDK.GraphQL.EBehaviour.Exercise;
                 case "food":
-                    return TalmeTix.SDK.GraphQL.EBehaviour.FOOD;
+                    return TalmeTix.SDK.GraphQL.EBehaviour.Food;
                 case "sleep":
-                    return TalmeTix.SDK.GraphQL.EBehaviour.SLEEP;
+                    return TalmeTix.SDK.GraphQL.EBehaviour.Sleeping;
                 case "screen":
-                    return TalmeTix.SDK.GraphQL.EBehaviour.SCREEN;
+                    return TalmeTix.SDK.GraphQL.EBehaviour.ScreenTime;
                 case "drinks":
-                    return TalmeTix.SDK.GraphQL.EBehaviour.DRINKS;
+                    return TalmeTix.SDK.GraphQL.EBehaviour.Alcohol;
                 case "smoking":
-                    return TalmeTix.SDK.GraphQL.EBehaviour.SMOKING;
+                    return TalmeTix.SDK.GraphQL.EBehaviour.Smoking;
                 default:
-                    return TalmeTix.SDK.GraphQL.EBehaviour.EXERCISE;
+                    return TalmeTix.SDK.GraphQL.EBehaviour.Exercise;
 
             }
         }

@@ -50,7 +50,7 @@ namespace MeldeNo.ViewModels
             {
                 Analytics.TrackEvent("Settings page viewed");
 
-                var profile = await _storageService.Get<Profile>("profile");
+                var profile = (Profile)await _storageService.Get<Profile>("profile");
                 _profile = profile;
 
                 // Settings must come from the profile before the switches are set, because each

@@ -30,7 +30,7 @@ namespace MeldeNo.Content.ZALRANEX.Services
 
             // Each processor builds its own HTTP client, so headers set here stay on this
             // instance.
-            GraphQlClient = new GraphQLHttpClient("https://api.evlafen.com/graphql");
+            GraphQlClient = new GraphQLHttpClient(Environment.GetEnvironmentVariable("MELDENO_CONTENT_URL") ?? "https://api.evlafen.com/graphql");
         }
 
         public QueryProcessor<T> DefineAuthorization(string authorization)

@@ -9,7 +9,7 @@ namespace MeldeNo.Views.ControlTemplate
     {
         public ProgressPageAllItemsTemplate()
         {
-            // Builds the chart from XAML; series bind DrinksData and SmokingData from
+            // Builds the chart from XAML; series bind Drinks.Data and Smokings.Data from
             // BindingContext.
             InitializeComponent();
         }

@@ -1,9 +1,5 @@
-using MeldeNo.Auxiliares.interfaces;
-using MeldeNo.Helper;
 using MeldeNo.Models;
-using MeldeNo.Services.Navigation;
 using MeldeNo.ViewModels;
-using MeldeNo.ViewModels.Csv;
 using MeldeNo.Views.Base;
 using Prism.Mvvm;
 using Prism.Navigation;

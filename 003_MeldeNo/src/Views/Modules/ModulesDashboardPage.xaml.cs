@@ -1,5 +1,4 @@
 using MeldeNo.Content;
-using MeldeNo.ViewModels.Modules;
 using MeldeNo.Views.Base;
 using Prism.Mvvm;
 using Xamarin.Forms;

@@ -1,7 +1,3 @@
-using MeldeNo.Content.Resources;
-using MeldeNo.Event;
-using MeldeNo.Helpers;
-using MeldeNo.ViewModels.Popups;
 using Prism.Events;
 using Prism.Navigation;
 using Rg.Plugins.Popup.Pages;

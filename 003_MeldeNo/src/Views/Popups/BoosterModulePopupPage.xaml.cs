@@ -1,3 +1,4 @@
+using MeldeNo.Utilities;
 using Prism.Navigation;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
@@ -14,7 +15,13 @@ namespace MeldeNo.Views.Popups
         {
             _navigationService = navigationService;
             InitializeComponent();
+            // Registered without a view model, so the page holds the two sizes its XAML binds.
+            BindingContext = this;
         }
+
+        public double PopupWidth => DORRARIODeviceInfo.GetDeviceWidth() - 30;
+
+        public double PopupHeight => DORRARIODeviceInfo.GetDeviceHeight() / 2;
 
         protected override bool OnBackButtonPressed()
         {

@@ -1,7 +1,6 @@
 using System.Linq;
 using MeldeNo.Components;
 using MeldeNo.Converters;
-using MeldeNo.Helpers;
 using MeldeNo.ViewModels;
 using MeldeNo.Views.Base;
 using PanCardView;
@@ -18,11 +17,6 @@ namespace MeldeNo.Views.Tabs
     {
         private DatePicker hiddenDatePicker;
         private ImageButton DORRARIOPlusButton;
-
-        public DiaryPage()
-        {
-            InitializeComponent();
-        }
 
         private void InitializeComponent()
         {
@@ -286,7 +280,7 @@ namespace MeldeNo.Views.Tabs
             dateCarousel.SetValue(CardsView.IsPanSwipeEnabledProperty, false);
             dateCarousel.SetBinding(CardsView.ItemsSourceProperty, new Binding("DiaryDate", BindingMode.TwoWay));
             dateCarousel.SetBinding(CardsView.SelectedItemProperty, "SelectedDate");
-            dateCarousel.SetValue(CardsView.ItemTemplateProperty, new DataTemplate(LoadDataTemplate));
+            dateCarousel.SetValue(CardsView.ItemTemplateProperty, CreateDateTemplate());
             contentLayout.Children.Add(dateCarousel);
 
             hiddenDatePicker = new DatePicker

@@ -1,7 +1,4 @@
-using MeldeNo.Helpers;
 using MeldeNo.Models;
-using MeldeNo.Models.Diary;
-using MeldeNo.ViewModels.Diary;
 using MeldeNo.Views.Base;
 using Syncfusion.SfChart.XForms;
 using Xamarin.Essentials;

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using MeldeNo.Extensions;
-using MeldeNo.Model.Common;
 using MeldeNo.Views.Base;
 using System.Threading.Tasks;
 

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using MeldeNo.Views.Base;
-using MeldeNo.Views.More;
 
 namespace MeldeNo.Views.Tabs
 {

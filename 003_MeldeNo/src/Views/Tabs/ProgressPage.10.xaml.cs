@@ -1,18 +1,11 @@
 namespace MeldeNo.Views.Tabs
 {
-    using MeldeNo.ViewModels.Tabs.Progress;
     using MeldeNo.Views.Base;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProgressPage : AppBasePage
     {
-        public ProgressPage()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateSugaryDrinksTooltipTemplate()
         {
             // The factory runs each time the template is used, so every tooltip gets its own views

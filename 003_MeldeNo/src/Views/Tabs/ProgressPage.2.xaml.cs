@@ -30,17 +30,17 @@ namespace MeldeNo.Views.Tabs {
             Resources.Add("behaviourToStyle", behaviourToStyle);
             Resources.Add("InverseBoolean", inverseBoolean);
             Resources.Add("InactiveIndicator", inactiveIndicator);
-            Resources.Add("toolTipSmoking", new DataTemplate(LoadToolTipSmokingTemplate));
-            Resources.Add("toolTipDrinking", new DataTemplate(LoadToolTipDrinkingTemplate));
-            Resources.Add("toolTipSleeping", new DataTemplate(LoadToolTipSleepingTemplate));
-            Resources.Add("toolTipScreenTime", new DataTemplate(LoadToolTipScreenTimeTemplate));
-            Resources.Add("toolTipVeg", new DataTemplate(LoadToolTipVegTemplate));
-            Resources.Add("toolTipFruit", new DataTemplate(LoadToolTipFruitTemplate));
-            Resources.Add("toolTipDiet", new DataTemplate(LoadToolTipDietTemplate));
-            Resources.Add("toolTipSugar", new DataTemplate(LoadToolTipSugarTemplate));
-            Resources.Add("toolTipSometime", new DataTemplate(LoadToolTipSometimeTemplate));
-            Resources.Add("toolTipSteps", new DataTemplate(LoadToolTipStepsTemplate));
-            Resources.Add("toolTipActivityMinutes", new DataTemplate(LoadToolTipActivityMinutesTemplate));
+            Resources.Add("toolTipSmoking", CreateCigarettesTemplate());
+            Resources.Add("toolTipDrinking", CreateAlcoholItemTemplate());
+            Resources.Add("toolTipSleeping", CreateSleepItemTemplate());
+            Resources.Add("toolTipScreenTime", new DataTemplate(LoadDataTemplate));
+            Resources.Add("toolTipVeg", CreateVegDayTemplate());
+            Resources.Add("toolTipFruit", CreateFruitTooltipTemplate());
+            Resources.Add("toolTipDiet", CreateDietDayTemplate());
+            Resources.Add("toolTipSugar", CreateSugaryDrinksTooltipTemplate());
+            Resources.Add("toolTipSometime", CreateSometimeFoodTemplate());
+            Resources.Add("toolTipSteps", CreateStepsTooltipTemplate());
+            Resources.Add("toolTipActivityMinutes", new DataTemplate(LoadActivityMinutesTooltip));
 
             ViewModelLocator.SetAutowireViewModel(this, true);
             HideButtonsAndLogo = true;

@@ -1,18 +1,11 @@
-using MeldeNo.ViewModel.Tabs;
 using MeldeNo.Views.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace MeldeNo.Views.Tabs
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class ProgressPage : AppBasePage
 	{
-		public ProgressPage() : base()
-        {
-			InitializeComponent();
-		}
-
 		private static DataTemplate CreateCigarettesTemplate()
 		{
 			// The factory runs once per templated item, so each item gets its own views, because a

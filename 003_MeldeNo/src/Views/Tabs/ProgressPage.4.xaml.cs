@@ -1,11 +1,9 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using MeldeNo.ViewModels.Tabs;
 using MeldeNo.Views.Base;
 
 namespace MeldeNo.Views.Tabs
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProgressPage : AppBasePage
     {
         private static readonly Color ItemBackgroundColor = Color.FromHex("#404041");

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace MeldeNo.Views.Tabs
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProgressPage : AppBasePage
     {
         private static DataTemplate CreateSleepItemTemplate()

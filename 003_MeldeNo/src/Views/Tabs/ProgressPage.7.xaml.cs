@@ -1,25 +1,12 @@
-using MeldeNo.ViewModels.Tabs;
+using MeldeNo.ViewModels;
 using MeldeNo.Views.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace MeldeNo.Views.Tabs
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProgressPage : AppBasePage
     {
-        public ProgressPage()
-        {
-            InitializeComponent();
-
-            // The check runs after InitializeComponent because the XAML may assign the
-            // BindingContext. If it is null or another type, PageInitialized is simply not called.
-            if(this.BindingContext is ProgressPageViewModel vm)
-            {
-                vm.PageInitialized();
-            }
-        }
-
         private static DataTemplate CreateVegDayTemplate()
         {
             // The factory runs once per item, so every item gets its own views. Bindings resolve

@@ -1,20 +1,13 @@
 using System.ComponentModel;
 using MeldeNo.Views.Base;
-using MeldeNo.ViewModels.Misc;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace MeldeNo.Views.Tabs
 {
     [DesignTimeVisible(false)]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProgressPage : AppBasePage
     {
-        public ProgressPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the template for one diet entry: a centered "Diet" heading, a thin white divider,
         /// then a row with the weekday on the left and its value on the right. Each item's

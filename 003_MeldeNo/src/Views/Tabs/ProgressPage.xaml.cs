@@ -1,3 +1,4 @@
+using MeldeNo.ViewModels;
 using MeldeNo.Views.Base;
 using PanCardView.Controls;
 using Syncfusion.SfChart.XForms;
@@ -15,6 +16,13 @@ namespace MeldeNo.Views.Tabs
             new IndicatorsControl();
 
             new Setter();
+
+            // The check runs after InitializeComponent because the XAML may assign the
+            // BindingContext. If it is null or another type, PageInitialized is simply not called.
+            if(this.BindingContext is ProgressPageViewModel vm)
+            {
+                vm.PageInitialized();
+            }
         }
 
 

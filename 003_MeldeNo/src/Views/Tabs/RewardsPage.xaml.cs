@@ -1,8 +1,9 @@
-using MeldeNo.ViewModels.Tabs;
+using Xamarin.Forms.Xaml;
 using MeldeNo.Views.Base;
 
 namespace MeldeNo.Views.Tabs
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RewardsPage : AppBasePage
     {
         public RewardsPage()

@@ -1,4 +1,3 @@
-using MeldeNo.ViewModels.User;
 using MeldeNo.Views.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

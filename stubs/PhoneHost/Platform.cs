@@ -40,13 +40,10 @@ namespace PhoneHost
         /// <summary>Longest time Settle waits for background work (ms).</summary>
         public static int SettleMs = 5000;
 
-        // ---- HOOKS for Rg.Plugins.Popup (the lead wires these to the Rg stand-in):
-        //   Platform.Popups   = () => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack;
-        //   Platform.PopPopup = () => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync();
         /// <summary>The popup stack, bottom first (Rg's PopupNavigation.Instance.PopupStack).</summary>
-        public static Func<IEnumerable<Page>> Popups = () => Enumerable.Empty<Page>();
+        public static Func<IEnumerable<Page>> Popups = () => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack;
         /// <summary>Closes the top popup when its back-button handler did not (Rg's PopAsync).</summary>
-        public static Action PopPopup = () => { };
+        public static Action PopPopup = () => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync();
 
         public static Application App => Application.Current;
 

@@ -57,6 +57,8 @@ namespace PhoneHost
             loop = new MainLoop();
             SynchronizationContext.SetSynchronizationContext(loop);
             shown = new List<Page>(); answers.Clear(); PendingDialog = null; OpenPicker = null; Opened.Clear();
+            // Loaded before DependencyService first looks at the assemblies, so its resource loader is found.
+            GC.KeepAlive(typeof(Xamarin.Forms.Xaml.Extensions));
             Device.PlatformServices = new Services();
             Device.Info = new Info();
             Device.SetIdiom(TargetIdiom.Phone);

@@ -1,6 +1,6 @@
 // Stand-in for Prism's application base (Prism.PrismApplicationBase), IActiveAware and
 // IPlatformInitializer. The constructor builds the Unity container, registers the navigation and
-// page dialog services, lets the platform and the app register theirs, then calls OnInitialized.
+// page dialog services, lets the app register its own, then calls OnInitialized.
 using System;
 using Prism.Ioc;
 using Prism.Navigation;
@@ -16,10 +16,8 @@ namespace Prism
         event EventHandler IsActiveChanged;
     }
 
-    public interface IPlatformInitializer
-    {
-        void RegisterTypes(IContainerRegistry containerRegistry);
-    }
+    // The app only passes null through its constructor, so no member is needed.
+    public interface IPlatformInitializer { }
 
     public abstract class PrismApplicationBase : Application
     {
@@ -30,7 +28,6 @@ namespace Prism
             var registry = new UnityContainerRegistry(container);
             registry.Register<INavigationService, PageNavigationService>();
             registry.RegisterSingleton<IPageDialogService, PageDialogService>();
-            platformInitializer?.RegisterTypes(registry);
             RegisterTypes(registry);
             PageTree.Attach(this);
             NavigationService = PrismHost.CreateNavigationService(null);

@@ -18,8 +18,6 @@ namespace Prism.Navigation
     {
         void Add(string key, object value);
         bool ContainsKey(string key);
-        int Count { get; }
-        IEnumerable<string> Keys { get; }
         object this[string key] { get; }
     }
 

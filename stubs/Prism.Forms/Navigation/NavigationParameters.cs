@@ -27,10 +27,6 @@ namespace Prism.Navigation
 
         public bool ContainsKey(string key) => _entries.Any(e => e.Key == key);
 
-        public int Count => _entries.Count;
-
-        public IEnumerable<string> Keys => _entries.Select(e => e.Key);
-
         public object this[string key] => _entries.FirstOrDefault(e => e.Key == key).Value;
 
         public IEnumerator<KeyValuePair<string, object>> GetEnumerator() => _entries.GetEnumerator();

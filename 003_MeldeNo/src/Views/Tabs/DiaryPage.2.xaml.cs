@@ -372,7 +372,9 @@ namespace MeldeNo.Views.Tabs
 
         private static T GetAppResource<T>(string key)
         {
-            return (T)Application.Current.Resources[key];
+            // TryGetValue also looks inside merged dictionaries of merged dictionaries (App.xaml's styles).
+            Application.Current.Resources.TryGetValue(key, out var value);
+            return (T)value;
         }
 
         private static BoxView CreateCardBackground(int row, int column)

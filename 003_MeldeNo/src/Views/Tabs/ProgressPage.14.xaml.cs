@@ -90,6 +90,15 @@ namespace MeldeNo.Views.Tabs {
         }
 
         /// <summary>
+        /// A colour from the app's resources. TryGetValue, unlike the indexer, also looks inside
+        /// App.xaml's merged style dictionaries, where these colours live.
+        /// </summary>
+        private static Color AppColor(string key) {
+            Application.Current.Resources.TryGetValue(key, out var color);
+            return (Color)color;
+        }
+
+        /// <summary>
         /// Adds a line series bound to the Data of the ProgressData chart named chartName, with
         /// the page's tooltip resource toolTipKey.
         /// </summary>

@@ -55,20 +55,20 @@ namespace MeldeNo.Views.Tabs {
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 Margin = new Thickness(0),
                 Padding = new Thickness(0),
-                BackgroundColor = (Color)Application.Current.Resources["DefaultBackgroundColor"],
+                BackgroundColor = AppColor("DefaultBackgroundColor"),
                 Spacing = 0
             };
 
             var absoluteLayout = new AbsoluteLayout {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
-                BackgroundColor = (Color)Application.Current.Resources["DefaultBackgroundColor"]
+                BackgroundColor = AppColor("DefaultBackgroundColor")
             };
 
             var dateGrid = new Grid {
                 HorizontalOptions = LayoutOptions.Fill,
                 VerticalOptions = LayoutOptions.Fill,
-                BackgroundColor = (Color)Application.Current.Resources["SecondaryTitlebarColor"]
+                BackgroundColor = AppColor("SecondaryTitlebarColor")
             };
             AbsoluteLayout.SetLayoutBounds(dateGrid, new Rectangle(0, 0, 1, 0.07));
             AbsoluteLayout.SetLayoutFlags(dateGrid, AbsoluteLayoutFlags.All);
@@ -83,7 +83,7 @@ namespace MeldeNo.Views.Tabs {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Margin = new Thickness(0, 10),
-                BackgroundColor = (Color)Application.Current.Resources["BlankSpaceColor"],
+                BackgroundColor = AppColor("BlankSpaceColor"),
                 CornerRadius = 6
             };
             Grid.SetRow(dateFromBox, 0);
@@ -94,7 +94,7 @@ namespace MeldeNo.Views.Tabs {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Margin = new Thickness(0, 10),
-                BackgroundColor = (Color)Application.Current.Resources["BlankSpaceColor"],
+                BackgroundColor = AppColor("BlankSpaceColor"),
                 CornerRadius = 6
             };
             Grid.SetRow(dateToBox, 0);
@@ -163,7 +163,7 @@ namespace MeldeNo.Views.Tabs {
             var chartCarousel = new PanCardView.CarouselView {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
-                BackgroundColor = (Color)Application.Current.Resources["DefaultBackgroundColor"]
+                BackgroundColor = AppColor("DefaultBackgroundColor")
             };
             AbsoluteLayout.SetLayoutBounds(chartCarousel, new Rectangle(0, 0.5, 1, 0.8));
             AbsoluteLayout.SetLayoutFlags(chartCarousel, AbsoluteLayoutFlags.All);

@@ -74,5 +74,20 @@ namespace MeldeNo.Tests
         }
 
         public static string Shown() => Screen.Print();
+
+        /// <summary>
+        /// A new account, registered through the app's user service, signed in on the login page
+        /// of a fresh start. Returns its e-mail.
+        /// </summary>
+        public static string SignIn(string password = "secret")
+        {
+            Start();
+            var email = $"user{Guid.NewGuid():N}@example.org";
+            Assert.True(System.Threading.Tasks.Task.Run(() => new UserService().RegisterGraphQLAsync("Ann", "Lee", email, password)).Result);
+            Do($"type {Line("entry \"Email\"")} {email}");
+            Do($"type {Line("entry \"Password\"")} {password}");
+            Do($"tap {Line("button \"Sign in\"")}");
+            return email;
+        }
     }
 }

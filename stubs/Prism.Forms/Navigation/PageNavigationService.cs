@@ -201,7 +201,9 @@ namespace Prism.Navigation
                 revealed = PageTree.TopRoot();
             }
 
-            PageTree.NavigatedTo(PageTree.Targets(PageTree.Chain(revealed)), parameters);
+            var revealedTargets = PageTree.Targets(PageTree.Chain(revealed));
+            PageTree.NavigatingTo(revealedTargets, parameters);
+            PageTree.NavigatedTo(revealedTargets, parameters);
             PageTree.UpdateActive();
             PageTree.Destroy(destroy);
         }
@@ -215,7 +217,9 @@ namespace Prism.Navigation
             var removed = PageTree.Targets(nav.Navigation.NavigationStack.Skip(1).Reverse().SelectMany(PageTree.AllPages));
             PageTree.NavigatedFrom(PageTree.Targets(PageTree.Chain(nav.CurrentPage)), parameters);
             await nav.PopToRootAsync();
-            PageTree.NavigatedTo(PageTree.Targets(PageTree.Chain(nav.RootPage)), parameters);
+            var rootTargets = PageTree.Targets(PageTree.Chain(nav.RootPage));
+            PageTree.NavigatingTo(rootTargets, parameters);
+            PageTree.NavigatedTo(rootTargets, parameters);
             PageTree.UpdateActive();
             PageTree.Destroy(removed);
         }

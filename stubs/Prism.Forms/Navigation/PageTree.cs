@@ -138,6 +138,7 @@ namespace Prism.Navigation
             if (Busy > 0 || popped.Length == 0) return;
             var parameters = new NavigationParameters();
             NavigatedFrom(Targets(Chain(popped[0])), parameters);
+            NavigatingTo(Targets(Chain(revealed)), parameters);
             NavigatedTo(Targets(Chain(revealed)), parameters);
             UpdateActive();
             Destroy(Targets(popped.SelectMany(AllPages)));

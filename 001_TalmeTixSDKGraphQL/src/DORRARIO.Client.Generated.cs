@@ -868,30 +868,7 @@ namespace TalmeTix.SDK.GraphQL
         /// </summary>
         [global::System.ComponentModel.Description("How are you feeling ?")]
         [global::System.Runtime.Serialization.EnumMember(Value = "FEELING")]
-        Feeling = 12,
-        /// <summary>
-        /// The adult and youth guideline types that DiaryHelper scores.
-        /// </summary>
-        [global::System.Runtime.Serialization.EnumMember(Value = "WALKING_9_TO_11")]
-        Walking9To11 = 13,
-        [global::System.Runtime.Serialization.EnumMember(Value = "WALKING_MORE")]
-        WalkingMore = 14,
-        [global::System.Runtime.Serialization.EnumMember(Value = "VIGOROUS_INTENSITY")]
-        VigorousIntensity = 15,
-        [global::System.Runtime.Serialization.EnumMember(Value = "VIGOROUS_INTENSITY_MORE")]
-        VigorousIntensityMore = 16,
-        [global::System.Runtime.Serialization.EnumMember(Value = "RECREATIONAL")]
-        Recreational = 17,
-        [global::System.Runtime.Serialization.EnumMember(Value = "SEDENTARY_18_PLUS")]
-        Sedentary18Plus = 18,
-        [global::System.Runtime.Serialization.EnumMember(Value = "SEDENTARY_BELOW_18")]
-        SedentaryBelow18 = 19,
-        [global::System.Runtime.Serialization.EnumMember(Value = "BELOW_18_TOTAL_SCREENTIME")]
-        Below18TotalScreentime = 20,
-        [global::System.Runtime.Serialization.EnumMember(Value = "ABOVE_18_SCREEN_TIME")]
-        Above18ScreenTime = 21,
-        [global::System.Runtime.Serialization.EnumMember(Value = "BELOW_18_SCREEN_TIME")]
-        Below18ScreenTime = 22
+        Feeling = 12
     }
 
     /// <summary>

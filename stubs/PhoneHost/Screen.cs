@@ -54,7 +54,11 @@ namespace PhoneHost
             sb.AppendLine($"{indent}[{Items.Count}] {text}");
         }
 
-        static bool Tappable(Element e) => e is View v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
+        static bool Tappable(Element e) => e is View v && Taps(v).Any();
+
+        // A label's own taps and those of the spans of its formatted text.
+        static IEnumerable<TapGestureRecognizer> Taps(View v) => v.GestureRecognizers.OfType<TapGestureRecognizer>()
+            .Concat((v as Label)?.FormattedText?.Spans.SelectMany(sp => sp.GestureRecognizers.OfType<TapGestureRecognizer>()) ?? Enumerable.Empty<TapGestureRecognizer>());
 
         static void Walk(Element e, string indent)
         {
@@ -127,10 +131,14 @@ namespace PhoneHost
                 case ImageButton ib: return $"image-button {Source(ib.Source)}";
                 case Switch s: return $"switch {(s.IsToggled ? "on" : "off")}";
                 case Picker p:
-                    return $"picker \"{p.Title}\" = \"{p.SelectedItem}\" (" + string.Join(" | ", p.Items.Select((x, i) => $"{i} \"{x}\"")) + ")";
+                    return $"picker \"{p.Title}\" = \"{(p.SelectedIndex < 0 ? "" : p.Items[p.SelectedIndex])}\" (" + string.Join(" | ", p.Items.Select((x, i) => $"{i} \"{x}\"")) + ")";
                 case DatePicker d: return $"date = {d.Date:yyyy-MM-dd}";
                 case TimePicker tp: return $"time = {tp.Time:hh\\:mm}";
                 case Image im when Tappable(im): return $"image {Source(im.Source)}";
+                // Content the app loads by address: images, videos and web pages, shown without the query.
+                case Image im when im.Source is UriImageSource u: return $"image {u.Uri?.GetLeftPart(UriPartial.Path)}";
+                case MediaManager.Forms.VideoView vv: return $"video {vv.Source?.ToString().Split('?')[0]}";
+                case WebView wv: return $"web view {wv.GetType().GetProperty("Uri")?.GetValue(wv) ?? (wv.Source as UrlWebViewSource)?.Url}";
             }
             var check = Checked(e);
             return check == null ? null : $"checkbox \"{e.GetType().GetProperty("Text")?.GetValue(e)}\" {(check == true ? "on" : "off")}";
@@ -239,7 +247,7 @@ namespace PhoneHost
             var e = item.Element;
             if (e is VisualElement ve && !ve.IsEnabled) throw new ArgumentException("disabled");
             if (e is Button || e is ImageButton) ((IButtonController)e).SendClicked();
-            else if (e is View v && Tappable(v)) foreach (var g in v.GestureRecognizers.OfType<TapGestureRecognizer>().ToList()) g.SendTapped(v);
+            else if (e is View v && Tappable(v)) foreach (var g in Taps(v).ToList()) g.SendTapped(v);
             else if (item.List is ListView lv) lv.NotifyRowTapped(item.Index, (Cell)e);
             else if (item.List is SelectableItemsView sv)
             {

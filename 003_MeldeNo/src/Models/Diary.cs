@@ -132,7 +132,7 @@ namespace MeldeNo.Models
             const int fruitMin = 2;
             const int vegMin = 5;
             const int sleepMinLow = 9;
-            const int sleepMaxLow = 13;
+            const int sleepMaxLow = 11;
             const int sleepMinMed = 8;
             const int sleepMaxMed = 10;
             const int screenMinMax = 120;
@@ -174,7 +174,7 @@ namespace MeldeNo.Models
                         return EStarImage.Empty.GetDescription();
                     
                     case EBehaviourType.SleepTime:
-                        // Sleep bands depend on age: 12–13 needs 9–13 hours, 14–17 needs 8–10; any
+                        // Sleep bands depend on age: 12–13 needs 9–11 hours, 14–17 needs 8–10; any
                         // other age never earns a star.
                         if(profile.Age >= 12 && profile.Age <= 13) 
                         {

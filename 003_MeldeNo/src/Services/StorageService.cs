@@ -92,13 +92,13 @@ namespace MeldeNo.Services
         /// </summary>
         public async System.Threading.Tasks.Task RemoveAllAsync()
         {
-            // Read before the wipe; if it was absent, the key is written as "true" after
-            // RemoveAll, while an existing value is left removed.
+            // Read before the wipe; if it was present, the key is written as "true" again after
+            // RemoveAll, while an absent one stays absent.
             var isFirstVisit = await Get("MODULE_FIRST_VISIT");
             
             SecureStorage.RemoveAll();
             
-            if (isFirstVisit == null)
+            if (isFirstVisit != null)
             {
                 await SaveAsync("MODULE_FIRST_VISIT", "true" );
             }

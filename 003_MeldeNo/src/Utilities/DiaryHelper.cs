@@ -37,14 +37,14 @@ namespace MeldeNo.Utilities
                 // falls through to default and scores 0.
                 switch ((EBehaviourType)diaryType.BehaviourType)
                 {
-                    case EBehaviourType.Walking9To11:
+                    case EBehaviourType.ActivityMinutes:
                         diaryValue = diaryType.Value;
                         if (diaryValue >= WALKING_TIME_9_11)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
                         break;
-                    case EBehaviourType.WalkingMore:
+                    case EBehaviourType.Steps:
                         diaryValue = diaryType.Value;
                         if (diaryValue >= WALKING_TIME_GTE18)
                             guidelineMetCount = 1;
@@ -53,7 +53,7 @@ namespace MeldeNo.Utilities
                         break;
                     // Ages 12–13 and every age outside 14–17 use the same inclusive 9–11 range, so
                     // a value of 9, 10 or 11 scores 1 there and 12 scores 0.
-                    case EBehaviourType.VigorousIntensity:
+                    case EBehaviourType.SleepTime:
                         if (user.Age >= 12 && user.Age <= 13)
                         {
                             diaryValue = diaryType.Value;
@@ -82,21 +82,21 @@ namespace MeldeNo.Utilities
                                 guidelineMetCount = 0;
                         }
                         break;
-                    case EBehaviourType.VigorousIntensityMore:
+                    case EBehaviourType.Fruits:
                         diaryValue = diaryType.Value;
                         if (diaryValue >= STRENGTH_GTE18)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
                         break;
-                    case EBehaviourType.Recreational:
+                    case EBehaviourType.Vegetables:
                         diaryValue = diaryType.Value;
                         if (diaryValue >= RECREATIONAL)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
                         break;
-                    case EBehaviourType.Sedentary18Plus:
+                    case EBehaviourType.SugaryDrinks:
                         diaryValue = diaryType.Value;
                         // Sedentary entries pass only below STRENGTH_GTE18 (2), so 0 or 1 scores 1
                         // and 2 scores 0; the same limit serves both sedentary age groups.
@@ -105,14 +105,14 @@ namespace MeldeNo.Utilities
                         else
                             guidelineMetCount = 0;
                         break;
-                    case EBehaviourType.SedentaryBelow18:
+                    case EBehaviourType.SometimesFoods:
                         diaryValue = diaryType.Value;
                         if (diaryValue < STRENGTH_GTE18)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
                         break;
-                    case EBehaviourType.Below18TotalScreentime:
+                    case EBehaviourType.ScreenTime:
                         diaryValue = diaryType.Value;
                         // Total screen time for under-18s passes at up to SEDENTARY_LT18 (120)
                         // inclusive, so 120 scores 1 and 121 scores 0.
@@ -121,7 +121,7 @@ namespace MeldeNo.Utilities
                         else
                             guidelineMetCount = 0;
                         break;
-                    case EBehaviourType.Above18ScreenTime:
+                    case EBehaviourType.AlcoholDrinks:
                         diaryValue = diaryType.Value;
                         // Only an exact value of 0 meets this guideline; any positive value scores
                         // 0.
@@ -130,7 +130,7 @@ namespace MeldeNo.Utilities
                         else
                             guidelineMetCount = 0;
                         break;
-                    case EBehaviourType.Below18ScreenTime:
+                    case EBehaviourType.Cigarettes:
                         diaryValue = diaryType.Value;
                         if (diaryValue == SCREEN_TIME_ZERO)
                             guidelineMetCount = 1;

@@ -80,7 +80,7 @@ namespace MeldeNo.ViewModels
 
             // Each assignment to SelectedDate runs the setter, which starts a background reload.
             // That reload returns early until IsActive is true.
-            SelectedDate = DateTime.Now;
+            SelectedDate = DateTime.Now.Date;
 
             BoosterCommand = new DelegateCommand(ShowBoosterContent);
             ShowInfoCommand = new DelegateCommand<Diary>(ShowInfo, CanShowInfo);
@@ -569,7 +569,7 @@ namespace MeldeNo.ViewModels
             EAvatar? ea = userType.Avatar;
             // The default avatar value, or null, is not copied, so profile.EAvatar keeps its own
             // initial value in those cases.
-            if (ea != default(EAvatar))
+            if (ea.HasValue && ea != default(EAvatar))
                 profile.EAvatar = (EAvatar) ea;
 
             Profile = profile;

@@ -84,7 +84,7 @@ namespace MeldeNo.ViewModels
                             _pushService.UpdateDeviceTocken();
                             var profile = await _storageService.Get<Profile>("profile");
                             _profile = (Profile) profile;
-                            if (string.IsNullOrEmpty(_profile.AvatarImage))
+                            if (_profile.AvatarImage == "none")
                             {
                                 await NavigateToAvatarPage(_profile);
                             }
@@ -104,7 +104,7 @@ namespace MeldeNo.ViewModels
                             _pushService.SetDeviceTocken();
                             _pushService.UpdateDeviceTocken();
                             await GetAndSaveProfile(Password.Trim());
-                            if (string.IsNullOrEmpty(_profile.AvatarImage))
+                            if (_profile.AvatarImage == "none")
                             {
                                 await NavigateToAvatarPage(_profile);
                             }

@@ -298,6 +298,7 @@ namespace MeldeNo.ViewModels
                     // page 3.
                     Model.ProgressCount = contentPageIndex + 1;
                     UpdateNavIcons();
+                    ManageCompleteButtonVisibility();
                     await LoadSnippets(page.index);
                 }
                 else
@@ -321,6 +322,7 @@ namespace MeldeNo.ViewModels
                     LoadPageContent.Execute(null);
                     Model.ProgressCount = contentPageIndex + 1;
                     UpdateNavIcons();
+                    ManageCompleteButtonVisibility();
                 }
 
 

@@ -36,7 +36,7 @@ namespace MeldeNo.ViewModels
         /// <summary>
         /// The caller must pass an "email" parameter. A null value makes ToString throw here.
         /// </summary>
-        public void OnNavigatingTo(INavigationParameters parameters)
+        public override void OnNavigatingTo(INavigationParameters parameters)
         {
             Email = parameters["email"].ToString();
         }

@@ -135,6 +135,8 @@ namespace Prism.Navigation
                 await PopupNavigation.Instance.PushAsync(popup);
                 return covered;
             }
+            // A page pushed from a popup closes the popups, as the popup plugin does.
+            while (PopupsEnabled && PageTree.Popups.Count > 0) await PopupNavigation.Instance.PopAsync(false);
             var app = Application.Current;
             if (reference == null || app.MainPage == null)
             {

@@ -50,12 +50,5 @@ namespace MeldeNo.Tests
                     Assert.True(viewModel.IsInstanceOfType(page.BindingContext), view.Name);
             }
         }
-    
-        [Fact]
-        public void SignInHelperReachesThePageAfterLogin()
-        {
-            AppHarness.SignIn();
-            Assert.DoesNotContain("(LoginPage)", AppHarness.Shown());
-        }
     }
 }

@@ -13,8 +13,6 @@ namespace MeldeNo.Tests
     // Account, profile, settings and the menu's own pages (issue 8: J0-J5, J16-J18, J25-J27).
     public class AccountJobTests
     {
-        private static void Tap(string text) => AppHarness.Do($"tap {AppHarness.Line(text)}");
-
         private static void Type(string entry, string text) => AppHarness.Do($"type {AppHarness.Line($"entry \"{entry}\"")} {text}");
 
         private static string Stored(string key) => new StorageService().Get(key).Result;
@@ -32,14 +30,14 @@ namespace MeldeNo.Tests
         private static void OpenMenu(string item)
         {
             AppHarness.Do("tab 5");
-            Tap($"label \"{item}\"");
+            AppHarness.Tap($"label \"{item}\"");
         }
 
         // Fills the register page reached from the login page, as a new user does.
         private static void RegisterThroughPage(string email, string password = "pw1")
         {
             AppHarness.Start();
-            Tap("button \"Register\"");
+            AppHarness.Tap("button \"Register\"");
             Type("Firstname", "Bob");
             Type("Lastname", "Ray");
             Type("Email", email);
@@ -63,7 +61,7 @@ namespace MeldeNo.Tests
             var old = Console.Out;
             var printed = new StringWriter();
             Console.SetOut(printed);
-            try { Tap(text); }
+            try { AppHarness.Tap(text); }
             finally { Console.SetOut(old); }
             return printed.ToString();
         }
@@ -97,12 +95,12 @@ namespace MeldeNo.Tests
             Type("Email", email);
             Assert.Contains("button \"Sign in\" (disabled)", AppHarness.Shown());
             Type("Password", "wrong");
-            Tap("button \"Sign in\"");
+            AppHarness.Tap("button \"Sign in\"");
             AssertAlert("Email or password is incorrect");
             Assert.Contains("(LoginPage)", AppHarness.Shown());
 
             Type("Password", "secret");
-            Tap("button \"Sign in\"");
+            AppHarness.Tap("button \"Sign in\"");
             Assert.Contains("(DiaryPage)", AppHarness.Shown());
         }
 
@@ -121,14 +119,14 @@ namespace MeldeNo.Tests
             Assert.Contains("button \"Register\" (disabled)", AppHarness.Shown());
             Type("School code", "S1");
 
-            Tap("button \"Register\"");
+            AppHarness.Tap("button \"Register\"");
             Assert.Contains("(ThankYouPage)", AppHarness.Shown());
             Assert.Equal("Bob", ServerUser(email).Firstname);
 
-            Tap("label \"sign in\"");
+            AppHarness.Tap("label \"sign in\"");
             Type("Email", email);
             Type("Password", "pw1");
-            Tap("button \"Sign in\"");
+            AppHarness.Tap("button \"Sign in\"");
             Assert.Contains("(DiaryPage)", AppHarness.Shown());
         }
 
@@ -137,9 +135,9 @@ namespace MeldeNo.Tests
         {
             var email = NewEmail();
             RegisterThroughPage(email);
-            Tap("button \"Register\"");
+            AppHarness.Tap("button \"Register\"");
 
-            Tap("button \"Resend\"");
+            AppHarness.Tap("button \"Resend\"");
             AssertAlert("Sent");
             Assert.Equal(2, AppHarness.Store.Mails.Count(m => m.To == email && m.Kind == "activation"));
         }
@@ -152,13 +150,13 @@ namespace MeldeNo.Tests
 
             var email = SignIn();
             OpenMenu("Profile");
-            Tap("tappable Grid \"PASSWORD");
+            AppHarness.Tap("tappable Grid \"PASSWORD");
             Type("Email", "nope");
-            Tap("button \"Reset\"");
+            AppHarness.Tap("button \"Reset\"");
             AssertAlert("Enter a valid email address");
 
             Type("Email", email);
-            Tap("button \"Reset\"");
+            AppHarness.Tap("button \"Reset\"");
             AssertAlert("Password reset sent, please check your email to reset");
             Assert.Contains(AppHarness.Store.Mails, m => m.To == email && m.Kind == "password reset");
         }
@@ -167,17 +165,17 @@ namespace MeldeNo.Tests
         public void J5_AvatarChosenFromBannerAndProfileIsSavedAndShown()
         {
             var email = SignIn();
-            Tap("image ic_anna");
-            Tap("image ic_seb_icon.png");
-            Tap("button \"Save\"");
+            AppHarness.Tap("image ic_anna");
+            AppHarness.Tap("image ic_seb_icon.png");
+            AppHarness.Tap("button \"Save\"");
             Assert.Contains("image ic_seb (tap)", AppHarness.Shown());
             Assert.Equal("SEB", ServerUser(email).Avatar);
 
             OpenMenu("Profile");
-            Tap("tappable Grid \"BUDDY");
+            AppHarness.Tap("tappable Grid \"BUDDY");
             Assert.Contains("label \"Seb\"", AppHarness.Shown());
-            Tap("image ic_izzy_icon.png");
-            Tap("button \"Save\"");
+            AppHarness.Tap("image ic_izzy_icon.png");
+            AppHarness.Tap("button \"Save\"");
             Assert.Contains("(ProfilePage)", AppHarness.Shown());
             Assert.Equal("IZZY", ServerUser(email).Avatar);
             Assert.Equal(EAvatar.Izzy, StoredProfile().EAvatar);
@@ -191,14 +189,14 @@ namespace MeldeNo.Tests
         {
             var email = SignIn();
             OpenMenu("Profile");
-            Tap("tappable Grid \"AGE");
+            AppHarness.Tap("tappable Grid \"AGE");
             Assert.Contains("(EditPage)", AppHarness.Shown());
             Type("your answer", "");
-            Tap("button \"Save\"");
+            AppHarness.Tap("button \"Save\"");
             AssertAlert("Cannot save empty text");
 
             Type("your answer", "14");
-            Tap("button \"Save\"");
+            AppHarness.Tap("button \"Save\"");
             Assert.Contains("tappable Grid \"AGE / 14", AppHarness.Shown());
             Assert.Equal(14, ServerUser(email).Age);
             Assert.Equal(14, StoredProfile().Age);
@@ -209,14 +207,14 @@ namespace MeldeNo.Tests
         {
             var email = SignIn();
             OpenMenu("Profile");
-            Tap("button \"Logout\"");
+            AppHarness.Tap("button \"Logout\"");
             Assert.Contains("(LoginPage)", AppHarness.Shown());
             Assert.Null(Stored("bearer"));
             Assert.Null(Stored("profile"));
 
             Type("Email", email);
             Type("Password", "secret");
-            Tap("button \"Sign in\"");
+            AppHarness.Tap("button \"Sign in\"");
             Assert.Contains("(DiaryPage)", AppHarness.Shown());
         }
 
@@ -230,7 +228,7 @@ namespace MeldeNo.Tests
             AppHarness.Do("back");
             Assert.True(StoredProfile().Settings.HasFlag(ESettings.ReminderDiaryOff | ESettings.AchievementsAchievedOff));
 
-            Tap("label \"Settings\"");
+            AppHarness.Tap("label \"Settings\"");
             var screen = AppHarness.Shown();
             Assert.Contains($"[{AppHarness.Line("label \"Complete your diary reminder\"") + 1}] switch on", screen);
             Assert.Contains($"[{AppHarness.Line("label \"Goal reminders\"") + 1}] switch off", screen);
@@ -286,7 +284,7 @@ namespace MeldeNo.Tests
 
             Type("Email", email);
             Type("Password", "secret");
-            Tap("button \"Sign in\"");
+            AppHarness.Tap("button \"Sign in\"");
 
             Assert.Contains("(AvatarPage)", AppHarness.Shown());
             var profile = StoredProfile();

@@ -73,6 +73,11 @@ namespace MeldeNo.Tests
             return n;
         }
 
+        /// <summary>
+        /// Taps the first screen line holding the text.
+        /// </summary>
+        public static void Tap(string text) => Do($"tap {Line(text)}");
+
         public static string Shown() => Screen.Print();
 
         /// <summary>

@@ -47,8 +47,6 @@ namespace MeldeNo.Tests
         private static bool SaveActiveMinutes(DateTime day, decimal minutes) =>
             Task.Run(() => new DiaryService().InsertTodaysDiariesAsync(new[] { new UserDiaryInput { Behaviour = EBehaviour.Exercise, BehaviourType = EBehaviourType.ActivityMinutes, Value = minutes } }, day)).Result;
 
-        private static void Tap(string text) => AppHarness.Do($"tap {AppHarness.Line(text)}");
-
         // Taps the list item whose first label holds the text.
         private static void TapItem(string text) => AppHarness.Do($"tap {AppHarness.Line(text) - 1}");
 
@@ -65,7 +63,7 @@ namespace MeldeNo.Tests
             SignIn();
             AppHarness.Do("tab 3");
             Assert.Contains("No goal added. Please add a goal!", AppHarness.Shown());
-            Tap("button \"Achieved\"");
+            AppHarness.Tap("button \"Achieved\"");
             Assert.Contains("No achieved goal yet!", AppHarness.Shown());
 
             AddGoal(1, "Be active for 60 minutes a day", "Play a sport", "Every day");
@@ -76,7 +74,7 @@ namespace MeldeNo.Tests
             Assert.Contains("label \"Be active for 60 minutes a day\"", screen);
             Assert.Contains("label \"Play a sport\"", screen);
             Assert.DoesNotContain("Stay alcohol-free", screen);
-            Tap("button \"Achieved\"");
+            AppHarness.Tap("button \"Achieved\"");
             screen = AppHarness.Shown();
             Assert.Contains("label \"Stay alcohol-free\"", screen);
             Assert.DoesNotContain("Be active", screen);
@@ -87,20 +85,20 @@ namespace MeldeNo.Tests
         {
             SignIn();
             AppHarness.Do("tab 3");
-            Tap("image-button ic_add.png");
+            AppHarness.Tap("image-button ic_add.png");
             TapItem("label \"Exercise\"");
             Assert.Contains("(AddNewGoalPage)", AppHarness.Shown());
             Assert.Contains("button \"Save\" (disabled)", AppHarness.Shown());
             Pick("Choose a goal", "Be active for 60 minutes a day");
             Pick("Choose how", "Other");
             Assert.Contains("popup EntryPopupPage", AppHarness.Shown());
-            Tap("button \"Save\"");
+            AppHarness.Tap("button \"Save\"");
             Assert.Equal("ALERT \"\" \"Cannot save empty text\" buttons: [Ok]", Platform.DialogText);
             AppHarness.Do("answer Ok");
             AppHarness.Do($"type {AppHarness.Line("entry \"your answer\"")} Swim laps");
-            Tap("button \"Save\"");
+            AppHarness.Tap("button \"Save\"");
             Pick("Choose how often", "3 times a week");
-            Tap("button \"Save\"");
+            AppHarness.Tap("button \"Save\"");
 
             var goal = Assert.Single(Goals());
             Assert.Equal(1, goal.AvailableGoalId);
@@ -120,11 +118,11 @@ namespace MeldeNo.Tests
             Assert.Contains("label \"Diet\"", screen);
             Assert.Contains("label \"Fruit as a snack\"", screen);
             Assert.Contains("label \"Every day\"", screen);
-            Tap("button \"Goal met\"");
+            AppHarness.Tap("button \"Goal met\"");
 
             Assert.NotNull(goal.AchieveDate);
             Assert.Contains("No goal added. Please add a goal!", AppHarness.Shown());
-            Tap("button \"Achieved\"");
+            AppHarness.Tap("button \"Achieved\"");
             Assert.Contains("label \"Eat 2 pieces of fruit a day\"", AppHarness.Shown());
         }
 
@@ -135,7 +133,7 @@ namespace MeldeNo.Tests
             var goal = AddGoal(3, "Go to bed on time", "Read a book", "Every night");
             AppHarness.Do("tab 3");
             TapItem("label \"Go to bed on time\"");
-            Tap("button \"Update\"");
+            AppHarness.Tap("button \"Update\"");
             // A "how" that is not among the options comes back as "Other" with its text.
             var screen = AppHarness.Shown();
             Assert.Contains("picker \"Choose a goal\" = \"Go to bed on time\"", screen);
@@ -143,7 +141,7 @@ namespace MeldeNo.Tests
             Assert.Contains("label \"Read a book\"", screen);
             Assert.Contains("picker \"Choose how often\" = \"Every night\"", screen);
             Pick("Choose how often", "On school nights");
-            Tap("button \"Save\"");
+            AppHarness.Tap("button \"Save\"");
 
             Assert.Equal(new[] { "Go to bed on time", "Read a book", "On school nights" }, goal.UserGoalDetails.Select(d => d.Response));
             Assert.Contains("(GoalsPage)", AppHarness.Shown());
@@ -155,10 +153,10 @@ namespace MeldeNo.Tests
             SignIn();
             AddGoal(6, "Stay smoke-free", "Ask for support", met: true);
             AppHarness.Do("tab 3");
-            Tap("button \"Achieved\"");
+            AppHarness.Tap("button \"Achieved\"");
             TapItem("label \"Stay smoke-free\"");
             Assert.DoesNotContain("button \"Goal met\"", AppHarness.Shown());
-            Tap("button \"Delete goal\"");
+            AppHarness.Tap("button \"Delete goal\"");
 
             Assert.Empty(Goals());
             Assert.Contains("(GoalsPage)", AppHarness.Shown());
@@ -177,7 +175,7 @@ namespace MeldeNo.Tests
             Assert.Contains("tappable Grid \"ic_physical_activity.png / PHYSICAL ACTIVITY / 3 / 1 / 0\"", AppHarness.Shown());
             Assert.Contains("tappable Grid \"ic_diet.png / DIET / 0 / 0 / 0\"", AppHarness.Shown());
 
-            Tap("tappable Grid \"ic_physical_activity.png");
+            AppHarness.Tap("tappable Grid \"ic_physical_activity.png");
             var screen = AppHarness.Shown();
             Assert.Contains("(RewardDetailPage)", screen);
             Assert.Contains($"label \"{today.AddDays(-2):dd/MM/yy}\"", screen);
@@ -185,7 +183,7 @@ namespace MeldeNo.Tests
             Assert.Contains("label \"No reward achieved\"", screen);
             AppHarness.Do("back");
 
-            Tap("image ic_physical_activity.png");
+            AppHarness.Tap("image ic_physical_activity.png");
             Assert.Contains("popup RewardInfoPopupPage", AppHarness.Shown());
             Assert.Contains("Earnt by meeting the guidelines for a particular behaviour for 3 days in a row", AppHarness.Shown());
         }
@@ -195,10 +193,10 @@ namespace MeldeNo.Tests
         {
             SignIn();
             AppHarness.Do("tab 4");
-            Tap("button \"View all\"");
+            AppHarness.Tap("button \"View all\"");
             Assert.Contains("popup NotificationPopupPage", AppHarness.Shown());
             Assert.Contains("label \"Goal achieved - Check out your new badge\"", AppHarness.Shown());
-            Tap("button \"See all notifications\"");
+            AppHarness.Tap("button \"See all notifications\"");
 
             Assert.Contains("(NotificationPage)", AppHarness.Shown());
             Assert.DoesNotContain("-- popup", AppHarness.Shown());
@@ -209,12 +207,12 @@ namespace MeldeNo.Tests
         {
             SignIn();
             AppHarness.Do("tab 3");
-            Tap("image-button ic_add.png");
+            AppHarness.Tap("image-button ic_add.png");
             TapItem("label \"Alcohol\"");
             Pick("Choose a goal", "Stay alcohol-free");
             Assert.DoesNotContain("HOW OFTEN", AppHarness.Shown());
             Pick("Choose how", "Choose a soft drink");
-            Tap("button \"Save\"");
+            AppHarness.Tap("button \"Save\"");
 
             Assert.Equal(new[] { "Stay alcohol-free", "Choose a soft drink" }, Assert.Single(Goals()).UserGoalDetails.Select(d => d.Response));
         }
@@ -225,10 +223,10 @@ namespace MeldeNo.Tests
             SignIn();
             var goal = AddGoal(4, "Less than 2 hours of screen time", "Play outside", "On weekends", met: true);
             AppHarness.Do("tab 3");
-            Tap("button \"Achieved\"");
+            AppHarness.Tap("button \"Achieved\"");
             TapItem("label \"Less than 2 hours of screen time\"");
             AppHarness.Store.Goals.Remove(goal);
-            Tap("button \"Delete goal\"");
+            AppHarness.Tap("button \"Delete goal\"");
 
             Assert.Equal("ALERT \"\" \"This goal does not exist\" buttons: [Ok]", Platform.DialogText);
             Assert.Contains("(GoalDetailPage)", AppHarness.Shown());

@@ -19,13 +19,11 @@ namespace MeldeNo.Tests
             return AppHarness.Shown();
         }
 
-        private static void Tap(string text) => AppHarness.Do($"tap {AppHarness.Line(text)}");
-
         // A new booster user on the dashboard through the intro popup's "Get started", first-visit popup closed.
         private static User OpenDashboard()
         {
             var email = AppHarness.SignIn();
-            Tap("button \"Get started\"");
+            AppHarness.Tap("button \"Get started\"");
             Until("-- popup BoosterModulePopupPage --");
             AppHarness.Do("back");
             Until("recommended.png / Getting active");
@@ -34,13 +32,13 @@ namespace MeldeNo.Tests
 
         private static void OpenModule(string title, string page)
         {
-            Tap($"/ {title}\"");
+            AppHarness.Tap($"/ {title}\"");
             Until($"label \"{page}\"");
         }
 
         private static void Next(string page)
         {
-            Tap("button \"Next\"");
+            AppHarness.Tap("button \"Next\"");
             Until($"label \"{page}\"");
         }
 
@@ -61,7 +59,7 @@ namespace MeldeNo.Tests
 
             // The diary's TalmeTix+ button opens it again, without the first-visit popup.
             AppHarness.Do("back");
-            Tap("image-button dorrario_plus_icon.png");
+            AppHarness.Tap("image-button dorrario_plus_icon.png");
             Until("recommended.png / Getting active");
             Assert.DoesNotContain("-- popup", AppHarness.Shown());
         }
@@ -72,14 +70,14 @@ namespace MeldeNo.Tests
             var user = OpenDashboard();
             AppHarness.Do("back");
             AppHarness.Do("tab 5");
-            Tap("label \"TalmeTix+\"");
+            AppHarness.Tap("label \"TalmeTix+\"");
             Until("recommended.png / Getting active");
 
             OpenModule("Setting the scene", "Welcome");
             Assert.Contains("image http://127.0.0.1", AppHarness.Shown());
             Assert.Contains("/s3/meldeno-content/images/welcome.png", AppHarness.Shown());
             Next("About you");
-            Tap("button \"Previous\"");
+            AppHarness.Tap("button \"Previous\"");
             Until("label \"Welcome\"");
             Next("About you");
             Next("Watch this");
@@ -89,7 +87,7 @@ namespace MeldeNo.Tests
             Assert.Contains("/s3/meldeno-content/images/welcome.png", screen); // the slider's first image
             Assert.Contains("label \"3 / 3\"", screen);
 
-            Tap("button \"Complete\"");
+            AppHarness.Tap("button \"Complete\"");
             Until("\"setting_scene.png / ic_star_gold.png / Setting the scene\"");
             var track = AppHarness.Store.Tracks.Last(t => t.Token == user.GeladaToken && t.StepId == 701);
             Assert.NotNull(track.Completed);
@@ -118,20 +116,20 @@ namespace MeldeNo.Tests
             Next("Swap it");
 
             // …/content/<module>/<page> of the open module: that page, with Next again.
-            Tap("page-1601");
+            AppHarness.Tap("page-1601");
             Until("label \"Screens\"");
             Assert.Contains("label \"1 / 2\"", AppHarness.Shown());
             Next("Swap it");
 
             // …/content/<module>/<page> of another module.
-            Tap("page-2002");
+            AppHarness.Tap("page-2002");
             Until("label \"Bedtime\"");
             Assert.Contains("label \"Sleep\"", AppHarness.Shown());
             AppHarness.Do("back");
 
             // …/page/goToList: the menu's Go-to list.
             OpenModule("Reducing screen time", "Swap it");
-            Tap("page/goToList");
+            AppHarness.Tap("page/goToList");
             Until("(BookmarkPage)");
         }
 
@@ -185,11 +183,11 @@ namespace MeldeNo.Tests
             var user = OpenDashboard();
             OpenModule("Setting the scene", "Welcome");
 
-            Tap("image-button icon_bookmark");
+            AppHarness.Tap("image-button icon_bookmark");
             Until("image-button icon_bookmark_fill");
             Assert.Equal(1001, AppHarness.Store.Bookmarks.Single(b => b.Token == user.GeladaToken).ContentPageId);
 
-            Tap("image-button icon_bookmark_fill");
+            AppHarness.Tap("image-button icon_bookmark_fill");
             Until("image-button icon_bookmark\n");
             Assert.DoesNotContain(AppHarness.Store.Bookmarks, b => b.Token == user.GeladaToken);
         }
@@ -200,13 +198,13 @@ namespace MeldeNo.Tests
             OpenDashboard();
             OpenModule("Setting the scene", "Welcome");
             Next("About you");
-            Tap("image-button icon_bookmark");
+            AppHarness.Tap("image-button icon_bookmark");
             Until("image-button icon_bookmark_fill");
             AppHarness.Do("back");
             AppHarness.Do("back");
             AppHarness.Do("tab 5");
 
-            Tap("label \"Go-to list\"");
+            AppHarness.Tap("label \"Go-to list\"");
             var n = AppHarness.Line("item 1");
             Until("label \"About you\"");
             var images = new System.Collections.Generic.List<string>();
@@ -228,7 +226,7 @@ namespace MeldeNo.Tests
             AppHarness.Do("back");
             AppHarness.Do("tab 5");
 
-            Tap("label \"FAQ\"");
+            AppHarness.Tap("label \"FAQ\"");
             Until("What is TalmeTix+?");
             Assert.Contains("Who sees my answers?", AppHarness.Shown());
         }

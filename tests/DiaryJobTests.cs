@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MeldeNo.Models;
 using MeldeNo.Utilities;
-using PhoneHost;
 using TalmeTix.SDK.GraphQL;
-using Xamarin.Forms;
 using Xunit;
 
 namespace MeldeNo.Tests
@@ -40,16 +38,10 @@ namespace MeldeNo.Tests
             AppHarness.Store.Diaries.Add(new Backend.DiaryEntry { DiaryId = AppHarness.Store.NextId(), UserId = user.Id, Day = DateTime.Today.AddDays(-daysBack), Behaviour = behaviour, BehaviourType = type, Value = value });
         }
 
-        private static IEnumerable<Element> All(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
+        private static string Day(int daysBack) => DateTime.Today.AddDays(-daysBack).ToString("ddd").ToUpper();
 
-        private static PanCardView.CarouselView Cards => All(Platform.CurrentPage).OfType<PanCardView.CarouselView>().Single(c => c.ItemsSource != null);
-
-        // The values of the series with that label on the progress card shown.
-        private static string Series(string label)
-        {
-            var series = All(Cards.ItemViews[Cards.SelectedIndex]).OfType<Syncfusion.SfChart.XForms.SfChart>().SelectMany(c => c.Series).First(s => s.Label == label);
-            return string.Join(",", series.ItemsSource.Cast<ChartData>().Select(d => d.Value));
-        }
+        // The points of the series with that label on the progress card shown, as the host prints them.
+        private static string Series(string label) => Screen.Split('\n').Single(l => l.Contains($"series \"{label}\"")).Split($"\"{label}\"")[1].Trim();
 
         [Fact]
         public void DiaryShowsTodayAndTheSavedDaysWithinAYear()
@@ -188,19 +180,17 @@ namespace MeldeNo.Tests
             Assert.Contains("label \"Exercise\"", Screen);
             Assert.Contains("label \"Average: 60\"", Screen);
             Assert.Contains("label \"Guidelines met: 1\"", Screen);
-            Assert.Equal("90,30", Series("Activity minutes"));
-            Cards.SelectedIndex = 1;
-            Platform.Settle();
+            Assert.Equal($"{Day(2)}=90 {Day(1)}=30", Series("Activity minutes"));
+            AppHarness.Do($"swipe {AppHarness.Line("cards 1/")} left");
             Assert.Contains("label \"Diet\"", Screen);
             Assert.Contains("label \"Average: 4\"", Screen);
             Assert.Contains("label \"Guidelines met: 1\"", Screen);
 
             AppHarness.Do($"date {AppHarness.Line("date =")} {DateTime.Today.AddDays(-21):yyyy-MM-dd}");
-            Cards.SelectedIndex = 0;
-            Platform.Settle();
+            AppHarness.Do($"swipe {AppHarness.Line("cards 2/")} right");
             Assert.Contains("label \"Average: 80\"", Screen);
             Assert.Contains("label \"Guidelines met: 2\"", Screen);
-            Assert.Equal("120,90,30", Series("Activity minutes"));
+            Assert.Equal($"{Day(20)}=120 {Day(2)}=90 {Day(1)}=30", Series("Activity minutes"));
         }
 
         [Theory]

@@ -200,6 +200,8 @@ namespace MeldeNo.Tests
 
             Assert.Contains("(NotificationPage)", AppHarness.Shown());
             Assert.DoesNotContain("-- popup", AppHarness.Shown());
+            foreach (var name in new[] { "Step counting", "Diary reminders", "Goal reminders", "Achievements badges" })
+                Assert.Contains($"switch \"{name}\" on", AppHarness.Shown());
         }
 
         [Fact]

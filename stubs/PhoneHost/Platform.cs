@@ -99,7 +99,7 @@ namespace PhoneHost
 
         /// <summary>Runs until idle: nothing queued, no HttpClient request in flight or ended in the last 500 ms (its reply
         /// still on the way to the main thread), no async void still running (unless a dialog waits for an answer),
-        /// for 50 ms; at most SettleMs. Returns false if still busy.</summary>
+        /// no background work (Task.Run) waiting for a thread, for 50 ms; at most SettleMs. Returns false if still busy.</summary>
         public static bool Settle()
         {
             var end = DateTime.UtcNow.AddMilliseconds(SettleMs);
@@ -108,7 +108,7 @@ namespace PhoneHost
             {
                 if (loop.RunPending() > 0) quietSince = DateTime.UtcNow;
                 SyncAppearing();
-                bool busy = loop.Queued || Volatile.Read(ref httpInFlight) > 0 || (DateTime.UtcNow - lastHttpStop).TotalMilliseconds < 500 || (loop.AsyncVoids > 0 && PendingDialog == null);
+                bool busy = loop.Queued || Volatile.Read(ref httpInFlight) > 0 || (DateTime.UtcNow - lastHttpStop).TotalMilliseconds < 500 || (loop.AsyncVoids > 0 && PendingDialog == null) || ThreadPool.PendingWorkItemCount > 0;
                 if (busy) quietSince = DateTime.UtcNow;
                 else if ((DateTime.UtcNow - quietSince).TotalMilliseconds >= 50) return true;
                 loop.WaitForWork(DateTime.UtcNow.AddMilliseconds(10));

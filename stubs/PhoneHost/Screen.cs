@@ -1,5 +1,5 @@
 // Stands in for the phone's screen and touch: prints the visible page as numbered text lines and carries out
-// the commands (tap, type, pick, date, time, toggle, answer, back, tab, wait) on what it printed.
+// the commands (tap, type, pick, date, time, toggle, swipe, answer, back, tab, wait) on what it printed.
 // Follows shared/notes/xf-headless.md §4.
 using System;
 using System.Collections;
@@ -68,6 +68,8 @@ namespace PhoneHost
             if (Tappable(e)) text = text != null ? text + " (tap)" : $"tappable {e.GetType().Name} \"{TextIn(e)}\"";
             if (text != null) { Add(new Item { Element = e }, indent, text); indent += "  "; }
             if (e is ListView lv) { WalkList(lv, indent); return; }
+            if (e is TableView tv) { foreach (var cell in tv.Root.SelectMany(section => section)) Walk(cell, indent); return; }
+            if (e is Syncfusion.SfChart.XForms.SfChart chart) { WalkChart(chart, indent); return; }
             if (e is ItemsView iv) { WalkItems(iv, indent); return; }
             foreach (var c in e.LogicalChildren.ToList()) Walk(c, indent);
         }
@@ -118,6 +120,17 @@ namespace PhoneHost
             }
         }
 
+        // A chart shows as one line per series: its label and its points in order as x=y.
+        static void WalkChart(Syncfusion.SfChart.XForms.SfChart chart, string indent)
+        {
+            static object Value(object point, string path) => point?.GetType().GetProperty(path)?.GetValue(point);
+            foreach (var s in chart.Series)
+            {
+                var points = s.ItemsSource?.Cast<object>().Select(p => string.Create(CultureInfo.InvariantCulture, $" {Value(p, s.XBindingPath)}={Value(p, s.YBindingPath)}"));
+                Add(new Item { Element = chart }, indent, $"series \"{s.Label}\"" + string.Concat(points ?? Enumerable.Empty<string>()));
+            }
+        }
+
         static string Describe(Element e)
         {
             switch (e)
@@ -130,6 +143,9 @@ namespace PhoneHost
                 case Button b: return $"button \"{b.Text}\"";
                 case ImageButton ib: return $"image-button {Source(ib.Source)}";
                 case Switch s: return $"switch {(s.IsToggled ? "on" : "off")}";
+                case SwitchCell sc: return $"switch \"{sc.Text}\" {(sc.On ? "on" : "off")}";
+                case TextCell tc: return $"label \"{tc.Text}\"";
+                case PanCardView.CardsView cv: return $"cards {cv.SelectedIndex + 1}/{cv.ItemViews.Count}";
                 case Picker p:
                     return $"picker \"{p.Title}\" = \"{(p.SelectedIndex < 0 ? "" : p.Items[p.SelectedIndex])}\" (" + string.Join(" | ", p.Items.Select((x, i) => $"{i} \"{x}\"")) + ")";
                 case DatePicker d: return $"date = {d.Date:yyyy-MM-dd}";
@@ -205,6 +221,15 @@ namespace PhoneHost
                     if (!(At(Arg(1)).Element is TimePicker tp)) throw new ArgumentException("not a time picker");
                     var time = TimeSpan.ParseExact(Arg(2), "hh\\:mm", CultureInfo.InvariantCulture); Edit(tp, () => tp.Time = time); break;
                 case "toggle": Toggle(At(Arg(1)).Element); break;
+                case "swipe":
+                    // As a finger's pan: left to the next card, right to the previous; wraps only where cyclical.
+                    if (!(At(Arg(1)).Element is PanCardView.CardsView cards)) throw new ArgumentException("not a card view");
+                    if (!cards.IsPanSwipeEnabled) throw new ArgumentException("swiping is off here");
+                    var to = cards.SelectedIndex + (Arg(2) == "left" ? 1 : Arg(2) == "right" ? -1 : throw new ArgumentException("swipe N left|right"));
+                    var count = cards.ItemViews.Count;
+                    if (cards.IsCyclical && count > 0) to = (to + count) % count;
+                    if (to >= 0 && to < count) cards.SelectedIndex = to;
+                    break;
                 case "answer": Platform.Answer(Rest(1)); break;
                 case "back": if (!Platform.Back()) Platform.Output("(back at the root: the app would close)"); break;
                 case "tab":
@@ -237,6 +262,7 @@ namespace PhoneHost
         {
             if (e is VisualElement ve && !ve.IsEnabled) throw new ArgumentException("disabled");
             if (e is Switch s) s.IsToggled = !s.IsToggled;
+            else if (e is SwitchCell sc) sc.On = !sc.On;
             else if (Checked(e) is bool b) e.GetType().GetProperty("IsChecked").SetValue(e, !b);
             else throw new ArgumentException("not a switch or checkbox");
         }
@@ -254,7 +280,7 @@ namespace PhoneHost
                 if (sv.SelectionMode == SelectionMode.Single) sv.SelectedItem = item.Data;
                 else if (sv.SelectionMode == SelectionMode.Multiple) { if (!sv.SelectedItems.Remove(item.Data)) sv.SelectedItems.Add(item.Data); }
             }
-            else if (e is Switch || Checked(e) != null) Toggle(e);
+            else if (e is Switch || e is SwitchCell || Checked(e) != null) Toggle(e);
             else
             {
                 // The touch goes to the nearest tappable view or list item around it.

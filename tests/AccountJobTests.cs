@@ -101,7 +101,7 @@ namespace MeldeNo.Tests
 
             Type("Password", "secret");
             AppHarness.Tap("button \"Sign in\"");
-            Assert.Contains("(DiaryPage)", AppHarness.Shown());
+            Assert.Contains("(AvatarPage)", AppHarness.Shown());
         }
 
         [Fact]
@@ -127,7 +127,7 @@ namespace MeldeNo.Tests
             Type("Email", email);
             Type("Password", "pw1");
             AppHarness.Tap("button \"Sign in\"");
-            Assert.Contains("(DiaryPage)", AppHarness.Shown());
+            Assert.Contains("(AvatarPage)", AppHarness.Shown());
         }
 
         [Fact]
@@ -165,6 +165,7 @@ namespace MeldeNo.Tests
         public void J5_AvatarChosenFromBannerAndProfileIsSavedAndShown()
         {
             var email = SignIn();
+            Assert.Equal("ANNA", ServerUser(email).Avatar);
             AppHarness.Tap("image ic_anna");
             AppHarness.Tap("image ic_seb_icon.png");
             AppHarness.Tap("button \"Save\"");
@@ -276,7 +277,6 @@ namespace MeldeNo.Tests
             var email = NewEmail();
             Assert.True(System.Threading.Tasks.Task.Run(() => new UserService().RegisterGraphQLAsync("Ann", "Lee", email, "secret")).Result);
             var user = ServerUser(email);
-            user.Avatar = "NARRATOR";
             user.Age = 15;
             user.Height = 170;
             user.Weight = 60.5;

@@ -82,7 +82,7 @@ namespace MeldeNo.Tests
 
         /// <summary>
         /// A new account, registered through the app's user service, signed in on the login page
-        /// of a fresh start. Returns its e-mail.
+        /// of a fresh start, with Anna chosen on the avatar page its first sign-in opens. Returns its e-mail.
         /// </summary>
         public static string SignIn(string password = "secret")
         {
@@ -92,6 +92,8 @@ namespace MeldeNo.Tests
             Do($"type {Line("entry \"Email\"")} {email}");
             Do($"type {Line("entry \"Password\"")} {password}");
             Do($"tap {Line("button \"Sign in\"")}");
+            Tap("image ic_anna_icon.png");
+            Tap("button \"Save\"");
             return email;
         }
     }

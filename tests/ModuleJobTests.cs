@@ -53,6 +53,7 @@ namespace MeldeNo.Tests
             Assert.Contains("\"ic_physical_activity.png / recommended.png / Getting active\"", screen);
             Assert.Contains("\"ic_sleep.png / recommended.png / Sleeping soundly\"", screen);
             Assert.Contains("\"ic_alcohol.png / What about alcohol?\"", screen);
+            Assert.Contains("\"ic_cigarette.png / What about smoking?\"", screen);
             // The content token came from the gateway and was stored on the user.
             Assert.StartsWith("gelada-", user.GeladaToken);
             Assert.Contains(user.GeladaToken, AppHarness.Store.ContentTokens);
@@ -62,6 +63,8 @@ namespace MeldeNo.Tests
             AppHarness.Tap("image-button dorrario_plus_icon.png");
             Until("recommended.png / Getting active");
             Assert.DoesNotContain("-- popup", AppHarness.Shown());
+            OpenModule("What about smoking?", "The facts");
+            Assert.Contains("label \"1 / 2\"", AppHarness.Shown());
         }
 
         [Fact]

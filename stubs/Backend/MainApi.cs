@@ -45,6 +45,8 @@ namespace MeldeNo.Backend
                 {
                     Id = store.NextId(), Email = email, Password = password,
                     Firstname = input.GetValueOrDefault("firstname") as string, Lastname = input.GetValueOrDefault("lastname") as string,
+                    // No buddy chosen yet: the Narrator, whom the app reads as "none" and sends to the avatar page.
+                    Avatar = "NARRATOR",
                     WebsiteId = input.GetValueOrDefault("websiteId") as int?, ReceiveBooster = input.GetValueOrDefault("receiveBooster") as bool?,
                     Modules = Store.List(defaults, "modules").ToList(), Bearer = Guid.NewGuid().ToString("N")
                 };

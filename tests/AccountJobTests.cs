@@ -288,7 +288,7 @@ namespace MeldeNo.Tests
 
             Assert.Contains("(AvatarPage)", AppHarness.Shown());
             var profile = StoredProfile();
-            Assert.Equal(("Ann Lee", email, "secret"), (profile.Name, profile.Email, profile.Password));
+            Assert.Equal(("Ann Lee", email, null), (profile.Name, profile.Email, profile.Password));
             Assert.Equal((15, 170, 60.5m), (profile.Age, profile.Height, profile.Weight));
             Assert.Equal(ESettings.ReminderDiaryOff, profile.Settings);
             Assert.Equal("none", profile.AvatarImage);

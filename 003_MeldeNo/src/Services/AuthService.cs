@@ -31,14 +31,14 @@ namespace MeldeNo.Services
             // The stored profile is dereferenced without a null check, so a missing "profile"
             // entry throws here rather than fetching a new token.
             var profile = (Profile) await _storageService.Get<Profile>("profile");
-            // A token already saved on the profile wins over the separate "userToken" record, and
-            // its age is never checked.
-            if (!string.IsNullOrEmpty(profile.GeladaToken))
+            var userToken = await _storageService.Get<UserToken>("userToken");
+            // A token already saved on the profile wins over the separate "userToken" record until
+            // that record has expired.
+            if (!string.IsNullOrEmpty(profile.GeladaToken) && (userToken == null || ((UserToken) userToken).ExpireAt >= DateTime.Now))
             {
                 return profile.GeladaToken;
             }
 
-            var userToken = await _storageService.Get<UserToken>("userToken");
             if (userToken == null)
                 return await SaveTokenAsync(profile);
 

@@ -21,6 +21,7 @@ namespace MeldeNo.Services
         {
 
             var query = @"
+                  query {
                     user {
                       user {
                         modules {

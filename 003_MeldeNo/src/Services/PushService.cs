@@ -54,14 +54,13 @@ namespace MeldeNo.Services
         /// All failures are logged to App Center and swallowed, since push setup must not crash the
         /// app.
         /// </summary>
-        private void Update(string content)
+        private async void Update(string content)
         {
             try
             {
                 if (_userService != null)
                 {
-                    // Not awaited, so only exceptions thrown synchronously reach the catch blocks.
-                    _userService.UpdateDeviceToken(content);
+                    await _userService.UpdateDeviceToken(content);
                 }
             }
             catch (TalmeTixException ex)

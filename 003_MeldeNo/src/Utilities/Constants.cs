@@ -279,8 +279,8 @@ namespace MeldeNo.Utilities
                {
                    new Feeling((int)FeelingRange.NO_ANSWER, "ic_emoticon_placeholder.png"),
                    new Feeling((int)FeelingRange.VERY_SAD, "ic_emotion_1.png"),
-                   new Feeling((int)FeelingRange.NEUTRAL, "ic_emotion_3.png"),
                    new Feeling((int)FeelingRange.SAD, "ic_emotion_2.png"),
+                   new Feeling((int)FeelingRange.NEUTRAL, "ic_emotion_3.png"),
                    new Feeling((int)FeelingRange.SMILE, "ic_emotion_4.png"),
                    new Feeling((int)FeelingRange.HAPPY, "ic_emotion_5.png")
                };

@@ -130,7 +130,10 @@ namespace MeldeNo.ViewModels
                 var responseHowAnswer =  OtherText.IsEmpty() ? SelectedAnswer.Answer : OtherText;
                 // A true result means an alert was shown, so the save stops here.
                 if (await ValidateQuestionAndAnswers(responseHowAnswer))
+                {
+                    IsBusy = false;
                     return;
+                }
             
                 var goal = CreateGoalData(responseHowAnswer);
             
@@ -308,6 +311,7 @@ namespace MeldeNo.ViewModels
                 // When no frequency list was ever loaded, an answer alone is enough to enable
                 // save.
                 if (AnswerFrequency == null) IsSaveButtonEnable = true;
+                EnableSaveButton();
                 
                 // Choosing "Other" opens the text popup. Any other choice clears the custom text
                 // so the option's own text is saved.

@@ -90,15 +90,16 @@ namespace MeldeNo.ViewModels
         {
             get
             {
-                // Errors are tracked and swallowed, so navigation below runs whether or not the
-                // save succeeded.
+                // Errors are tracked and shown, and the page stays open for another try.
                 return new Command(async () =>
                 {
                     IsBusy = true;
                     try
                     {
                         // The local copy is written before the server call, so a server failure
-                        // still leaves the new avatar stored on the device.
+                        // still leaves the new avatar stored on the device. A profile still loading
+                        // is read here.
+                        Profile = Profile ?? (Profile) await _storageService.Get<Profile>("profile");
                         Profile.EAvatar = Avatar.EAvatar;
                         await _storageService.SaveAsyncAsJson("profile", Profile);
                         await _userService.SelectAvatar(Avatar.EAvatar);
@@ -109,11 +110,15 @@ namespace MeldeNo.ViewModels
                     {
                         Crashes.TrackError(ex);
                         IsBusy = false;
+                        await _dialogService.DisplayAlertAsync(null, ex.Message, "Ok");
+                        return;
                     }
                     catch (Exception ex)
                     {
                         Crashes.TrackError(ex);
                         IsBusy = false;
+                        await _dialogService.DisplayAlertAsync(null, "Something went wrong, please try again later", "Ok");
+                        return;
                     }
 
                     var navigationParams = new NavigationParameters
@@ -123,9 +128,10 @@ namespace MeldeNo.ViewModels
 
                     if (FromLoginPage)
                     {
-                        // After first login this resets the stack to the tabbed page, and
-                        // GoBackAsync below then runs on the new stack as well.
+                        // After first login this resets the stack to the tabbed page, so there is
+                        // nothing to go back to.
                         await _navigationService.NavigateAsync("/NavigationPage/MainTabbedPage");
+                        return;
                     }
 
                     await _navigationService.GoBackAsync(navigationParams);

@@ -10,6 +10,7 @@ using MeldeNo.Content.ZALRANEX.Services.Mutations.Bookmarks;
 using MeldeNo.Content.ZALRANEX.Services.Queries.UserFlow;
 using System.Linq;
 using Microsoft.AppCenter.Crashes;
+using Xamarin.Forms;
 
 namespace MeldeNo.ViewModels
 {
@@ -48,16 +49,15 @@ namespace MeldeNo.ViewModels
 
         public override void OnNavigatingTo(INavigationParameters parameters)
         {
-            // Runs on every arrival at the page and only appends, so each visit adds the fetched
-            // bookmarks again to the bound collection and to the stored copy.
+            // Runs on every arrival at the page; the fetched bookmarks replace the ones shown.
             LoadBookmarks();
         }
 
         private void LoadBookmarks()
         {
-            // Fire-and-forget on a pool thread: failures are reported to App Center instead of
-            // reaching the caller, and the collection is changed off the UI thread.
-            Task.Run(async () =>
+            // Fire-and-forget on the UI thread, which the bound collection needs: failures are
+            // reported to App Center instead of reaching the caller.
+            Device.BeginInvokeOnMainThread(async () =>
             {
                 try
                 {
@@ -71,14 +71,15 @@ namespace MeldeNo.ViewModels
         }
 
         /// <summary>
-        /// The whole collection is stored as JSON under "BookmarksNew", including entries added on
-        /// earlier visits; when the server returns none, the stored copy is left unchanged.
+        /// The whole collection is stored as JSON under "BookmarksNew"; when the server returns
+        /// none, the stored copy is left unchanged.
         /// </summary>
         private async Task SaveRemoteBookmarks()
         {
             IsBusy = true;
             var bookmarks = await _bookmarkQuery.GetAsync(await _authServie.GetTokenAsync());
             var getBookmarksPerUser = bookmarks.Bookmark.GetBooksmarksPerUser;
+            _bookmarks.Clear();
             if (getBookmarksPerUser.Count > 0)
             {
                 getBookmarksPerUser.ForEach(bookmark => _bookmarks.Add(new Bookmark(bookmark.Id, bookmark.ContentPage.title, bookmark.ContentPage.contentGroup.id, bookmark.ContentPage.id)));

@@ -1,6 +1,7 @@
 using MeldeNo.Content.ZALRANEX.DTOs;
 using MeldeNo.Content.ZALRANEX.Services.Queries;
 using MeldeNo.Models;
+using Microsoft.AppCenter.Crashes;
 using Prism.Navigation;
 using Prism.Services;
 using System;
@@ -39,13 +40,21 @@ namespace MeldeNo.ViewModels
 
         public ICommand LoadPage => new Command(async () =>
         {
-            IsBusy = true;
-            // The query is filtered to groups tagged "[TRAINING]".
-            var getContent = await _contentGroupsQueries.GetContentGroups("YOUR_AUTH_TOKEN", "[TRAINING]", "Constants.AUTH_TOKEN");
-            var groups = getContent.contentGroup.searchContentGroups;
-            Model.SearchContentGroups = new ObservableCollection<SearchContentGroup>(groups);
+            try
+            {
+                IsBusy = true;
+                // The query is filtered to groups tagged "[TRAINING]".
+                var getContent = await _contentGroupsQueries.GetContentGroups("YOUR_AUTH_TOKEN", "[TRAINING]", "Constants.AUTH_TOKEN");
+                var groups = getContent.contentGroup.searchContentGroups;
+                Model.SearchContentGroups = new ObservableCollection<SearchContentGroup>(groups);
 
-            IsBusy = false;
+                IsBusy = false;
+            }
+            catch (Exception e)
+            {
+                Crashes.TrackError(e);
+                IsBusy = false;
+            }
         });
 
         public SearchContentGroup SelectedContentGroupItem

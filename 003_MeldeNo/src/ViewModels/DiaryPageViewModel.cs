@@ -226,7 +226,10 @@ namespace MeldeNo.ViewModels
                 var diaries = await _diaryService.GetDiariesAsync(SelectedDate.Date, SelectedDate.Date);
                 // A null result leaves the currently shown items unchanged.
                 if (diaries == null)
+                {
+                    IsBusy = false;
                     return;
+                }
 
                 // Defaults are restored first so that behaviour types with no record for this day
                 // show empty values instead of the previous day's.
@@ -602,28 +605,32 @@ namespace MeldeNo.ViewModels
                         List<Bookmark> bookmarks = new List<Bookmark>();
                         if (newData != null) bookmarks = (List<Bookmark>) newData;
 
-                        localBookmarks.ForEach(async b =>
+                        var failed = false;
+                        foreach (var b in localBookmarks)
                         {
                             try
                             {
-                                // A legacy bookmark is sent only when the server list is non-empty
-                                // and does not already contain its content page. Insert failures
-                                // are swallowed per item.
-                                if (bookmarks.Count > 0 && !bookmarks.Any(nb => nb.ContentPageId == b.ContentPageId))
+                                // A legacy bookmark is sent only when the server list does not
+                                // already contain its content page. A failed insert keeps the
+                                // legacy list for the next activation.
+                                if (!bookmarks.Any(nb => nb.ContentPageId == b.ContentPageId))
                                 {
                                     await _bookmarkMutation.InsertAsync(b.ContentPageId, await _authServie.GetTokenAsync());
                                 }
                             }
                             catch (Exception)
                             {
-                                //ignored
+                                failed = true;
                             }
-                        });
+                        }
 
                         // Writing the flag and removing the legacy list makes the condition above
                         // false on later activations.
-                        await _storageService.SaveAsync("HasUnsavedBookmarks", "false");
-                        _storageService.Remove("Bookmarks");
+                        if (!failed)
+                        {
+                            await _storageService.SaveAsync("HasUnsavedBookmarks", "false");
+                            _storageService.Remove("Bookmarks");
+                        }
                     }
                 }
                 catch (Exception e)
@@ -859,32 +866,40 @@ namespace MeldeNo.ViewModels
             {
                 Task.Run(async () =>
                 {
-                    IsBusy = true;
-                    await GetAndSaveProfile();
-                    RaisePropertyChanged(nameof(Profile));
-                    await LoadDiaries();
-                    SavedDiaryEditData = new DiaryEditData
+                    try
                     {
-                        SelectedDate = SelectedDate,
-                        CurrentDiary = CurrentDiary,
-                        Profile = Profile
-                    };
-                    await _storageService.SaveAsyncAsJson("DiaryEditData", SavedDiaryEditData);
-                    // Bookmarks and the intro popup are handled only for booster users.
-                    HasBooster = await _userService.GetBooster();
-                    if (HasBooster)
-                    {
-                        LoadBookmarks();
-                        // The "INTRO_SHOWN" key is written before navigating, so the intro appears
-                        // at most once per stored state.
-                        if (await _storageService.Get("INTRO_SHOWN") == null)
+                        IsBusy = true;
+                        await GetAndSaveProfile();
+                        RaisePropertyChanged(nameof(Profile));
+                        await LoadDiaries();
+                        SavedDiaryEditData = new DiaryEditData
                         {
-                            await _storageService.SaveAsync("INTRO_SHOWN", "true");
-                            await _navigationService.NavigateAsync("BoosterIntroPopupPage");
+                            SelectedDate = SelectedDate,
+                            CurrentDiary = CurrentDiary,
+                            Profile = Profile
+                        };
+                        await _storageService.SaveAsyncAsJson("DiaryEditData", SavedDiaryEditData);
+                        // Bookmarks and the intro popup are handled only for booster users.
+                        HasBooster = await _userService.GetBooster();
+                        if (HasBooster)
+                        {
+                            LoadBookmarks();
+                            // The "INTRO_SHOWN" key is written before navigating, so the intro appears
+                            // at most once per stored state.
+                            if (await _storageService.Get("INTRO_SHOWN") == null)
+                            {
+                                await _storageService.SaveAsync("INTRO_SHOWN", "true");
+                                await _navigationService.NavigateAsync("BoosterIntroPopupPage");
+                            }
                         }
-                    }
 
-                    IsBusy = false;
+                        IsBusy = false;
+                    }
+                    catch (Exception e)
+                    {
+                        Crashes.TrackError(e);
+                        IsBusy = false;
+                    }
                 });
             }
         }

@@ -415,6 +415,10 @@ namespace MeldeNo.ViewModels
                             return;
                         }
                     }
+                    else
+                    {
+                        return;
+                    }
 
                     switch (property.BehaviourType)
                     {
@@ -792,9 +796,9 @@ namespace MeldeNo.ViewModels
         private void SetSleepingTime()
         {
 
-            // Zero is treated as "not recorded", so a stored midnight start also falls back to the
-            // 22:00 default.
-            if (SleepStartTime.Value != 0.0)
+            // Zero or no value is treated as "not recorded", so a stored midnight start also falls
+            // back to the 22:00 default.
+            if ((SleepStartTime.Value ?? 0.0) != 0.0)
             {
                 // Rebuilds the time from seconds, e.g. 81000 -> 22:30:00. Going through the setter
                 // writes the same seconds back onto the item.
@@ -809,7 +813,7 @@ namespace MeldeNo.ViewModels
                 SelectedStartTime = new TimeSpan(22, 0, 0);
             }
 
-            if (SleepEndTime.Value != 0.0)
+            if ((SleepEndTime.Value ?? 0.0) != 0.0)
             {
                 SelectedEndTime = new TimeSpan(0, 0, (int)SleepEndTime.Value);
                 this.RaisePropertyChanged("SelectedEndTime");

@@ -105,8 +105,8 @@ namespace MeldeNo.ViewModels
                     try
                     {
                         IsBusy = true;
-                        // Only TalmeTixException is handled here, and its message is shown to the
-                        // user.
+                        // A TalmeTixException's message is shown to the user; any other error is
+                        // logged.
                         await _goalService.DeleteGoalAsync(SelectedGoal.Id.Value);
                         IsBusy = false;
                         await _navigationService.GoBackAsync();
@@ -116,6 +116,11 @@ namespace MeldeNo.ViewModels
                         Crashes.TrackError(ex);
                         IsBusy = false;
                         await _dialogService.DisplayAlertAsync(null, ex.Message, "Ok");
+                    }
+                    catch (Exception ex)
+                    {
+                        Crashes.TrackError(ex);
+                        IsBusy = false;
                     }
                 });
             }
@@ -127,15 +132,23 @@ namespace MeldeNo.ViewModels
             {
                 return new Command(async (parameter) =>
                 {
-                    IsBusy = true;
-                    // Offers only goal types with the same Behaviour as this goal. The list and
-                    // the goal go to AddNewGoalPage under "AvailableGoals" and "UpdateGoal".
-                    var availableGoalTypes = (await _goalService.GetAvailableGoalsAsync()).Where(g => g.Behaviour == Behaviour).ToList();
-                    IsBusy = false;
-                    NavigationParameters parameters = new NavigationParameters();
-                    parameters.Add("AvailableGoals", availableGoalTypes);
-                    parameters.Add("UpdateGoal", SelectedGoal);
-                    await _navigationService.NavigateAsync("AddNewGoalPage", parameters, false, true);
+                    try
+                    {
+                        IsBusy = true;
+                        // Offers only goal types with the same Behaviour as this goal. The list and
+                        // the goal go to AddNewGoalPage under "AvailableGoals" and "UpdateGoal".
+                        var availableGoalTypes = (await _goalService.GetAvailableGoalsAsync()).Where(g => g.Behaviour == Behaviour).ToList();
+                        IsBusy = false;
+                        NavigationParameters parameters = new NavigationParameters();
+                        parameters.Add("AvailableGoals", availableGoalTypes);
+                        parameters.Add("UpdateGoal", SelectedGoal);
+                        await _navigationService.NavigateAsync("AddNewGoalPage", parameters, false, true);
+                    }
+                    catch (Exception ex)
+                    {
+                        Crashes.TrackError(ex);
+                        IsBusy = false;
+                    }
                 });
             }
         }

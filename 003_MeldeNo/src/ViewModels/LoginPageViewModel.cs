@@ -93,6 +93,7 @@ namespace MeldeNo.ViewModels
                                 await _navigationService.NavigateAsync("/NavigationPage/MainTabbedPage");
                             }
 
+                            IsBusy = false;
                             return;
                         }
                         else
@@ -157,7 +158,6 @@ namespace MeldeNo.ViewModels
                 LastName = user.Lastname,
                 Name = user.Firstname + " " + user.Lastname,
                 Email = user.Email,
-                Password = password,
                 Age = user.Age ?? 0,
                 Height = user.Height ?? 0,
                 Weight = user.Weight ?? 0,

@@ -9,6 +9,7 @@ using Prism.Mvvm;
 using Prism.Navigation;
 using System.Collections.ObjectModel;
 using MeldeNo.Models;
+using Xamarin.Forms;
 
 namespace MeldeNo.ViewModels
 {
@@ -31,28 +32,32 @@ namespace MeldeNo.ViewModels
             {
                 if (await _userService.GetBooster())
                 {
-                    if (MenuItems.Count == 5)
+                    // The bound list changes on the main thread.
+                    Device.BeginInvokeOnMainThread(() =>
                     {
-                        MenuItems.Add(new MenuApp
+                        if (MenuItems.Count == 5)
                         {
-                            Title = "TalmeTix+",
-                            ImageUri = Constants.MenuImageSource("TalmeTix+"),
-                            PageName = "TalmeTix+"
-                        });
-                        MenuItems.Add(new MenuApp
-                        {
-                            Title = "Go-to list",
-                            ImageUri = Constants.MenuImageSource("Bookmark"),
-                            PageName = "BookmarkPage"
-                        });
-                        MenuItems.Add(new MenuApp
-                        {
-                            Title = "FAQ",
-                            ImageUri = Constants.MenuImageSource("FAQ"),
-                            PageName = "FAQPage"
-                        });
-                        RaisePropertyChanged(nameof(MenuItems));
-                    }
+                            MenuItems.Add(new MenuApp
+                            {
+                                Title = "TalmeTix+",
+                                ImageUri = Constants.MenuImageSource("TalmeTix+"),
+                                PageName = "TalmeTix+"
+                            });
+                            MenuItems.Add(new MenuApp
+                            {
+                                Title = "Go-to list",
+                                ImageUri = Constants.MenuImageSource("Bookmark"),
+                                PageName = "BookmarkPage"
+                            });
+                            MenuItems.Add(new MenuApp
+                            {
+                                Title = "FAQ",
+                                ImageUri = Constants.MenuImageSource("FAQ"),
+                                PageName = "FAQPage"
+                            });
+                            RaisePropertyChanged(nameof(MenuItems));
+                        }
+                    });
                 }
             });
         }

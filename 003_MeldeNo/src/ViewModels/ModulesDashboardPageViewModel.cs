@@ -5,6 +5,7 @@ using MeldeNo.Content.ZALRANEX.Services.Queries.Bookmarks;
 using MeldeNo.Content.ZALRANEX.Services.Queries.UserFlow;
 using MeldeNo.Models;
 using MeldeNo.Services;
+using Microsoft.AppCenter.Crashes;
 using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;
@@ -55,14 +56,22 @@ namespace MeldeNo.ViewModels
 
         private void LoadModulesAndBookmarks()
         {
-            // Runs off the UI thread and is never awaited, so the constructor returns before
+            // Runs later on the UI thread and is never awaited, so the constructor returns before
             // modules load. The three steps run in order: the popup and bookmark sync only start
-            // after GetModules finishes.
-            _ = Task.Run(async () =>
+            // after GetModules finishes. A failure is logged and ends the sequence.
+            Device.BeginInvokeOnMainThread(async () =>
              {
-                 await GetModules();
-                 await ShowFirstVisitPopup();
-                 await SaveRemoteBookmarks();
+                 try
+                 {
+                     await GetModules();
+                     await ShowFirstVisitPopup();
+                     await SaveRemoteBookmarks();
+                 }
+                 catch (Exception e)
+                 {
+                     Crashes.TrackError(e);
+                     IsBusy = false;
+                 }
              });
         }
 
@@ -88,9 +97,9 @@ namespace MeldeNo.ViewModels
 
             var modulesData = new Groups(userFlowSteps).Modules;
 
-            // Profile is filled by a separate background task started by LoadProfile, so it may
-            // still be null here, in which case this loop throws and the rest of the sequence is
-            // skipped.
+            // Profile is filled by a separate background task started by LoadProfile; while it is
+            // still null, the stored profile is read here.
+            Profile = Profile ?? (Profile) await _storageService.Get<Profile>("profile");
             foreach (var item in Profile.Modules)
             {
                 // Marks only modules whose Id matches a module in the profile. Profile modules

@@ -129,7 +129,14 @@ namespace MeldeNo.ViewModels
             _bookmarks = new List<Bookmark>();
             BookmarkCommand = new DelegateCommand(async () =>
             {
-                await HandleBookmark();
+                try
+                {
+                    await HandleBookmark();
+                }
+                catch (Exception)
+                {
+                    await _dialogService.DisplayAlertAsync(null, "Something went wrong, please try again later", "Ok");
+                }
             });
             MapCommand = new DelegateCommand(() =>
             {
@@ -230,7 +237,7 @@ namespace MeldeNo.ViewModels
         /// </summary>
         public override void OnNavigatedFrom(INavigationParameters parameters)
         {
-            base.OnNavigatedTo(parameters);
+            base.OnNavigatedFrom(parameters);
             EndTrackingPage();
             parameters.Add("UpdatedModule", Model.ContentGroup);
             MessagingCenter.Unsubscribe<HtmlTextRenderer, string>(this, "Link");
@@ -501,6 +508,7 @@ namespace MeldeNo.ViewModels
             }
             catch (Exception)
             {
+                await _dialogService.DisplayAlertAsync(null, "Your answer could not be saved, please try again later", "Ok");
             }
 
 
@@ -630,6 +638,7 @@ namespace MeldeNo.ViewModels
             if (pages != null)
             {
                 Model.SearchContentPages = pages;
+                Model.ProgressTotal = pages.Count;
                 InitialisePageIndexAndCount();
                 UpdateNavIcons();
 
@@ -720,7 +729,7 @@ namespace MeldeNo.ViewModels
         {
             if (pageIndex < Model.SearchContentPages.Count)
             {
-                Model.ContentGroup.LastViewedPageId = Model.SearchContentPages[pageIndex].id;
+                Model.ContentGroup.LastViewedPageId = Model.SearchContentPages.FirstOrDefault(p => p.index == pageIndex)?.id;
             }
             // IndexOf relies on Model.ContentGroup being the same instance that is held in
             // _modulesItems.

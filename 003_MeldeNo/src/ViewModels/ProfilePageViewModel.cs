@@ -271,14 +271,15 @@ namespace MeldeNo.ViewModels
                 case "Email":
                     Profile.Email = data.Value;
                     break;
+                // A number that does not parse keeps the value shown before.
                 case "Age":
-                    Profile.Age = int.Parse(data.Value);
+                    Profile.Age = int.TryParse(data.Value, out var age) ? age : Profile.Age;
                     break;
                 case "Height":
-                    Profile.Height = int.Parse(data.Value);
+                    Profile.Height = int.TryParse(data.Value, out var height) ? height : Profile.Height;
                     break;
                 case "Weight":
-                    Profile.Weight = decimal.Parse(data.Value);
+                    Profile.Weight = decimal.TryParse(data.Value, out var weight) ? weight : Profile.Weight;
                     break;
             }
             RaisePropertyChanged(nameof(Profile));

@@ -513,7 +513,7 @@ namespace MeldeNo.ViewModels
                  * 1 glass of sugary drinks
                  * 1 sometime food
                  */
-                if (fruit.Value >= 2 && veg.Value >= 5 && sugarDrink.Value < 2 && someTimeFood.Value < 2)
+                if (fruit.Value >= 2 && veg?.Value >= 5 && sugarDrink?.Value < 2 && someTimeFood?.Value < 2)
                 {
                     totalCount++;
                 }
@@ -554,15 +554,15 @@ namespace MeldeNo.ViewModels
                 {
                     score++;
                 }
-                if (veg.Value >= 5)
+                if (veg?.Value >= 5)
                 {
                     score++;
                 }
-                if(sugarDrink.Value < 2)
+                if(sugarDrink?.Value < 2)
                 {
                     score++;
                 }
-                if( someTimeFood.Value < 2)
+                if( someTimeFood?.Value < 2)
                 {
                     score++;
                 }
@@ -686,13 +686,13 @@ namespace MeldeNo.ViewModels
             var chartDataList = new List<ChartData>();
             var dietMetGuilddeline = 0;
             // The loop starts from DateFrom's time of day. The date match on the next lines
-            // compares full DateTime values.
+            // compares calendar days only.
             for (var date = DateFrom; date.Date <= DateTo.Date; date = date.AddDays(1))
             {
-                var fruit = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruits && d.Date == date);
-                var vegs = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Vegetables && d.Date == date);
-                var sugarDrink = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SugaryDrinks && d.Date == date);
-                var sometimeFood = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SometimesFoods && d.Date == date);
+                var fruit = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Fruits && d.Date?.Date == date.Date);
+                var vegs = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.Vegetables && d.Date?.Date == date.Date);
+                var sugarDrink = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SugaryDrinks && d.Date?.Date == date.Date);
+                var sometimeFood = diaries.FirstOrDefault(d => d.BehaviourType == EBehaviourType.SometimesFoods && d.Date?.Date == date.Date);
 
 
                 if(fruit != null)

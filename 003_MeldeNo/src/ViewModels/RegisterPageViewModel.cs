@@ -126,11 +126,13 @@ namespace MeldeNo.ViewModels
             {
                 Crashes.TrackError(e);
                 IsBusy = false;
+                await _dialogService.DisplayAlertAsync(null, e.Message, "Ok");
             }
             catch (Exception e)
             {
                 Crashes.TrackError(e);
                 IsBusy = false;
+                await _dialogService.DisplayAlertAsync(null, "Something went wrong, please try again later", "Ok");
             }
         }
     }

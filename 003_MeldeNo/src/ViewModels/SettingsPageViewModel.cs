@@ -64,6 +64,7 @@ namespace MeldeNo.ViewModels
                     Settings.HasFlag(ESettings.ReminderDiaryOff | ESettings.ReminderFoodRegistrationOff);
                 UpcomingAndOverdueGoalReminders = Settings.HasFlag(ESettings.GoalReminderFrequencyAllDays);
                 AchievementsBadgeReceived = Settings.HasFlag(ESettings.AchievementsAchievedOff);
+                TurnOffDataCollection = Settings.HasFlag(ESettings.GoalAchievedOff | ESettings.UserMessagesOff);
             }
             catch (Exception e)
             {

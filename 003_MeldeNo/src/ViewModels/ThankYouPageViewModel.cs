@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Input;
 using MeldeNo.Services;
+using Microsoft.AppCenter.Crashes;
 using Prism.AppModel;
 using Prism.Navigation;
 using Prism.Services;
@@ -48,10 +49,18 @@ namespace MeldeNo.ViewModels
         public ICommand LoginCommand => _LoginCommand ?? (_LoginCommand = new Command(async () => await _navigationService.NavigateAsync("/NavigationPage/LoginPage")));
 
         public ICommand ResendCommand => _ResendCommand ?? (_ResendCommand = new Command(async() => {
-            // Uses the address captured in OnNavigatingTo. The alert runs only after this await
+            // Uses the address captured in OnNavigatingTo. "Sent" shows only after this await
             // finishes without throwing.
-            await _userServices.ResendActivationLinkAsync(Email);
-            await _dialogService.DisplayAlertAsync(null, "Sent", "Ok");
+            try
+            {
+                await _userServices.ResendActivationLinkAsync(Email);
+                await _dialogService.DisplayAlertAsync(null, "Sent", "Ok");
+            }
+            catch (Exception e)
+            {
+                Crashes.TrackError(e);
+                await _dialogService.DisplayAlertAsync(null, "Something went wrong, please try again later", "Ok");
+            }
         }));
     }
 }

@@ -83,6 +83,8 @@ namespace MeldeNo.ViewRenderers
                     {
                         containers.ForEach((container) =>
                         {
+                            // Each container gets its own section view.
+                            sectionViewOuter = CreateSectionContainerViewWithStyle(section);
                             var containerBorderView = CreateBorderView(container.backgroundColor, container.borderColor);
                             // This per-container border is thicker on iOS than the default 1.5 set
                             // in CreateBorderView.
@@ -219,19 +221,27 @@ namespace MeldeNo.ViewRenderers
             }
             else
             {
-                var element = await snippet.GetElement(false);
-
-                if (snippet.contentEvent != null && snippet.contentEvent.eventType != "NONE")
-                {
-                    var showHide = CreateShowHide(snippet.contentEvent, element);
-                    snippetViewOuter.Content = showHide;
-                }
-                else
-                {
-                    snippetViewOuter.Content = element;
-                }
-
+                // Added before the element loads, so snippets keep their sort order; one that
+                // fails to load is taken out again.
                 snippetStack.Children.Add(snippetViewOuter);
+                try
+                {
+                    var element = await snippet.GetElement(false);
+
+                    if (snippet.contentEvent != null && snippet.contentEvent.eventType != "NONE")
+                    {
+                        var showHide = CreateShowHide(snippet.contentEvent, element);
+                        snippetViewOuter.Content = showHide;
+                    }
+                    else
+                    {
+                        snippetViewOuter.Content = element;
+                    }
+                }
+                catch (Exception)
+                {
+                    snippetStack.Children.Remove(snippetViewOuter);
+                }
             }
         }
 
@@ -255,20 +265,29 @@ namespace MeldeNo.ViewRenderers
                     snippetViewOuter.Padding = new Thickness(2, 2, 2, 0);
                 }
 
-                var element = await questionSnippet.GetElement(false);
+                // Added before the element loads, so questions keep their listed order; one that
+                // fails to load is taken out again.
+                questionStack.Children.Add(snippetViewOuter);
+                try
+                {
+                    var element = await questionSnippet.GetElement(false);
 
-                // The show/hide check uses the event of the form snippet, not the event of each
-                // question. When it applies, each question element is wrapped on its own, without
-                // its border view.
-                if (snippet.contentEvent != null && snippet.contentEvent.eventType != "NONE")
-                {
-                    var showHide = CreateShowHide(snippet.contentEvent, element);
-                    questionStack.Children.Add(showHide);
+                    // The show/hide check uses the event of the form snippet, not the event of each
+                    // question. When it applies, each question element is wrapped on its own, without
+                    // its border view.
+                    if (snippet.contentEvent != null && snippet.contentEvent.eventType != "NONE")
+                    {
+                        var showHide = CreateShowHide(snippet.contentEvent, element);
+                        questionStack.Children[questionStack.Children.IndexOf(snippetViewOuter)] = showHide;
+                    }
+                    else
+                    {
+                        snippetViewOuter.Content = element;
+                    }
                 }
-                else
+                catch (Exception)
                 {
-                    snippetViewOuter.Content = element;
-                    questionStack.Children.Add(snippetViewOuter);
+                    questionStack.Children.Remove(snippetViewOuter);
                 }
             });
 

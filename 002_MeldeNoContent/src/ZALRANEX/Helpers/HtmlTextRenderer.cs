@@ -65,8 +65,8 @@ namespace MeldeNo.Content.ZALRANEX.Helpers
             {
                 // Each pass takes the text before the first "<ul><li>", the list body, and the
                 // rest. The rest is parsed again only while it still holds a list. If "</li></ul>"
-                // comes before the start tag or is missing, Substring throws, and whatever was
-                // already added to the stack is returned.
+                // comes before the start tag or is missing, Substring throws, and the text not yet
+                // added is shown as it is after what was already added.
                 while (hasList && (index != -1 && endIndex != -1))
                 {
                     index = text.IndexOf(UL_START);
@@ -96,6 +96,7 @@ namespace MeldeNo.Content.ZALRANEX.Helpers
             }
             catch (Exception ex)
             {
+                AddTextToViewStack(text);
                 return textLayout;
             }
         }

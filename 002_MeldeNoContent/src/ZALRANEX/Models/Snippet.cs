@@ -193,7 +193,7 @@ namespace MeldeNo.Content.ZALRANEX.Models
                 ";
 
             // userData is written as a script literal, so it must be valid JavaScript; an empty
-            // string gives "var apiAppDetails = ;".
+            // string is written as null.
             string htmlSnippet = $@"
                     <html lang = ""en"">
                         <head>
@@ -215,7 +215,7 @@ namespace MeldeNo.Content.ZALRANEX.Models
             <script type='text/javascript' src='https://marketplace-utils.example/page_functions.js'></script>
             " + $@"
                             <script type=""text/javascript"">
-                                var apiAppDetails = {userData};
+                                var apiAppDetails = {(string.IsNullOrEmpty(userData) ? "null" : userData)};
                                 document.addEventListener('ek-content-changed', getContentHeight);
                                 {js}
                                 {getContentHeightSnippet}

@@ -23,9 +23,10 @@ namespace MeldeNo.Content.ZALRANEX.Mutations
             this.userFlowStepTrackId = userFlowStepTrackId;
         }
 
+        private string queryText;
         public string Query
         {
-            get => $@"
+            get => queryText ?? $@"
               mutation {{
                 questionAnswer {{
                   setAnswer(
@@ -42,7 +43,7 @@ namespace MeldeNo.Content.ZALRANEX.Mutations
                 }}
               }}
             ";
-            set => Query = value;
+            set => queryText = value;
         }
         public override string ToString()
         {

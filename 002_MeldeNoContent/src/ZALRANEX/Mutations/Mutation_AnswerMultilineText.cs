@@ -21,9 +21,10 @@ namespace MeldeNo.Content.ZALRANEX.Mutations
             this.userFlowStepTrackId = userFlowStepTrackId;
         }
 
+        private string queryText;
         public string Query
         {
-            get => $@"
+            get => queryText ?? $@"
               mutation {{
                 questionAnswer {{
                   setAnswer(
@@ -39,7 +40,7 @@ namespace MeldeNo.Content.ZALRANEX.Mutations
                 }}
               }}
             ";
-            set => Query = value;
+            set => queryText = value;
         }
         public override string ToString()
         {

@@ -25,9 +25,10 @@ namespace MeldeNo.Content.ZALRANEX.Mutations
             this.userFlowStepTrackId = userFlowStepTrackId;
         }
 
+        private string queryText;
         public string Query
         {
-            get => $@"
+            get => queryText ?? $@"
               mutation {{
                 questionAnswer {{
                   setAnswer(
@@ -43,7 +44,7 @@ namespace MeldeNo.Content.ZALRANEX.Mutations
                 }}
               }}
             ";
-            set => Query = value;
+            set => queryText = value;
         }
         public override string ToString()
         {

@@ -22,9 +22,10 @@ namespace MeldeNo.Content.ZALRANEX.Mutations
             this.userFlowStepTrackId = userFlowStepTrackId;
         }
 
+        private string queryText;
         public string Query
         {
-            get => $@"
+            get => queryText ?? $@"
               mutation {{
                 questionAnswer {{
                   setAnswer(
@@ -40,7 +41,7 @@ namespace MeldeNo.Content.ZALRANEX.Mutations
                 }}
               }}
             ";
-            set => Query = value;
+            set => queryText = value;
         }
         public override string ToString()
         {

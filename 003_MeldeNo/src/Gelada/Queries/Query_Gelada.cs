@@ -5,18 +5,18 @@ namespace MeldeNo.Gelada.Queries
     /// </summary>
     public class Query_Gelada
     {
+        private string queryText;
         public string Query
         {
-            get => @"
+            get => queryText ?? @"
                 query{
                   getTemporarySession(duration:730)
                 }
             ";
-            // Assigning Query calls this setter again and never ends, so the text is read-only in
-            // practice.
+            // An assigned text replaces the one written here.
             set
             {
-                Query = value;
+                queryText = value;
             }
         }
 

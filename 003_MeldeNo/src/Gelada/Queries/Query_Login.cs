@@ -11,11 +11,12 @@ namespace MeldeNo.Gelada.Queries
             this.password = password;
         }
 
+        private string queryText;
         public string Query
         {
             // Both values are escaped before going into the GraphQL string literals, so quotes,
             // backslashes or newlines in them cannot end the literal.
-            get => @"
+            get => queryText ?? @"
                 query{
                   login(login:""" + Escape(userName) + @""", password:""" + Escape(password) + @"""){
                     token
@@ -30,7 +31,7 @@ namespace MeldeNo.Gelada.Queries
             ";
             set
             {
-                Query = value;
+                queryText = value;
             }
         }
 

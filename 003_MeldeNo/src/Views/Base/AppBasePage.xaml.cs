@@ -18,11 +18,12 @@ namespace MeldeNo.Views.Base
 
             this.BackButton.Source = "ic_back.png";
 
-            // Any AppBasePageViewModel sending "GoBack" pops this page; the subscription is keyed
-            // to this instance, and this class never unsubscribes.
+            // This page's own view model sending "GoBack" pops it; the subscription is keyed to
+            // this instance, and this class never unsubscribes.
             Xamarin.Forms.MessagingCenter.Subscribe<AppBasePageViewModel>(this, "GoBack", (sender) =>
             {
-                this.BackButton_Clicked(sender, null);
+                if (sender == BindingContext)
+                    this.BackButton_Clicked(sender, null);
             });
         }
 
@@ -85,9 +86,8 @@ namespace MeldeNo.Views.Base
                 this.PlusImage.IsVisible = value;
                 this.MapButton.IsVisible = value;
                 this.BookMarkButton.IsVisible = value;
-                // The negative left margin shifts the title left whenever this is set, even when
-                // set to false.
-                this.TitleStack.Margin = new Thickness(-20, 0, 0, 0);
+                // The negative left margin shifts the title left only while the buttons show.
+                this.TitleStack.Margin = value ? new Thickness(-20, 0, 0, 0) : new Thickness(0);
             }
         }
 

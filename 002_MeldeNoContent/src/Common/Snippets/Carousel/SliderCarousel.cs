@@ -45,10 +45,9 @@ namespace MeldeNo.Content.Common.Snippets.Carousel
                 tmpAuthor.SetBinding(Label.TextProperty, "author", BindingMode.Default, null, "-{0}");
 
                 tmpLayout.Children.Add(tmpQuote);
-                if (!string.IsNullOrEmpty(tmpAuthor.Text))
-                {
-                    tmpLayout.Children.Add(tmpAuthor);
-                }
+                tmpLayout.Children.Add(tmpAuthor);
+                // The author line shows only for an item that has an author.
+                tmpLayout.BindingContextChanged += (s, e) => tmpAuthor.IsVisible = !string.IsNullOrEmpty((tmpLayout.BindingContext as SliderItem)?.author);
 
                 return tmpLayout;
             });

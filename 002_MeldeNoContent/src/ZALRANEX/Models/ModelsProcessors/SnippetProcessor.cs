@@ -249,10 +249,10 @@ namespace MeldeNo.Content.ZALRANEX.Models.ModelsProcessors
                             <title>Document</title>
                         </head>
                         <body>
-                            <div id=""data-viewport-height"" style=""font-size: 16; text-align: left; font-family: Roboto; style-color:blue; list-style-type:circle; background-color: transparent;"">
+                            <div id=""container"" style=""font-size: 16; text-align: left; font-family: Roboto; style-color:blue; list-style-type:circle; background-color: transparent;"">
                                 {html}
                             </div>
-                            <script src=""http://code.jquery.com/jquery-2.1.4.min.js""></script>
+                            <script src=""https://code.jquery.com/jquery-2.1.4.min.js""></script>
                         <script type=""text/javascript"">
                             
                   setTimeout(function () {{

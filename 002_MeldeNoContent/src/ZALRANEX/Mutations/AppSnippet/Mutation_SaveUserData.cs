@@ -13,9 +13,10 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.AppSnippet
         private readonly int trackingId;
         private readonly string content;
 
+        private string queryText;
         public string Query
         {
-            get => $@"
+            get => queryText ?? $@"
               mutation {{
                 appUserData {{
                   saveUserData(
@@ -26,7 +27,7 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.AppSnippet
                 }}
               }}
             ";
-            set => Query = value;
+            set => queryText = value;
         }
         public Mutation_SaveUserData(string appApiKey, int appComponentId, int trackingId, string content)
         {

@@ -7,9 +7,10 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.Bookmarks
     {
         private readonly int contentPageId;
 
+        private string queryText;
         public string Query
         {
-            get => $@"
+            get => queryText ?? $@"
               mutation {{
                 bookmark {{
                   addBookmark(input: {{ contentPageId:{contentPageId}}}) {{
@@ -19,7 +20,7 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.Bookmarks
                 }}
               }}
             ";
-            set => Query = value;
+            set => queryText = value;
         }
 
         public Mutation_AddBookmark(int contentPageId)

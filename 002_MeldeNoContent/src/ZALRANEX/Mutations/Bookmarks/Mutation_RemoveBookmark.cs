@@ -7,16 +7,17 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.Bookmarks
     {
         private readonly int contentPageId;
 
+        private string queryText;
         public string Query
         {
-            get => $@"
+            get => queryText ?? $@"
               mutation {{
                 bookmark {{
                   removeBookmark(input: {{ contentPageId:{contentPageId}}})
                 }}
               }}
             ";
-            set => Query = value;
+            set => queryText = value;
         }
 
         public Mutation_RemoveBookmark(int contentPageId)

@@ -8,10 +8,11 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.UserFlow
     {
         private readonly int trackingId;
 
+        private string queryText;
         public string Query
         {
             // Asks back the page and step track ids so the caller can match the record.
-            get => $@"
+            get => queryText ?? $@"
               mutation {{
                 userFlowStepTrack {{
                   endContentPageCompletion(trackingId: {trackingId}, status: COMPLETED) {{
@@ -23,7 +24,7 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.UserFlow
                 }}
               }}
             ";
-            set => Query = value;
+            set => queryText = value;
         }
 
         public Mutation_EndContentPageCompletion(int trackingId)

@@ -7,9 +7,10 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.UserFlow
     {
         private readonly int trackingId;
 
+        private string queryText;
         public string Query
         {
-            get => $@"
+            get => queryText ?? $@"
               mutation {{
                 userFlowStepTrack {{
                   endUserFlowStep(trackingId: {trackingId}, status: COMPLETED) {{
@@ -18,7 +19,7 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.UserFlow
                 }}
               }}
             ";
-            set => Query = value;
+            set => queryText = value;
         }
 
         /// <summary>

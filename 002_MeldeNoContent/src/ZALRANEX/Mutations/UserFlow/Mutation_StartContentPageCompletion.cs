@@ -8,9 +8,10 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.UserFlow
         private readonly int trackingId;
         private readonly int pageId;
 
+        private string queryText;
         public string Query
         {
-            get => $@"
+            get => queryText ?? $@"
               mutation {{
                 userFlowStepTrack {{
                   startContentPageCompletion(trackingId: {trackingId}, pageId: {pageId}) {{
@@ -22,7 +23,7 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.UserFlow
                 }}
               }}
             ";
-            set => Query = value;
+            set => queryText = value;
         }
 
         /// <summary>

@@ -8,9 +8,10 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.UserFlow
     {
         private readonly int stepId;
 
+        private string queryText;
         public string Query
         {
-            get => $@"
+            get => queryText ?? $@"
               mutation {{
                 userFlowStepTrack {{
                   startUserFlowStep(stepId: {stepId}) {{
@@ -21,7 +22,7 @@ namespace MeldeNo.Content.ZALRANEX.Mutations.UserFlow
                 }}
               }}
             ";
-            set => Query = value;
+            set => queryText = value;
         }
 
         /// <summary>

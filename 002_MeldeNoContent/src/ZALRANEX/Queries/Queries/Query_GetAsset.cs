@@ -5,11 +5,12 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
 {
     public class Query_GetAsset : QueryBase
     {
+        private string queryText;
         public override string Query
         {
             get
             {
-                return @"
+                return queryText ?? @"
               query {
                 asset {
                   getAsset(assetId: " + FormatAssetId(assetId) + @") {
@@ -30,7 +31,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
             }
             set
             {
-                this.Query = value;
+                this.queryText = value;
             }
         }
 

@@ -6,13 +6,14 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
 {
     public class Query_GetContentGroups : QueryBase
     {
+        private string queryText;
         public override string Query
         {
             get
             {
                 // projectId is written through JsonConvert.ToString, so it is sent as a quoted and
                 // escaped string. Both unpublished and published groups are requested.
-                return @"
+                return queryText ?? @"
                 query {
                   contentGroup {
                     searchContentGroups(
@@ -44,7 +45,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
             }
             set
             {
-                this.Query = value;
+                this.queryText = value;
             }
         }
 

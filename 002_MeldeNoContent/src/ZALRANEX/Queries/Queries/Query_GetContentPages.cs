@@ -2,13 +2,14 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
 {
     public class Query_GetContentPages : QueryBase
     {
+        private string queryText;
         public override string Query
         {
             get
             {
                 // contentGroupId is an int, so concatenating it always gives a valid Int literal.
                 // Both unpublished and published pages are returned, each with its bookmark flag.
-                return @"
+                return queryText ?? @"
               query {
                 contentPage {
                   searchContentPages(
@@ -29,7 +30,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
             }
             set
             {
-                this.Query = value;
+                this.queryText = value;
             }
         }
 

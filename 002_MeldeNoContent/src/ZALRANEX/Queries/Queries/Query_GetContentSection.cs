@@ -4,6 +4,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
 {
     public class Query_GetContentSection : QueryBase
     {
+        private string queryText;
         public override string Query
         {
             get
@@ -11,7 +12,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
                 // The spread fragments text, button, img and app must be defined in the same
                 // document before sending, or the server rejects the query. sectionId is an int,
                 // so it goes in as a bare literal.
-                return @"
+                return queryText ?? @"
 	            query {
                   contentSection {
                     getContentSection(contentSectionId: "+ sectionId + @") {
@@ -32,7 +33,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
             }
             set
             {
-                this.Query = value;
+                this.queryText = value;
             }
         }
         private readonly int sectionId;

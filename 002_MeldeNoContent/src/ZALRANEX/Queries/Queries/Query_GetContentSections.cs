@@ -8,6 +8,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
     /// </summary>
     public class Query_GetContentSections
     {
+        private string queryText;
         public string query
         {
             get
@@ -16,7 +17,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
                 // slider, must have a matching definition in the Fg_ContentSections text appended
                 // below. "type: __typename" returns the type name a second time under the key
                 // type.
-                return @"
+                return queryText ?? @"
 	        query {
               contentSection {
                 searchContentSections(contentPageId: "+ contentPageId + @", status: [ACTIVE]) {
@@ -136,7 +137,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries
             }
             set
             {
-                this.query = value;
+                this.queryText = value;
             }
         }
         private readonly int contentPageId;

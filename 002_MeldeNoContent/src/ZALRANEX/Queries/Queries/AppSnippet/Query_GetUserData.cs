@@ -17,13 +17,14 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries.AppSnippet
             this.appComponentId = appComponentId;
             this.trackingId = trackingId;
         }
+        private string queryText;
         public string Query 
         {
             get
             {
                 // getUserData has no sub-selection, so the server must return a scalar, such as
                 // the content string saved by SaveUserDataMutation.
-                return @"
+                return queryText ?? @"
               query {
                 appUserData {
                   getUserData(
@@ -36,7 +37,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries.AppSnippet
             }
             set 
             {
-                this.Query = value; 
+                this.queryText = value; 
             }
         }
         public override string ToString()

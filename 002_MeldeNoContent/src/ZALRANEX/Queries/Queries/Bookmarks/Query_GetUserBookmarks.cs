@@ -2,13 +2,14 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries.Bookmarks
 {
     public class Query_GetUserBookmarks : QueryBase
     {
+        private string queryText;
         public override string Query
         {
             get
             {
                 // The query takes no user argument, so which bookmarks come back depends on the
                 // authorization sent with the request.
-                return @"
+                return queryText ?? @"
                 query {
                   bookmark {
                     getBooksmarksPerUser {
@@ -32,7 +33,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries.Bookmarks
             }
             set
             {
-                this.Query = value;
+                this.queryText = value;
             }
         }
         public override string ToString()

@@ -4,6 +4,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries.UserFlow
 {
     public class Query_GetUserFlow : QueryBase
     {
+        private string queryText;
         public override string Query
         {
             get
@@ -11,7 +12,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries.UserFlow
                 // userFlowId is an int and goes in as a bare literal. For each step, only the id
                 // is fetched for lastViewedContentPage and for userRepetition, so callers must
                 // look up anything more with other queries.
-                return @"
+                return queryText ?? @"
               query {
                 userFlow {
                   getUserFlow(userFlowId: "+ userFlowId + @") {
@@ -60,7 +61,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries.UserFlow
             }
             set
             {
-                this.Query = value;
+                this.queryText = value;
             }
         }
 

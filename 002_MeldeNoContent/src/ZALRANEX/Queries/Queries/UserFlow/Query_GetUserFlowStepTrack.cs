@@ -2,13 +2,14 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries.UserFlow
 {
     public class Query_GetUserFlowStepTrack : QueryBase
     {
+        private string queryText;
         public override string Query
         {
             get
             {
                 // Returns every track of one step, with started and completed times; the step id
                 // is an int written as a bare literal.
-                return @"
+                return queryText ?? @"
               query getUserFlowStepTrack {
                 userFlowStepTrack {
                   searchUserFlowStepTracks(userFlowStepId: " + userFlowStepId + @") {
@@ -22,7 +23,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Queries.UserFlow
             }
             set
             {
-                this.Query = value;
+                this.queryText = value;
             }
         }
         private readonly int userFlowStepId;

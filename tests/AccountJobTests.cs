@@ -128,6 +128,12 @@ namespace MeldeNo.Tests
             Type("Password", "pw1");
             AppHarness.Tap("button \"Sign in\"");
             Assert.Contains("(AvatarPage)", AppHarness.Shown());
+
+            // The same address again: the server's refusal is shown and the form stays.
+            RegisterThroughPage(email);
+            AppHarness.Tap("button \"Register\"");
+            AssertAlert("An account with this e-mail already exists");
+            Assert.Contains("(RegisterPage)", AppHarness.Shown());
         }
 
         [Fact]
@@ -318,6 +324,11 @@ namespace MeldeNo.Tests
             vm.TurnOffStepCount = true;
             vm.TurnOffDataCollection = true;
             Assert.Equal(start, vm.Settings);
+
+            // Settings stored with data collection turned off show it so on the next visit.
+            AppHarness.Do("back");
+            AppHarness.Tap("label \"Settings\"");
+            Assert.True(((SettingsPageViewModel)Platform.CurrentPage.BindingContext).TurnOffDataCollection);
         }
     }
 }

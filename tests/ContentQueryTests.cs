@@ -29,6 +29,20 @@ namespace MeldeNo.Tests
             Assert.Equal(defined.OrderBy(n => n), spread.OrderBy(n => n));
         }
 
+        [Fact]
+        public void AnAssignedQueryTextReplacesTheBuiltOne()
+        {
+            Assert.Equal("{ x }", new Query_GetContentGroups("p", "PUBLISHED_X").AddFragment("{ x }").Query);
+        }
+
+        [Fact]
+        public void TextWithAListThatIsNeverClosedKeepsItsRest()
+        {
+            PhoneHost.Platform.Init();
+            var stack = (Xamarin.Forms.StackLayout)new MeldeNo.Content.ZALRANEX.Helpers.HtmlTextRenderer().GetHtmlStack("Before<ul><li>one and the rest");
+            Assert.Contains(stack.Children, v => ((Xamarin.Forms.Label)v).Text.Contains("one and the rest"));
+        }
+
         [Theory]
         [InlineData("plain answer")]
         [InlineData("She said \"no\" \\ then { left } # $x")]

@@ -176,6 +176,7 @@ namespace MeldeNo.Tests
             Saved(email, 20, "EXERCISE", "ACTIVITY_MINUTES", 120);
             foreach (var (type, value) in new[] { ("FRUITS", 2.0), ("VEGETABLES", 5), ("SUGARY_DRINKS", 1), ("SOMETIMES_FOODS", 1) })
                 Saved(email, 1, "FOOD", type, value);
+            Saved(email, 2, "FOOD", "FRUITS", 3);
             AppHarness.Do($"date {AppHarness.Line("date =")} {DateTime.Today.AddDays(-6):yyyy-MM-dd}");
             Assert.Contains("label \"Exercise\"", Screen);
             Assert.Contains("label \"Average: 60\"", Screen);
@@ -183,7 +184,7 @@ namespace MeldeNo.Tests
             Assert.Equal($"{Day(2)}=90 {Day(1)}=30", Series("Activity minutes"));
             AppHarness.Do($"swipe {AppHarness.Line("cards 1/")} left");
             Assert.Contains("label \"Diet\"", Screen);
-            Assert.Contains("label \"Average: 4\"", Screen);
+            Assert.Contains("label \"Average: 2.5\"", Screen);
             Assert.Contains("label \"Guidelines met: 1\"", Screen);
 
             AppHarness.Do($"date {AppHarness.Line("date =")} {DateTime.Today.AddDays(-21):yyyy-MM-dd}");
@@ -191,6 +192,11 @@ namespace MeldeNo.Tests
             Assert.Contains("label \"Average: 80\"", Screen);
             Assert.Contains("label \"Guidelines met: 2\"", Screen);
             Assert.Equal($"{Day(20)}=120 {Day(2)}=90 {Day(1)}=30", Series("Activity minutes"));
+
+            // The card with all behaviours counts the diet guidelines met on each day.
+            AppHarness.Do($"swipe {AppHarness.Line("cards 1/")} left");
+            AppHarness.Do($"swipe {AppHarness.Line("cards 2/")} left");
+            Assert.Equal($"{Day(2)}=1 {Day(1)}=4", Series("Diet"));
         }
 
         [Theory]

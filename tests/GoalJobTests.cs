@@ -105,6 +105,15 @@ namespace MeldeNo.Tests
             Assert.Equal(new[] { "Be active for 60 minutes a day", "Swim laps", "3 times a week" }, goal.UserGoalDetails.Select(d => d.Response));
             Assert.Contains("(GoalsPage)", AppHarness.Shown());
             Assert.Contains("label \"Swim laps\"", AppHarness.Shown());
+
+            // How often picked before how: Save is ready once both are chosen.
+            AppHarness.Tap("image-button ic_add.png");
+            TapItem("label \"Exercise\"");
+            Pick("Choose a goal", "Be active for 60 minutes a day");
+            Pick("Choose how often", "Every day");
+            Pick("Choose how", "Play a sport");
+            Assert.Contains("button \"Save\"", AppHarness.Shown());
+            Assert.DoesNotContain("button \"Save\" (disabled)", AppHarness.Shown());
         }
 
         [Fact]

@@ -223,6 +223,32 @@ namespace MeldeNo.Tests
         }
 
         [Fact]
+        public void J23_BookmarksKeptOnlyOnThePhoneAreSentToTheServerWhenTheDiaryOpens()
+        {
+            var user = OpenDashboard();
+            var storage = new MeldeNo.Services.StorageService();
+            storage.SaveAsyncAsJson("Bookmarks", new System.Collections.Generic.List<MeldeNo.Models.BookmarkLegacy> { new MeldeNo.Models.BookmarkLegacy("Welcome", 0, 1001) }).Wait();
+
+            AppHarness.Start(keepStorage: true);
+            for (var i = 0; i < 50 && storage.Get("Bookmarks").Result != null; i++)
+                AppHarness.Do("wait 100");
+            Assert.Equal(1001, AppHarness.Store.Bookmarks.Single(b => b.Token == user.GeladaToken).ContentPageId);
+        }
+
+        [Fact]
+        public void AnExpiredContentTokenIsRenewed()
+        {
+            AppHarness.SignIn();
+            var auth = new MeldeNo.Services.AuthService(new MeldeNo.Services.UserService());
+            var old = System.Threading.Tasks.Task.Run(() => auth.GetTokenAsync()).Result;
+            new MeldeNo.Services.StorageService().SaveAsyncAsJson("userToken", new MeldeNo.Models.UserToken { Token = old, ExpireAt = System.DateTime.Now.AddDays(-1) }).Wait();
+
+            var renewed = System.Threading.Tasks.Task.Run(() => auth.GetTokenAsync()).Result;
+            Assert.NotEqual(old, renewed);
+            Assert.Contains(renewed, AppHarness.Store.ContentTokens);
+        }
+
+        [Fact]
         public void J24_TheFaqShowsContentPage567()
         {
             OpenDashboard();

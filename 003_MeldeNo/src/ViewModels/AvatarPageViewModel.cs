@@ -56,7 +56,7 @@ namespace MeldeNo.ViewModels
         public override void OnNavigatingTo(INavigationParameters parameters)
         {
             // Runs without being awaited, so Profile may still be null when OnNavigatingTo returns
-            // or if Save is tapped quickly.
+            // or if Save is tapped quickly; Save then reads it itself.
             Task.Run(async () =>
             {
                 var profile = await _storageService.Get<Profile>("profile");

@@ -31,10 +31,10 @@ namespace MeldeNo.Services
             // The stored profile is dereferenced without a null check, so a missing "profile"
             // entry throws here rather than fetching a new token.
             var profile = (Profile) await _storageService.Get<Profile>("profile");
-            var userToken = await _storageService.Get<UserToken>("userToken");
+            var userToken = (UserToken) await _storageService.Get<UserToken>("userToken");
             // A token already saved on the profile wins over the separate "userToken" record until
             // that record has expired.
-            if (!string.IsNullOrEmpty(profile.GeladaToken) && (userToken == null || ((UserToken) userToken).ExpireAt >= DateTime.Now))
+            if (!string.IsNullOrEmpty(profile.GeladaToken) && (userToken == null || userToken.ExpireAt >= DateTime.Now))
             {
                 return profile.GeladaToken;
             }

@@ -37,6 +37,8 @@ namespace MeldeNo.Utilities
         public const string HOW_DO_YOU_WANT_TO_DO = "How do you want to do it?";
         public const string HOW_OFTEN_DO_YOU_WANT_TO_DO = "How often do you want do to it?";
 
+        public const string SOMETHING_WENT_WRONG = "Something went wrong, please try again later";
+
         /// <summary>
         /// Each call builds a fresh collection, so callers may edit their copy without affecting
         /// others. The icons come from MenuImageSource, so each Title must match a case there or it

@@ -117,7 +117,7 @@ namespace MeldeNo.ViewModels
                     {
                         Crashes.TrackError(ex);
                         IsBusy = false;
-                        await _dialogService.DisplayAlertAsync(null, "Something went wrong, please try again later", "Ok");
+                        await _dialogService.DisplayAlertAsync(null, Constants.SOMETHING_WENT_WRONG, "Ok");
                         return;
                     }
 

@@ -135,7 +135,7 @@ namespace MeldeNo.ViewModels
                 }
                 catch (Exception)
                 {
-                    await _dialogService.DisplayAlertAsync(null, "Something went wrong, please try again later", "Ok");
+                    await _dialogService.DisplayAlertAsync(null, Constants.SOMETHING_WENT_WRONG, "Ok");
                 }
             });
             MapCommand = new DelegateCommand(() =>

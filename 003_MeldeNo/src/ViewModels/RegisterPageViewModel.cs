@@ -132,7 +132,7 @@ namespace MeldeNo.ViewModels
             {
                 Crashes.TrackError(e);
                 IsBusy = false;
-                await _dialogService.DisplayAlertAsync(null, "Something went wrong, please try again later", "Ok");
+                await _dialogService.DisplayAlertAsync(null, Constants.SOMETHING_WENT_WRONG, "Ok");
             }
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Input;
 using MeldeNo.Services;
+using MeldeNo.Utilities;
 using Microsoft.AppCenter.Crashes;
 using Prism.AppModel;
 using Prism.Navigation;
@@ -59,7 +60,7 @@ namespace MeldeNo.ViewModels
             catch (Exception e)
             {
                 Crashes.TrackError(e);
-                await _dialogService.DisplayAlertAsync(null, "Something went wrong, please try again later", "Ok");
+                await _dialogService.DisplayAlertAsync(null, Constants.SOMETHING_WENT_WRONG, "Ok");
             }
         }));
     }

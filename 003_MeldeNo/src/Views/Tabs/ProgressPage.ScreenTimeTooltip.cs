@@ -10,7 +10,7 @@ namespace MeldeNo.Views.Tabs
         /// Builds one display item in code: heading, divider, then the day/value row, added in that
         /// top-to-bottom order.
         /// </summary>
-        internal object LoadDataTemplate()
+        internal object LoadScreenTimeTooltip()
         {
             var container = new StackLayout
             {

@@ -33,7 +33,7 @@ namespace MeldeNo.Views.Tabs {
             Resources.Add("toolTipSmoking", CreateCigarettesTemplate());
             Resources.Add("toolTipDrinking", CreateAlcoholItemTemplate());
             Resources.Add("toolTipSleeping", CreateSleepItemTemplate());
-            Resources.Add("toolTipScreenTime", new DataTemplate(LoadDataTemplate));
+            Resources.Add("toolTipScreenTime", new DataTemplate(LoadScreenTimeTooltip));
             Resources.Add("toolTipVeg", CreateVegDayTemplate());
             Resources.Add("toolTipFruit", CreateFruitTooltipTemplate());
             Resources.Add("toolTipDiet", CreateDietDayTemplate());

@@ -63,9 +63,7 @@ namespace Companion.Common
 		{
 			try
 			{
-				var data = await SecureStorage.GetAsync(key);
-
-				return data;
+				return await SecureStorage.GetAsync(key);
  			}
 			catch (Exception err)
 			{

@@ -65,8 +65,7 @@ namespace MeldeNo.Content.ZALRANEX.Services
                 throw new InvalidDataException("Perform Validate() to validate the object.");
 
             // Queries and mutations alike go through SendMutationAsync.
-            var response = await GraphQlClient.SendMutationAsync(Request);
-            GraphQLResponse = response;
+            GraphQLResponse = await GraphQlClient.SendMutationAsync(Request);
 
             // A response without data counts as failure, reported with the first error's message
             // only.

@@ -189,7 +189,7 @@ namespace MeldeNo.Content.ZALRANEX.Models.ModelsProcessors
 
                 if (number != 0)
                 {
-                    hybridWebView.HeightRequest = Convert.ToDouble(number);
+                    hybridWebView.HeightRequest = number;
                 }
             });
 

@@ -13,7 +13,7 @@ namespace MeldeNo.Content.ZALRANEX.DTOs
         public string title { get; set; }
         public int sort { get; set; }
         public bool isBookmarked { get; set; }
-        public List<ContentSection2> contentSections { get; set; }
+        public List<QuestionContentSection> contentSections { get; set; }
         public List<SearchContentPage> searchContentPages { get; set; }
         public string __typename { get; set; }
         public SearchContentGroup contentGroup { get; set; }

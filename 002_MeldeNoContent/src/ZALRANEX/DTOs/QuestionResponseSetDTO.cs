@@ -5,7 +5,7 @@ namespace MeldeNo.Content.ZALRANEX.DTOs
     /// <summary>
     /// One answer choice; questionResponseSetId links it to the response set that owns it.
     /// </summary>
-    public class AvailableRespons
+    public class AvailableResponse
     {
         public int id { get; set; }
         public string label { get; set; }
@@ -16,7 +16,7 @@ namespace MeldeNo.Content.ZALRANEX.DTOs
 
     public class ResponseSet
     {
-        public List<AvailableRespons> availableResponses { get; set; }
+        public List<AvailableResponse> availableResponses { get; set; }
         public string __typename { get; set; }
     }
 

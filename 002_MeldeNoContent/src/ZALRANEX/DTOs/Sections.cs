@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace MeldeNo.Content.ZALRANEX.DTOs
 {
-    public class SectionContainer2
+    public class QuestionSectionContainer
     {
         /// <summary>
         /// Section containers hold question snippets.
@@ -12,9 +12,9 @@ namespace MeldeNo.Content.ZALRANEX.DTOs
         public string __typename { get; set; }
     }
 
-    public class ContentSection2
+    public class QuestionContentSection
     {
-        public List<SectionContainer2> sectionContainers { get; set; }
+        public List<QuestionSectionContainer> sectionContainers { get; set; }
         public string __typename { get; set; }
     }
 }

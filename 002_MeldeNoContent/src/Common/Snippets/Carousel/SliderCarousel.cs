@@ -54,7 +54,7 @@ namespace MeldeNo.Content.Common.Snippets.Carousel
 
             var imageSlide = new DataTemplate(() =>
             {
-                var tmsImageView = new SliderImageLoaderView()
+                var imageView = new SliderImageLoaderView()
                 {
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand,
@@ -62,9 +62,9 @@ namespace MeldeNo.Content.Common.Snippets.Carousel
 
                 };
                 // The image source comes from each item's FilePath.
-                tmsImageView.SetBinding(ImageLoaderView.ImageLoaderSourceProperty, "FilePath");
+                imageView.SetBinding(ImageLoaderView.ImageLoaderSourceProperty, "FilePath");
 
-                return tmsImageView;
+                return imageView;
 
             });
 
@@ -76,7 +76,7 @@ namespace MeldeNo.Content.Common.Snippets.Carousel
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 ItemsSource = snippet.slider.sliderItems,
-                ItemTemplate = new SliderDataTeplateSelector
+                ItemTemplate = new SliderDataTemplateSelector
                 {
                     QuoteTemplate = quoteSlide,
                     ImageTemplate = imageSlide,
@@ -127,7 +127,7 @@ namespace MeldeNo.Content.Common.Snippets.Carousel
         }
     }
 
-    public class SliderDataTeplateSelector : DataTemplateSelector
+    public class SliderDataTemplateSelector : DataTemplateSelector
     {
         public DataTemplate QuoteTemplate { get; set; }
 

@@ -56,7 +56,7 @@ namespace MeldeNo.Content.ZALRANEX.Models.ModelsProcessors
                 MessagingCenter.Send(this, "Answer", payload);
             };
 
-            var container = GetConentWithBorder(contentEntry);
+            var container = GetContentWithBorder(contentEntry);
 
             var stack = CreateStackLayout();
 
@@ -101,7 +101,7 @@ namespace MeldeNo.Content.ZALRANEX.Models.ModelsProcessors
                 MessagingCenter.Send(this, "Answer", payload);
             };
 
-            var container = GetConentWithBorder(contentEntry);
+            var container = GetContentWithBorder(contentEntry);
 
             var stack = CreateStackLayout();
             stack.Children.Add(questionLabel);
@@ -184,7 +184,7 @@ namespace MeldeNo.Content.ZALRANEX.Models.ModelsProcessors
                 // list are skipped.
                 var isChecked = selectedAnswers != null ? selectedAnswers.Any(a => a?.questionResponseCheckboxId == response.id) : false;
 
-                var radio = new SfCheckBox
+                var checkBox = new SfCheckBox
                 {
                     HorizontalOptions = LayoutOptions.Start,
                     VerticalOptions = LayoutOptions.Center,
@@ -197,7 +197,7 @@ namespace MeldeNo.Content.ZALRANEX.Models.ModelsProcessors
                     LineBreakMode = Syncfusion.XForms.Buttons.LineBreakMode.WordWrap
                 };
 
-                radio.StateChanged += (sender, e) =>
+                checkBox.StateChanged += (sender, e) =>
                 {
                     // Any exception raised while updating the selection or sending the message is
                     // swallowed, so a failed update leaves the box toggled on screen without a
@@ -249,7 +249,7 @@ namespace MeldeNo.Content.ZALRANEX.Models.ModelsProcessors
                     
                 };
 
-                stack.Children.Add(radio);
+                stack.Children.Add(checkBox);
 
             });
 
@@ -260,7 +260,7 @@ namespace MeldeNo.Content.ZALRANEX.Models.ModelsProcessors
         /// Builds a label pulled 15 units left by a negative margin, placing it closer to the
         /// control before it.
         /// </summary>
-        private static Label CreateLableForRadioCheckbox(string label)
+        private static Label CreateLabelForRadioCheckbox(string label)
         {
             return new Label
             {
@@ -278,7 +278,7 @@ namespace MeldeNo.Content.ZALRANEX.Models.ModelsProcessors
         /// <summary>
         /// Builds a horizontal row with no margin or padding that keeps to its content's width.
         /// </summary>
-        private static StackLayout CraeteHorizontalStack()
+        private static StackLayout CreateHorizontalStack()
         {
             return new StackLayout
             {
@@ -295,7 +295,7 @@ namespace MeldeNo.Content.ZALRANEX.Models.ModelsProcessors
         /// Wraps an input in a light gray one-unit border with rounded corners and a small inner
         /// padding.
         /// </summary>
-        private static PancakeView GetConentWithBorder(View content)
+        private static PancakeView GetContentWithBorder(View content)
         {
             return new PancakeView
             {

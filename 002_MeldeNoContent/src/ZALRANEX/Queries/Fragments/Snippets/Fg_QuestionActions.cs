@@ -8,7 +8,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Fragments.Snippets
     {
         public override string ToString()
         {
-            // The condition spreads such as textfragmet are defined in Fg_QuestionContidions, so
+            // The condition spreads such as textfragmet are defined in Fg_QuestionConditions, so
             // both texts must go into one document. QuestionActionSkipToSnippetType appears twice;
             // GraphQL merges the two, so it yields targetSnippetId plus conditions. Skip-to-page
             // actions return the target page's id, identifier and group.

@@ -5,6 +5,6 @@ namespace MeldeNo.Content.ZALRANEX.Services.Mutations.UserFlow
 {
     public interface IStartPageTrackingMutation
     {
-        Task<UserFlowPageMutationDTO> InsertAsync(int stepId, int pageId, string token);
+        Task<UserFlowPageMutationDTO> InsertAsync(int trackingId, int pageId, string token);
     }
 }

@@ -13,12 +13,12 @@ namespace MeldeNo.Content.ZALRANEX.Services.Mutations.UserFlow
         /// Starts completion tracking for one page within a step, and returns its own DTO type for
         /// that.
         /// </summary>
-        public async Task<UserFlowPageMutationDTO> InsertAsync(int stepId, int pageId, string token)
+        public async Task<UserFlowPageMutationDTO> InsertAsync(int trackingId, int pageId, string token)
         {
 
             GraphQLRequest r = new GraphQLRequest
             {
-                Query = new Mutation_StartContentPageCompletion(stepId, pageId).ToString()
+                Query = new Mutation_StartContentPageCompletion(trackingId, pageId).ToString()
             };
             // Reading x.Result rethrows any failure from Perform as an AggregateException, not the
             // original exception.

@@ -4,7 +4,7 @@ namespace MeldeNo.Content.ZALRANEX.Queries.Fragments.Snippets
     /// Defines the fragments that Fg_QuestionActions spreads. The names, misspellings included,
     /// must match those spreads exactly, because GraphQL matches fragment names as exact strings.
     /// </summary>
-    class Fg_QuestionContidions
+    class Fg_QuestionConditions
     {
         public override string ToString()
         {

@@ -21,7 +21,7 @@ namespace MeldeNo.Models
             set { SetProperty(ref _searchContentGroups, value); }
         }
 
-        public ContentGroup ContentGroups
+        public ContentGroup ContentGroup
         {
             get { return _contentGroup; }
             set { SetProperty(ref _contentGroup, value); }

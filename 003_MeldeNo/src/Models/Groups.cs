@@ -12,10 +12,10 @@ namespace MeldeNo.Models
     {
         public List<Group> Modules { get; set; }
         
-        public Groups( List<UserFlowStep> contentGroups)
+        public Groups( List<UserFlowStep> userFlowSteps)
         {
             // ContentHelper converts the user flow steps into the module list.
-            Modules = ContentHelper.CreateModulesData(contentGroups);
+            Modules = ContentHelper.CreateModulesData(userFlowSteps);
         }
     }
 }

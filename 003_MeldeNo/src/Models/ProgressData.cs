@@ -53,7 +53,7 @@ namespace MeldeNo.Models
         
         public decimal YAxisMaxValue { get; set; }
         
-        public bool isThisShittyAxesIsVisible { get; set; }
+        public bool AreAxesVisible { get; set; }
         
         public bool IsXAxisShown { get; set; }
         

@@ -11,7 +11,7 @@ namespace MeldeNo.Services
         Task<int> StartModuleTrackingAsync(int stepId);
         Task<bool> EndModuleTrackingAsync(int trackingId);
 
-        Task<int> StartPageTracking(int stepId, int pageId);
+        Task<int> StartPageTracking(int trackingId, int pageId);
         Task<bool> EndPageTrackingAsync(int trackingId);
 
 

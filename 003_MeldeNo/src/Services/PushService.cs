@@ -28,12 +28,12 @@ namespace MeldeNo.Services
 
         public void SetDeviceTocken()
         {
-            var content = CrossFirebasePushNotification.Current.Token;
+            var token = CrossFirebasePushNotification.Current.Token;
             // An empty token means the plugin has none yet; the refresh handler will deliver it
             // later.
-            if(!string.IsNullOrEmpty(content))
+            if(!string.IsNullOrEmpty(token))
             {
-                Update(content);
+                Update(token);
             }
         }
 
@@ -54,13 +54,13 @@ namespace MeldeNo.Services
         /// All failures are logged to App Center and swallowed, since push setup must not crash the
         /// app.
         /// </summary>
-        private async void Update(string content)
+        private async void Update(string token)
         {
             try
             {
                 if (_userService != null)
                 {
-                    await _userService.UpdateDeviceToken(content);
+                    await _userService.UpdateDeviceToken(token);
                 }
             }
             catch (TalmeTixException ex)

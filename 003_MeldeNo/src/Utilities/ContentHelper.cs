@@ -13,10 +13,10 @@ namespace MeldeNo.Utilities
         /// Returns one Group per step, in input order. A null list, ContentGroup or contentPages
         /// throws. Every module is marked unlocked here, whatever its completion state.
         /// </summary>
-        public static List<Group> CreateModulesData(List<UserFlowStep> contentGroups)
+        public static List<Group> CreateModulesData(List<UserFlowStep> userFlowSteps)
         {
             var modules = new List<Group>();
-            contentGroups.ForEach(c =>
+            userFlowSteps.ForEach(c =>
             {
                 // Uses the Id of the last repetition, or 0 when there are none. For example,
                 // repetitions with Ids 4 and 9 give 9.

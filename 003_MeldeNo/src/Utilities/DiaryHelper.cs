@@ -12,16 +12,16 @@ namespace MeldeNo.Utilities
         /// </summary>
         public static int GuidelineMetCount(UserDiaryType diaryType, Profile user)
         {
-            const int WALKING_TIME_9_11 = 60;
-            const int WALKING_TIME_GTE18 = 2000;
-            const int STRENGTH_9_11 = 9;
-            const int STRENGTH_9_11_MAX = 11;
-            const int STRENGTH_14_17 = 8;
-            const int STRENGTH_14_17_MAX = 10;
-            const int STRENGTH_GTE18 = 2;
-            const int RECREATIONAL = 5;
-            const int SEDENTARY_LT18 = 120;
-            const int SCREEN_TIME_ZERO = 0;
+            const int ACTIVITY_MINUTES_MIN = 60;
+            const int STEPS_MIN = 2000;
+            const int SLEEP_HOURS_MIN = 9;
+            const int SLEEP_HOURS_MAX = 11;
+            const int SLEEP_HOURS_14_17_MIN = 8;
+            const int SLEEP_HOURS_14_17_MAX = 10;
+            const int TWO_SERVES = 2;
+            const int VEGETABLES_MIN = 5;
+            const int SCREEN_MINUTES_MAX = 120;
+            const int NONE = 0;
 
             int guidelineMetCount;
             var diaryValue = diaryType.Value;
@@ -39,14 +39,14 @@ namespace MeldeNo.Utilities
                 {
                     case EBehaviourType.ActivityMinutes:
                         diaryValue = diaryType.Value;
-                        if (diaryValue >= WALKING_TIME_9_11)
+                        if (diaryValue >= ACTIVITY_MINUTES_MIN)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
                         break;
                     case EBehaviourType.Steps:
                         diaryValue = diaryType.Value;
-                        if (diaryValue >= WALKING_TIME_GTE18)
+                        if (diaryValue >= STEPS_MIN)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
@@ -59,7 +59,7 @@ namespace MeldeNo.Utilities
                             diaryValue = diaryType.Value;
                             // Both bounds are inclusive: with 9 and 11, values 9 and 11 both meet
                             // the guideline.
-                            if (diaryValue >= STRENGTH_9_11 && diaryValue <= STRENGTH_9_11_MAX)
+                            if (diaryValue >= SLEEP_HOURS_MIN && diaryValue <= SLEEP_HOURS_MAX)
                                 guidelineMetCount = 1;
                             else
                                 guidelineMetCount = 0;
@@ -68,7 +68,7 @@ namespace MeldeNo.Utilities
                         {
                             diaryValue = diaryType.Value;
                             // Inclusive 8–10 range for ages 14–17, so 10 scores 1 and 11 scores 0.
-                            if (diaryValue >= STRENGTH_14_17 && diaryValue <= STRENGTH_14_17_MAX)
+                            if (diaryValue >= SLEEP_HOURS_14_17_MIN && diaryValue <= SLEEP_HOURS_14_17_MAX)
                                 guidelineMetCount = 1;
                             else
                                 guidelineMetCount = 0;
@@ -76,7 +76,7 @@ namespace MeldeNo.Utilities
                         else
                         {
                             diaryValue = diaryType.Value;
-                            if (diaryValue >= STRENGTH_9_11 && diaryValue <= STRENGTH_9_11_MAX)
+                            if (diaryValue >= SLEEP_HOURS_MIN && diaryValue <= SLEEP_HOURS_MAX)
                                 guidelineMetCount = 1;
                             else
                                 guidelineMetCount = 0;
@@ -84,39 +84,39 @@ namespace MeldeNo.Utilities
                         break;
                     case EBehaviourType.Fruits:
                         diaryValue = diaryType.Value;
-                        if (diaryValue >= STRENGTH_GTE18)
+                        if (diaryValue >= TWO_SERVES)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
                         break;
                     case EBehaviourType.Vegetables:
                         diaryValue = diaryType.Value;
-                        if (diaryValue >= RECREATIONAL)
+                        if (diaryValue >= VEGETABLES_MIN)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
                         break;
                     case EBehaviourType.SugaryDrinks:
                         diaryValue = diaryType.Value;
-                        // Sedentary entries pass only below STRENGTH_GTE18 (2), so 0 or 1 scores 1
-                        // and 2 scores 0; the same limit serves both sedentary age groups.
-                        if (diaryValue < STRENGTH_GTE18)
+                        // Sugary drinks pass only below TWO_SERVES (2), so 0 or 1 scores 1 and 2
+                        // scores 0.
+                        if (diaryValue < TWO_SERVES)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
                         break;
                     case EBehaviourType.SometimesFoods:
                         diaryValue = diaryType.Value;
-                        if (diaryValue < STRENGTH_GTE18)
+                        if (diaryValue < TWO_SERVES)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
                         break;
                     case EBehaviourType.ScreenTime:
                         diaryValue = diaryType.Value;
-                        // Total screen time for under-18s passes at up to SEDENTARY_LT18 (120)
+                        // Total screen time for under-18s passes at up to SCREEN_MINUTES_MAX (120)
                         // inclusive, so 120 scores 1 and 121 scores 0.
-                        if (diaryValue <= SEDENTARY_LT18)
+                        if (diaryValue <= SCREEN_MINUTES_MAX)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
@@ -125,14 +125,14 @@ namespace MeldeNo.Utilities
                         diaryValue = diaryType.Value;
                         // Only an exact value of 0 meets this guideline; any positive value scores
                         // 0.
-                        if (diaryValue == SCREEN_TIME_ZERO)
+                        if (diaryValue == NONE)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;
                         break;
                     case EBehaviourType.Cigarettes:
                         diaryValue = diaryType.Value;
-                        if (diaryValue == SCREEN_TIME_ZERO)
+                        if (diaryValue == NONE)
                             guidelineMetCount = 1;
                         else
                             guidelineMetCount = 0;

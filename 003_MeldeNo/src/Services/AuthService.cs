@@ -42,13 +42,12 @@ namespace MeldeNo.Services
             if (userToken == null)
                 return await SaveTokenAsync(profile);
 
-            var token = (UserToken) userToken;
             // Compared against local time, matching the local time used when ExpireAt was written
             // in SaveTokenAsync.
-            if (token.ExpireAt < DateTime.Now)
+            if (userToken.ExpireAt < DateTime.Now)
                 return await SaveTokenAsync(profile);
 
-            return token.Token;
+            return userToken.Token;
         }
 
         public async Task<string> GetRefreshTokenAsync()

@@ -33,8 +33,7 @@ namespace MeldeNo.Services
             var json = value.GraphQLResponse.Data.ToString();
 
             // Data is round-tripped through its JSON text to map it onto the DTO.
-            var result = DeserializeObject<LoginDTO>(json);
-            return result;
+            return DeserializeObject<LoginDTO>(json);
         }
 
         /// <summary>
@@ -47,8 +46,7 @@ namespace MeldeNo.Services
             var value = await AddQuery(query).ExecuteAsync();
             var json = value.GraphQLResponse.Data.ToString();
 
-            var result = DeserializeObject<GeladaTokenDTO>(json);
-            return result;
+            return DeserializeObject<GeladaTokenDTO>(json);
         }
         
     }

@@ -46,14 +46,14 @@ namespace MeldeNo.Services
         /// </summary>
         public async System.Threading.Tasks.Task<object> Get<T>(string key)
         {
-            string retVal;
+            string json;
             try
             {
-                retVal = await SecureStorage.GetAsync(key);
-                if (retVal == null)
+                json = await SecureStorage.GetAsync(key);
+                if (json == null)
                     return null;
                 
-                return  JsonConvert.DeserializeObject<T>(retVal);
+                return  JsonConvert.DeserializeObject<T>(json);
             }
             catch (Exception)
             {
@@ -63,12 +63,9 @@ namespace MeldeNo.Services
         
         public async System.Threading.Tasks.Task<string> Get(string key)
         {
-            string retVal;
             try
             {
-                retVal = await SecureStorage.GetAsync(key);
-                
-                return retVal;
+                return await SecureStorage.GetAsync(key);
             }
             catch (Exception)
             {

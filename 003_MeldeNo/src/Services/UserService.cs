@@ -182,7 +182,7 @@ namespace MeldeNo.Services
         /// </summary>
         public async Task<bool> GetBooster()
         {
-            var queryBuilder = @"
+            var query = @"
                 query{
                   user{
                     user{
@@ -192,16 +192,14 @@ namespace MeldeNo.Services
                 }
                 ";
             
-            var responsePost = await graphClient.Post(queryBuilder);
+            var responsePost = await graphClient.Post(query);
             
             responsePost.Ensure();
 
             var jsonResponse = responsePost.Data.ToString();
 
             // Throws if the user or nested user object is missing from the response.
-            var result = JsonConvert.DeserializeObject<BoosterDTO>(jsonResponse).User.User.HasBooster ?? false;
-
-            return result;
+            return JsonConvert.DeserializeObject<BoosterDTO>(jsonResponse).User.User.HasBooster ?? false;
         }   
         
         /// <summary>
@@ -210,7 +208,7 @@ namespace MeldeNo.Services
         /// </summary>
         public async Task<bool> UpdateGeladaToken(string token)
         {
-            var queryBuilder = @"
+            var query = @"
                 mutation{
                   user{
                     updateGeladaToken(geladaToken:" + JsonConvert.ToString(token ?? string.Empty) + @"){
@@ -220,16 +218,14 @@ namespace MeldeNo.Services
                 }
                 ";
             
-            var responsePost = await graphClient.Post(queryBuilder);
+            var responsePost = await graphClient.Post(query);
             
             responsePost.Ensure();
 
             var jsonResponse = responsePost.Data.ToString();
 
             // Returns true for any non-empty data payload; the returned id is not checked.
-            var result = !String.IsNullOrEmpty(jsonResponse);
-
-            return result;
+            return !String.IsNullOrEmpty(jsonResponse);
         }  
 
     }

@@ -1,6 +1,7 @@
 using MeldeNo.Content.ZALRANEX.Services;
 using MeldeNo.Models;
 using MeldeNo.Services;
+using MeldeNo.Utilities;
 using MeldeNo.Views;
 using MeldeNo.Views.Base;
 using MeldeNo.Views.Detail;
@@ -58,14 +59,14 @@ namespace MeldeNo
             // view models.
             _storageService = new StorageService();
             _pushService = new PushService();
-            var appVersion = await _storageService.Get("APP_VERSION_KEY");
+            var appVersion = await _storageService.Get(Constants.APP_VERSION_KEY);
             // A saved session is resumed only when a bearer value is stored and the stored app
             // version is exactly "2.3.4". A missing or different version takes the else branch,
             // which wipes all storage and forces a fresh login, so changing this string logs every
             // existing user out once.
             if (await _storageService.Get("bearer") != null
                 && appVersion != null
-                && appVersion == "2.3.4")
+                && appVersion == Constants.APP_VERSION_VALUE)
             {
                 // The device token is refreshed only for a resumed session, not before login.
                 _pushService.UpdateDeviceTocken();

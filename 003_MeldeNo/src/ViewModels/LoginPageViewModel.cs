@@ -6,6 +6,7 @@ using TalmeTix.SDK.GraphQL;
 using MeldeNo.Exceptions;
 using MeldeNo.Models;
 using MeldeNo.Services;
+using MeldeNo.Utilities;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Prism.Navigation;
@@ -101,7 +102,7 @@ namespace MeldeNo.ViewModels
                             var tokenResponse =
                                await _userService.LoginAsyncGraphQL(Username.Trim(), Password.Trim());
                             await _storageService.SaveAsync("bearer", tokenResponse);
-                            await _storageService.SaveAsync("APP_VERSION_KEY", "2.3.4");
+                            await _storageService.SaveAsync(Constants.APP_VERSION_KEY, Constants.APP_VERSION_VALUE);
                             _pushService.SetDeviceTocken();
                             _pushService.UpdateDeviceTocken();
                             await GetAndSaveProfile(Password.Trim());

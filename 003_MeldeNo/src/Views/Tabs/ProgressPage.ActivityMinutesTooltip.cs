@@ -8,7 +8,7 @@ namespace MeldeNo.Views.Tabs {
         /// those property names must exist on that item.
         /// </summary>
         private static View LoadActivityMinutesTooltip() {
-            var panelColor = new Color(0.250980406999588D, 0.250980406999588D, 0.2549019753932953D, 1D);
+            var panelColor = ItemBackgroundColor;
 
             var container = new StackLayout {
                 BackgroundColor = panelColor
@@ -54,7 +54,7 @@ namespace MeldeNo.Views.Tabs {
                 FontAttributes = FontAttributes.Bold,
                 FontFamily = "Helvetica",
                 FontSize = 12D,
-                TextColor = new Color(0.800000011920929D, 0.800000011920929D, 0.800000011920929D, 1D),
+                TextColor = DayTextColor,
                 VerticalTextAlignment = TextAlignment.Center
             };
             dayLabel.SetBinding(Label.TextProperty, new Binding("DayOfTheWeek"));

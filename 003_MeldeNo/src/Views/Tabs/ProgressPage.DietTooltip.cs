@@ -19,7 +19,7 @@ namespace MeldeNo.Views.Tabs
             // view is shared between items.
             return new DataTemplate(() =>
             {
-                var darkBackground = Color.FromHex("#404041");
+                var darkBackground = ItemBackgroundColor;
 
                 var container = new StackLayout
                 {
@@ -70,7 +70,7 @@ namespace MeldeNo.Views.Tabs
                     FontAttributes = FontAttributes.Bold,
                     FontFamily = "Helvetica",
                     FontSize = 12d,
-                    TextColor = Color.FromHex("#CCCCCC"),
+                    TextColor = DayTextColor,
                     VerticalTextAlignment = TextAlignment.Center
                 };
                 dayLabel.SetBinding(Label.TextProperty, new Binding("DayOfTheWeek"));

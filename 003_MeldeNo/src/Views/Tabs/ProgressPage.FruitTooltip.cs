@@ -11,7 +11,7 @@ namespace MeldeNo.Views.Tabs
             // own views.
             return new DataTemplate(() =>
             {
-                var backgroundColor = Color.FromRgb(64, 64, 65);
+                var backgroundColor = ItemBackgroundColor;
 
                 var container = new StackLayout
                 {
@@ -62,7 +62,7 @@ namespace MeldeNo.Views.Tabs
                     FontAttributes = FontAttributes.Bold,
                     FontFamily = "Helvetica",
                     FontSize = 12,
-                    TextColor = Color.FromRgb(204, 204, 204),
+                    TextColor = DayTextColor,
                     VerticalTextAlignment = TextAlignment.Center
                 };
                 // DayOfTheWeek and Value are resolved against the tooltip's binding context, so

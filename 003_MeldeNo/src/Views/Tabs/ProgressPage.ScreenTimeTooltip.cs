@@ -14,7 +14,7 @@ namespace MeldeNo.Views.Tabs
         {
             var container = new StackLayout
             {
-                BackgroundColor = new Color(0.250980406999588, 0.250980406999588, 0.2549019753932953, 1d)
+                BackgroundColor = ItemBackgroundColor
             };
 
             var titleLabel = new Label
@@ -49,7 +49,7 @@ namespace MeldeNo.Views.Tabs
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 Margin = new Thickness(0d),
                 Padding = new Thickness(3d),
-                BackgroundColor = new Color(0.250980406999588, 0.250980406999588, 0.2549019753932953, 1d),
+                BackgroundColor = ItemBackgroundColor,
                 Orientation = StackOrientation.Horizontal,
                 Spacing = 0d
             };
@@ -60,7 +60,7 @@ namespace MeldeNo.Views.Tabs
                 FontAttributes = FontAttributes.Bold,
                 FontFamily = "Helvetica",
                 FontSize = 12d,
-                TextColor = new Color(0.800000011920929, 0.800000011920929, 0.800000011920929, 1d),
+                TextColor = DayTextColor,
                 VerticalTextAlignment = TextAlignment.Center
             };
             // Bindings resolve against the BindingContext the host view assigns to each item; with

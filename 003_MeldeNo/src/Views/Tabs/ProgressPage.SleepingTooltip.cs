@@ -41,7 +41,7 @@ namespace MeldeNo.Views.Tabs
                     FontAttributes = FontAttributes.Bold,
                     FontFamily = "Helvetica",
                     FontSize = 12,
-                    TextColor = Color.FromHex("#CCCCCC"),
+                    TextColor = DayTextColor,
                     VerticalTextAlignment = TextAlignment.Center
                 };
                 // The binding path resolves against each item's BindingContext. If the item has no
@@ -69,7 +69,7 @@ namespace MeldeNo.Views.Tabs
                     VerticalOptions = LayoutOptions.FillAndExpand,
                     Margin = new Thickness(0),
                     Padding = new Thickness(3),
-                    BackgroundColor = Color.FromHex("#404041"),
+                    BackgroundColor = ItemBackgroundColor,
                     Orientation = StackOrientation.Horizontal,
                     Spacing = 0
                 };
@@ -78,7 +78,7 @@ namespace MeldeNo.Views.Tabs
 
                 var container = new StackLayout
                 {
-                    BackgroundColor = Color.FromHex("#404041")
+                    BackgroundColor = ItemBackgroundColor
                 };
                 // Add order sets the vertical order: heading, then divider, then the row.
                 container.Children.Add(titleLabel);

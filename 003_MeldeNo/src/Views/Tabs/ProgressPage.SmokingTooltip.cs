@@ -13,7 +13,7 @@ namespace MeldeNo.Views.Tabs
 			return new DataTemplate(() =>
 			{
 				// Row and container share this color, so the row blends into the card.
-				var cardColor = Color.FromRgb(64, 64, 65);
+				var cardColor = ItemBackgroundColor;
 
 				var title = new Label
 				{
@@ -41,7 +41,7 @@ namespace MeldeNo.Views.Tabs
 					FontAttributes = FontAttributes.Bold,
 					FontFamily = "Helvetica",
 					FontSize = 12,
-					TextColor = Color.FromRgb(204, 204, 204),
+					TextColor = DayTextColor,
 					VerticalTextAlignment = TextAlignment.Center
 				};
 				// Bindings resolve against each item's BindingContext, so its property names must

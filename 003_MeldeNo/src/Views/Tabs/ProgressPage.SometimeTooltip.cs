@@ -64,7 +64,7 @@ namespace MeldeNo.Views.Tabs
                     FontAttributes = FontAttributes.Bold,
                     FontFamily = "Helvetica",
                     FontSize = 12,
-                    TextColor = Color.FromRgb(204, 204, 204),
+                    TextColor = DayTextColor,
                     VerticalTextAlignment = TextAlignment.Center
                 };
                 // Binds to DayOfTheWeek on each item's binding context.

@@ -41,7 +41,7 @@ namespace MeldeNo.Views.Tabs
                     FontAttributes = FontAttributes.Bold,
                     FontFamily = "Helvetica",
                     FontSize = 12d,
-                    TextColor = Color.FromRgb(204, 204, 204),
+                    TextColor = DayTextColor,
                     VerticalTextAlignment = TextAlignment.Center
                 };
                 // Binds to the point's data item by property name, so a renamed "DayOfTheWeek"
@@ -67,7 +67,7 @@ namespace MeldeNo.Views.Tabs
                     VerticalOptions = LayoutOptions.FillAndExpand,
                     Margin = new Thickness(0d),
                     Padding = new Thickness(3d),
-                    BackgroundColor = Color.FromRgb(64, 64, 65),
+                    BackgroundColor = ItemBackgroundColor,
                     Orientation = StackOrientation.Horizontal,
                     Spacing = 0d
                 };
@@ -76,7 +76,7 @@ namespace MeldeNo.Views.Tabs
 
                 var tooltipLayout = new StackLayout
                 {
-                    BackgroundColor = Color.FromRgb(64, 64, 65)
+                    BackgroundColor = ItemBackgroundColor
                 };
                 tooltipLayout.Children.Add(headerLabel);
                 tooltipLayout.Children.Add(separator);

@@ -12,7 +12,7 @@ namespace MeldeNo.Views.Tabs
             // and none are shared between pop-ups.
             return new DataTemplate(() =>
             {
-                var tooltipBackground = Color.FromRgb(64, 64, 65);
+                var tooltipBackground = ItemBackgroundColor;
 
                 var container = new StackLayout
                 {
@@ -64,7 +64,7 @@ namespace MeldeNo.Views.Tabs
                     FontAttributes = FontAttributes.Bold,
                     FontFamily = "Helvetica",
                     FontSize = 12,
-                    TextColor = Color.FromRgb(204, 204, 204),
+                    TextColor = DayTextColor,
                     VerticalTextAlignment = TextAlignment.Center
                 };
                 // Binds by name against each tooltip's binding context, so the data point type

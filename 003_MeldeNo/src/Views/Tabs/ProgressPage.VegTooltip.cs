@@ -15,7 +15,7 @@ namespace MeldeNo.Views.Tabs
             {
                 var container = new StackLayout
                 {
-                    BackgroundColor = new Color(64 / 255d, 64 / 255d, 65 / 255d, 1d)
+                    BackgroundColor = ItemBackgroundColor
                 };
 
                 var titleLabel = new Label
@@ -46,7 +46,7 @@ namespace MeldeNo.Views.Tabs
                     VerticalOptions = LayoutOptions.FillAndExpand,
                     Margin = new Thickness(0),
                     Padding = new Thickness(3),
-                    BackgroundColor = new Color(64 / 255d, 64 / 255d, 65 / 255d, 1d),
+                    BackgroundColor = ItemBackgroundColor,
                     Orientation = StackOrientation.Horizontal,
                     Spacing = 0d
                 };
@@ -59,7 +59,7 @@ namespace MeldeNo.Views.Tabs
                     FontAttributes = FontAttributes.Bold,
                     FontFamily = "Helvetica",
                     FontSize = 12d,
-                    TextColor = new Color(0.8, 0.8, 0.8, 1d),
+                    TextColor = DayTextColor,
                     VerticalTextAlignment = TextAlignment.Center
                 };
                 dayLabel.SetBinding(Label.TextProperty, new Binding("DayOfTheWeek"));

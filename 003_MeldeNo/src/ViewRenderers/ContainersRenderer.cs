@@ -89,7 +89,7 @@ namespace MeldeNo.ViewRenderers
                             // This per-container border is thicker on iOS than the default 1.5 set
                             // in CreateBorderView.
                             containerBorderView.BorderThickness = DeviceInfo.Platform == DevicePlatform.iOS ? 4 : 1.4f;
-                            var snippetStack = CrateConainerStackLayout();
+                            var snippetStack = CreateContainerStackLayout();
 
                             container.snippets.OrderBy(c => c.sort).ToList().ForEach(async (snippet) =>
                             {
@@ -156,16 +156,15 @@ namespace MeldeNo.ViewRenderers
         private static StackLayout CreateViewsWithMultipleColumns(
             SearchContentSection section, List<SectionContainer> containers)
         {
-            var containersStack = CrateConainerStackLayout().Padding(0).Margin(0);
+            var containersStack = CreateContainerStackLayout().Padding(0).Margin(0);
             containersStack.Orientation = StackOrientation.Horizontal;
-            var middleStack = CrateConainerStackLayout().Padding(0).Margin(0);
             int column = 0;
 
             double width = GetDeviceWidth();
 
             containers.ForEach((container) =>
             {
-                var snippetStack = CrateConainerStackLayout().Padding(0).Margin(0);
+                var snippetStack = CreateContainerStackLayout().Padding(0).Margin(0);
                 snippetStack.WidthRequest = GetContainerWidth(section.contentLayoutId, column, width);
                 // Start alignment keeps shorter columns at the top of the row, instead of
                 // stretching them to the height of the tallest column.
@@ -251,7 +250,7 @@ namespace MeldeNo.ViewRenderers
         /// </summary>
         private static StackLayout CreateFormStack(Snippet snippet)
         {
-            var questionStack = CrateConainerStackLayout().Padding(0).Margin(0);
+            var questionStack = CreateContainerStackLayout().Padding(0).Margin(0);
 
             snippet.form.contentPages[0].contentSections[0].sectionContainers[0].snippets.ForEach(async (questionSnippet) =>
             {
@@ -298,7 +297,7 @@ namespace MeldeNo.ViewRenderers
         /// Shared base stack: transparent, unpadded, spacing 3, filling both directions. Callers
         /// adjust the spacing and padding afterwards where needed.
         /// </summary>
-        private static StackLayout CrateConainerStackLayout()
+        private static StackLayout CreateContainerStackLayout()
         {
             var stackLayout = new StackLayout
             {

@@ -99,8 +99,8 @@ namespace MeldeNo.ViewRenderers
                 if (@event.asset != null)
                 {
                     var awsObject = new AWSObject();
-                    var base64String = awsObject.GetPreSignedURL(@event.asset.fileName, @event.asset.s3Key);
-                    imgIcon.Source = ImageSource.FromUri(new Uri(base64String));
+                    var preSignedUrl = awsObject.GetPreSignedURL(@event.asset.fileName, @event.asset.s3Key);
+                    imgIcon.Source = ImageSource.FromUri(new Uri(preSignedUrl));
                 }
             }
             catch (Exception)

@@ -14,8 +14,6 @@ namespace MeldeNo.Views.Tabs
 
         protected override void OnAppearing()
         {
-            var modalstack = Navigation.ModalStack;
-            var navstack= Navigation.NavigationStack;
         }
     }
 }

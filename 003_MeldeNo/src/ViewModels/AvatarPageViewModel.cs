@@ -59,8 +59,7 @@ namespace MeldeNo.ViewModels
             // or if Save is tapped quickly; Save then reads it itself.
             Task.Run(async () =>
             {
-                var profile = await _storageService.Get<Profile>("profile");
-                Profile = (Profile)profile;
+                Profile = (Profile)await _storageService.Get<Profile>("profile");
             });
 
             if (parameters.ContainsKey("Profile"))
@@ -147,8 +146,7 @@ namespace MeldeNo.ViewModels
                 // cast.
                 return new Command(parameter =>
                 {
-                    var selectedAvatar = (Avatar)parameter;
-                        Avatar = selectedAvatar;
+                    Avatar = (Avatar)parameter;
                         RaisePropertyChanged("Avatar");
                 });
             }

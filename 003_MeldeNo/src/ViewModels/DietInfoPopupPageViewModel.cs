@@ -27,8 +27,7 @@ namespace MeldeNo.ViewModels
             // the previous diary or nothing.
             if (parameters.ContainsKey("CurrentDiary"))
             {
-                var currentDiary = (List<Diary>)parameters["CurrentDiary"];
-                SetCurrentDiary(currentDiary);
+                SetCurrentDiary((List<Diary>)parameters["CurrentDiary"]);
             }
 
             // This event is recorded on every navigation to the popup, even when no diary was

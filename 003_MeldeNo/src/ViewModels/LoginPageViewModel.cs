@@ -83,8 +83,7 @@ namespace MeldeNo.ViewModels
                         {
                             _pushService.SetDeviceTocken();
                             _pushService.UpdateDeviceTocken();
-                            var profile = await _storageService.Get<Profile>("profile");
-                            _profile = (Profile) profile;
+                            _profile = (Profile) await _storageService.Get<Profile>("profile");
                             if (_profile.AvatarImage == "none")
                             {
                                 await NavigateToAvatarPage(_profile);

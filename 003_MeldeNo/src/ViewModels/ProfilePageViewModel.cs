@@ -50,8 +50,7 @@ namespace MeldeNo.ViewModels
         {
             if (parameters.ContainsKey("EditData"))
             {
-                var editData = (Data)parameters["EditData"];
-                UpdateProfile(editData);
+                UpdateProfile((Data)parameters["EditData"]);
                 SaveProfile.Execute(null);
             }
 
@@ -108,10 +107,9 @@ namespace MeldeNo.ViewModels
             IsBusy = true;
             try
             {
-                var profile = await _storageService.Get<Profile>("profile");
                 // If nothing is stored, Profile may end up null, and the edit commands then throw
                 // when they read its fields.
-                Profile = (Profile)profile;
+                Profile = (Profile)await _storageService.Get<Profile>("profile");
                 IsBusy = false;
             }
             catch (TalmeTixException ex)

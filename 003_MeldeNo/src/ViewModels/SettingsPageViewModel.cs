@@ -50,8 +50,7 @@ namespace MeldeNo.ViewModels
             {
                 Analytics.TrackEvent("Settings page viewed");
 
-                var profile = (Profile)await _storageService.Get<Profile>("profile");
-                _profile = profile;
+                _profile = (Profile)await _storageService.Get<Profile>("profile");
 
                 // Settings must come from the profile before the switches are set, because each
                 // switch setter rewrites Settings from its current value.

@@ -104,8 +104,8 @@ namespace MeldeNo.ViewModels
                 {
                     // Modules come from user flow 7, with the steps ordered by Sort before
                     // grouping.
-                    var userFlowQueries = await _getUserFlowQueries.Get(7, await _authServie.GetTokenAsync());
-                    var steps = userFlowQueries.UserFlow.GetUserFlow.UserFlowSteps.OrderBy(g => g.Sort).ToList();
+                    var userFlowResponse = await _getUserFlowQueries.Get(7, await _authServie.GetTokenAsync());
+                    var steps = userFlowResponse.UserFlow.GetUserFlow.UserFlowSteps.OrderBy(g => g.Sort).ToList();
                     var groups = new Groups(steps ?? new List<Content.ZALRANEX.DTOs.UserFlowStep>());
                     _modulesItems = groups.Modules;
                     var profile = (Profile)await _storageService.Get<Profile>("profile");

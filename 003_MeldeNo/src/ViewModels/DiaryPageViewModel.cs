@@ -244,9 +244,9 @@ namespace MeldeNo.ViewModels
                 LoadFoodItemRating();
                 IsBusy = false;
             }
-            catch(TalmeTixException h4lex)
+            catch(TalmeTixException ex)
             {
-                Crashes.TrackError(h4lex);
+                Crashes.TrackError(ex);
                 IsBusy = false;
             }
             catch(Exception e)

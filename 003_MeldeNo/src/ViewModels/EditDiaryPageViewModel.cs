@@ -308,8 +308,7 @@ namespace MeldeNo.ViewModels
 
                 this.Profile = diaryEditData.Profile;
                 this.SelectedDate = diaryEditData.SelectedDate;
-                var currentDiary = diaryEditData.CurrentDiary;
-                SetCurrentDiary(currentDiary);
+                SetCurrentDiary(diaryEditData.CurrentDiary);
 
             });
         }
@@ -536,10 +535,10 @@ namespace MeldeNo.ViewModels
         {
             // Picks the info text matching the item's behaviour type. It is null when
             // BehaviourTypeInfo has no entry for that type.
-            var localBehaviourType = BehaviourTypeInfo.FirstOrDefault(b => b.BehaviourType == diary.BehaviourType);
+            var behaviourInfo = BehaviourTypeInfo.FirstOrDefault(b => b.BehaviourType == diary.BehaviourType);
             NavigationParameters navParams = new NavigationParameters
             {
-                { "BehaviourTypeInfo", localBehaviourType },
+                { "BehaviourTypeInfo", behaviourInfo },
                 { "Profile" , Profile}
             };
             await NavigationService.NavigateAsync("DiaryEditInfoPopupPage", navParams);
@@ -653,7 +652,7 @@ namespace MeldeNo.ViewModels
                     // The returned path is not used; only GoBackAsync changes navigation.
                     _navigationService.GetNavigationUriPath();
 
-                    var result = await _navigationService.GoBackAsync();
+                    await _navigationService.GoBackAsync();
                     
                 });
 
@@ -740,8 +739,7 @@ namespace MeldeNo.ViewModels
 
                 this.Profile = diaryEditData.Profile;
                 this.SelectedDate = diaryEditData.SelectedDate;
-                var currentDiary = diaryEditData.CurrentDiary;
-                SetCurrentDiary(currentDiary);
+                SetCurrentDiary(diaryEditData.CurrentDiary);
             }
             Analytics.TrackEvent("Edit diary clicked");
         }

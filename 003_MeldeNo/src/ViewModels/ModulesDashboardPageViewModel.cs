@@ -28,20 +28,20 @@ namespace MeldeNo.ViewModels
         private readonly Content.ZALRANEX.Services.Queries.IContentGroupsQueries _contentGroupsQueries;
         private readonly IGetUserFlowQueries _getUserFlowQueries;
         private readonly IAuthServie _authServie;
-        private readonly IUserFlowService _userFlow;
+        private readonly IUserFlowService _userFlowService;
 
         private readonly IGetUserBookmarks _bookmarkQuery;
         public DelegateCommand<string> GoToModuleCommand { get; private set; }
 
         public ModulesDashboardPageViewModel(INavigationService navigationService, IPageDialogService dialogService, 
-            IStorageService storageService, IAuthServie authServie, IUserFlowService userFlow) : base(navigationService)
+            IStorageService storageService, IAuthServie authServie, IUserFlowService userFlowService) : base(navigationService)
         {
             Title = "TalmeTix+";
             _dialogService = dialogService;
             _storageService = storageService;
             _navigationService = navigationService;
             _authServie = authServie;
-            _userFlow = userFlow;
+            _userFlowService = userFlowService;
 
             _bookmarkQuery = new GetUserBookmarks();
             _contentGroupsQueries = new ContentGroupsQueries();
@@ -91,7 +91,7 @@ namespace MeldeNo.ViewModels
             IsBusy = true;
             // The null fallback applies to the result of ToList, which never returns null. A null
             // UserFlowSteps would throw inside OrderBy before the fallback is reached.
-            var userFlowSteps = (await _userFlow.GetUserFlowQueriesAsync()).UserFlow.GetUserFlow.UserFlowSteps
+            var userFlowSteps = (await _userFlowService.GetUserFlowQueriesAsync()).UserFlow.GetUserFlow.UserFlowSteps
                 .OrderBy(g => g.Sort)
                 .ToList() ?? new List<Content.ZALRANEX.DTOs.UserFlowStep>();
 
@@ -149,10 +149,10 @@ namespace MeldeNo.ViewModels
         {
             if (parameters.ContainsKey("SelectedBookmark"))
             {
-                var selectedBookmarks = ((Bookmark)parameters["SelectedBookmark"]);
+                var selectedBookmark = ((Bookmark)parameters["SelectedBookmark"]);
                 var newParameters = new NavigationParameters();
                 newParameters.Add("Modules", ModulesItems);
-                newParameters.Add("SelectedBookmark", selectedBookmarks);
+                newParameters.Add("SelectedBookmark", selectedBookmark);
                 _ = _navigationService.NavigateAsync("ModulesPage", newParameters);
             }
             if (parameters.ContainsKey("UpdatedModule"))
@@ -237,8 +237,7 @@ namespace MeldeNo.ViewModels
             {
                 // Reads the cached profile in the background and raises a change notification for
                 // Profile once the value is set.
-                object profile = await _storageService.Get<Profile>("profile");
-                Profile = (Profile)profile;
+                Profile = (Profile)await _storageService.Get<Profile>("profile");
                 RaisePropertyChanged(nameof(Profile));
             });
         }

@@ -38,7 +38,7 @@ namespace MeldeNo.ViewModels
         private readonly IStorageService _storageService;
         private readonly IContentSnippetQueries _contentSnippetQueries;
         private readonly IContentPagesQueries _contentPagesQueries;
-        private readonly IUserFlowService _userFlow;
+        private readonly IUserFlowService _userFlowService;
         private readonly IUserAppDataService _userAppDataService;
         private readonly IGetUserBookmarks _bookmarkQuery;
         private readonly IBookmarkMutation _bookmarkMutation;
@@ -110,7 +110,7 @@ namespace MeldeNo.ViewModels
 
         public ModulesPageViewModel(INavigationService navigationService,
                                     IPageDialogService dialogService, IAuthServie authServie,
-                                    IStorageService storageService, IUserFlowService userFlow, IUserAppDataService userAppDataService) : base(navigationService)
+                                    IStorageService storageService, IUserFlowService userFlowService, IUserAppDataService userAppDataService) : base(navigationService)
         {
             Title = "Module";
             Model = new ModulesPageModel();
@@ -118,7 +118,7 @@ namespace MeldeNo.ViewModels
             _dialogService = dialogService;
             _authServie = authServie;
             _storageService = storageService;
-            _userFlow = userFlow;
+            _userFlowService = userFlowService;
             _userAppDataService = userAppDataService;
             _contentSnippetQueries = new ContentSectionQueries();
             _contentPagesQueries = new ContentPagesQueries();
@@ -173,7 +173,7 @@ namespace MeldeNo.ViewModels
                     Model.ContentGroup.IsCompleted = true;
                     IsModuleComplete = true;
                     await SaveModuleProgress(this.contentPageIndex + 1);
-                    await _userFlow.EndModuleTrackingAsync(_moduleTrackingId);
+                    await _userFlowService.EndModuleTrackingAsync(_moduleTrackingId);
                 }
                 await _navigationService.GoBackAsync();
 
@@ -313,8 +313,7 @@ namespace MeldeNo.ViewModels
                     // If the link targets another module, that module is looked up in the list
                     // passed in under "Modules" or taken from a bookmark. Its pages are then
                     // fetched fresh, not read from the cache.
-                    var moduleGroup = _modulesItems.FirstOrDefault(m => m.Url == groupUrl);
-                    Model.ContentGroup = moduleGroup;
+                    Model.ContentGroup = _modulesItems.FirstOrDefault(m => m.Url == groupUrl);
                     Title = Model.ContentGroup.Title;
 
                     _moduleTrackingId = Model.ContentGroup.ModuleTrackingId;
@@ -544,8 +543,7 @@ namespace MeldeNo.ViewModels
 
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
-                    var module = _modulesItems.FirstOrDefault(m => m.Id == bookmark.ContentGroupId);
-                    Model.ContentGroup = module;
+                    Model.ContentGroup = _modulesItems.FirstOrDefault(m => m.Id == bookmark.ContentGroupId);
                     Title = Model.ContentGroup.Title;
 
                     _moduleTrackingId = Model.ContentGroup.ModuleTrackingId;
@@ -577,7 +575,7 @@ namespace MeldeNo.ViewModels
             {
                 Task.Run(async () =>
                 {
-                    _moduleTrackingId = await _userFlow.StartModuleTrackingAsync(Model.ContentGroup.UserFlowStepId);
+                    _moduleTrackingId = await _userFlowService.StartModuleTrackingAsync(Model.ContentGroup.UserFlowStepId);
                     await _storageService.SaveAsync("moduleTrackingId", _moduleTrackingId.ToString());
                 });
             }
@@ -592,7 +590,7 @@ namespace MeldeNo.ViewModels
                 {
                     if (_moduleTrackingId != 0)
                     {
-                        await _userFlow.EndModuleTrackingAsync(_moduleTrackingId);
+                        await _userFlowService.EndModuleTrackingAsync(_moduleTrackingId);
                     }
                 });
             }
@@ -608,7 +606,7 @@ namespace MeldeNo.ViewModels
             {
                 if (_moduleTrackingId != 0 && _contentPageId != 0)
                 {
-                    _pageTrackingId = await _userFlow.StartPageTracking(_moduleTrackingId, _contentPageId);
+                    _pageTrackingId = await _userFlowService.StartPageTracking(_moduleTrackingId, _contentPageId);
                 }
             });
         }
@@ -623,7 +621,7 @@ namespace MeldeNo.ViewModels
             {
                 if (_pageTrackingId != 0)
                 {
-                    await _userFlow.EndPageTrackingAsync(_pageTrackingId);
+                    await _userFlowService.EndPageTrackingAsync(_pageTrackingId);
                 }
             });
         }

@@ -355,10 +355,10 @@ namespace MeldeNo.ViewModels
             // On a tie, including both being 0 when neither chart exists, the activity-minute axis
             // is shown. For example, exercise max 45 and screen max 120 show only the screen axis;
             // 60 and 60 show only the activity axis.
-            var eqalMale = false;
+            var equalMax = false;
             if (maxExercise == maxScreenTime)
             {
-                eqalMale = true;
+                equalMax = true;
             }
 
             //All together
@@ -377,8 +377,8 @@ namespace MeldeNo.ViewModels
                 AreAxesVisible=true,
                 YAxisMaxValue = 200,
                 IsXAxisShown = true,
-                IsActivityMinuteYAxisShown = eqalMale || maxExercise > maxScreenTime,
-                IsScreenMinuteYAxisShown = !eqalMale && maxScreenTime > maxExercise,
+                IsActivityMinuteYAxisShown = equalMax || maxExercise > maxScreenTime,
+                IsScreenMinuteYAxisShown = !equalMax && maxScreenTime > maxExercise,
             };
             if (ExerciseMinutesItems.Data != null)
             {
@@ -452,13 +452,13 @@ namespace MeldeNo.ViewModels
 
             for (var i = 0; i < 7; i++)
             {
-                var taget = new ChartData
+                var chartData = new ChartData
                 {
                     Value = targetValue,
                     DayOfTheWeek = daysOfWeek[i]
                 };
 
-                target.Add(taget);
+                target.Add(chartData);
             }
 
             return target;

@@ -95,9 +95,9 @@ namespace MeldeNo.ViewModels
                 SetupCounts();
                 IsBusy = false;
             }
-            catch (TalmeTixException hEx)
+            catch (TalmeTixException ex)
             {
-                Crashes.TrackError(hEx);
+                Crashes.TrackError(ex);
                 IsBusy = false;
             }
             catch (Exception e)
@@ -200,9 +200,9 @@ namespace MeldeNo.ViewModels
             }
         }
 
-        public ICommand GoToRewardDetailPage => new Command(rewardType =>
+        public ICommand GoToRewardDetailPage => new Command(behaviour =>
         {
-            var rewards = Rewards(rewardType);
+            var rewards = Rewards(behaviour);
             // The detail page receives the list instance itself under the "Reward" key.
             var navigationParameters = new NavigationParameters {{"Reward", rewards}};
             NavigationService.NavigateAsync("RewardDetailPage", navigationParameters);
@@ -217,13 +217,13 @@ namespace MeldeNo.ViewModels
             NavigationService.NavigateAsync("RewardInfoPopupPage", navigationParameters);
         });
 
-        private List<Reward> Rewards(object rewardType)
+        private List<Reward> Rewards(object behaviour)
         {
             var rewards = new List<Reward>();
             // The keys come from the view's command parameter as lowercase, exact-match strings. A
             // null parameter throws NullReferenceException on ToString, and an unknown key yields
             // an empty list.
-            switch (rewardType.ToString())
+            switch (behaviour.ToString())
             {
                 case "exercise":
                     rewards = ExerciseItems;

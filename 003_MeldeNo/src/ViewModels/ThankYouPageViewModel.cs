@@ -16,7 +16,7 @@ namespace MeldeNo.ViewModels
     /// </summary>
     public class ThankYouPageViewModel : AppBasePageViewModel
     {
-        private readonly UserService _userServices;
+        private readonly UserService _userService;
 
         readonly IPageDialogService _dialogService;
 
@@ -30,7 +30,7 @@ namespace MeldeNo.ViewModels
         {
             _navigationService = navigationService;
             _dialogService = dialogService;
-            _userServices = new UserService();
+            _userService = new UserService();
         }
 
         string Email { get; set; }
@@ -54,7 +54,7 @@ namespace MeldeNo.ViewModels
             // finishes without throwing.
             try
             {
-                await _userServices.ResendActivationLinkAsync(Email);
+                await _userService.ResendActivationLinkAsync(Email);
                 await _dialogService.DisplayAlertAsync(null, "Sent", "Ok");
             }
             catch (Exception e)

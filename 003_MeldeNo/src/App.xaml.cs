@@ -69,7 +69,7 @@ namespace MeldeNo
                 && appVersion == Constants.APP_VERSION_VALUE)
             {
                 // The device token is refreshed only for a resumed session, not before login.
-                _pushService.UpdateDeviceTocken();
+                _pushService.UpdateDeviceToken();
                 
                 var profile = (Profile)await _storageService.Get<Profile>("profile");
                 // "none" marks a profile with no avatar chosen yet; such users pick one before
@@ -278,7 +278,7 @@ namespace MeldeNo
             containerRegistry.RegisterSingleton<IUserService, UserService>();
             containerRegistry.RegisterSingleton<IStorageService, StorageService>();
             containerRegistry.RegisterSingleton<IPushService, PushService>();
-            containerRegistry.RegisterSingleton<IAuthServie, AuthService>();
+            containerRegistry.RegisterSingleton<IAuthService, AuthService>();
             containerRegistry.RegisterSingleton<IUserFlowService, UserFlowService>();
             containerRegistry.RegisterSingleton<IUserAppDataService, UserAppDataService>();
         }

@@ -105,7 +105,7 @@ namespace MeldeNo.Models
         
         public bool IsAlcoholKeyShown { get; set; }
         
-        public bool IsCigarreteKeyShown { get; set; }
+        public bool IsCigaretteKeyShown { get; set; }
         
     }
 }

@@ -8,7 +8,7 @@ using GraphQL.Client.Http;
 
 namespace MeldeNo.Services
 {
-    public class AuthService : IAuthServie
+    public class AuthService : IAuthService
     {
         private IStorageService _storageService;
         private IUserService _userService;

@@ -17,7 +17,7 @@ namespace MeldeNo.Services
         /// Anything other than full Internet access, including constrained or local-only access,
         /// counts as not connected.
         /// </summary>
-        public void TrowErrorIfNotConnected()
+        public void ThrowErrorIfNotConnected()
         {
             NetworkAccess = Connectivity.NetworkAccess;
             if (NetworkAccess != NetworkAccess.Internet)

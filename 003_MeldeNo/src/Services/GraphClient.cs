@@ -88,7 +88,7 @@ namespace MeldeNo.Services
                 return null;
 
             // Throws TalmeTixException before any request when offline.
-            _connectivityService.TrowErrorIfNotConnected();
+            _connectivityService.ThrowErrorIfNotConnected();
 
             var request = new GraphQLRequest
             {

@@ -5,7 +5,7 @@ namespace MeldeNo.Services
         /// <summary>
         /// Throwing counterpart to IsConnected, for callers that must stop when offline.
         /// </summary>
-        void TrowErrorIfNotConnected();
+        void ThrowErrorIfNotConnected();
         bool IsConnected();
     }
 }

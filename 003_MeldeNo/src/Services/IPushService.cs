@@ -5,9 +5,9 @@ namespace MeldeNo.Services
     /// </summary>
     public interface IPushService
     {
-        void SetDeviceTocken();
+        void SetDeviceToken();
         void SubscribeToTopic(string topic);
         void UnSubscribeToTopic(string topic);
-        void UpdateDeviceTocken();
+        void UpdateDeviceToken();
     }
 }

@@ -26,7 +26,7 @@ namespace MeldeNo.Services
             CrossFirebasePushNotification.Current.Unsubscribe(topic);
         }
 
-        public void SetDeviceTocken()
+        public void SetDeviceToken()
         {
             var token = CrossFirebasePushNotification.Current.Token;
             // An empty token means the plugin has none yet; the refresh handler will deliver it
@@ -37,7 +37,7 @@ namespace MeldeNo.Services
             }
         }
 
-        public void UpdateDeviceTocken()
+        public void UpdateDeviceToken()
         {
             // Each call attaches another handler, so calling it twice sends every refreshed token
             // twice.

@@ -20,14 +20,14 @@ namespace MeldeNo.Services
         private readonly IEndModuleTrackingMutation _endModuleTracking;
         private readonly IStartPageTrackingMutation _startPageTracking;
         private readonly IEndPageTrackingMutation _endPageTracking;
-        private readonly IAuthServie _authServie;
+        private readonly IAuthService _authService;
         private readonly IStorageService _storageService;
 
         /// <summary>
         /// The query and mutation objects are built here rather than injected, so only the auth and
         /// storage services can be replaced in tests.
         /// </summary>
-        public UserFlowService(IAuthServie authServie, IStorageService storageService )
+        public UserFlowService(IAuthService authService, IStorageService storageService )
         {
             _getUserFlowQueries = new GetUserFlowQueries();
             _userFlowTrackingQueries = new GetUserFlowTrackingQueries();
@@ -35,7 +35,7 @@ namespace MeldeNo.Services
             _endModuleTracking = new EndModuleTrackingMutation();
             _startPageTracking = new StartPageTrackingMutation();
             _endPageTracking = new EndPageTrackingMutation();
-            _authServie = authServie;
+            _authService = authService;
             _storageService = storageService;
         }
 
@@ -45,7 +45,7 @@ namespace MeldeNo.Services
         /// </summary>
         public async System.Threading.Tasks.Task<int> StartModuleTrackingAsync(int stepId)
         {
-            var token = await _authServie.GetTokenAsync();
+            var token = await _authService.GetTokenAsync();
 
             var response = await _startModuleTracking.InsertAsync(stepId, token);
 
@@ -58,7 +58,7 @@ namespace MeldeNo.Services
         /// </summary>
         public async System.Threading.Tasks.Task<int> StartPageTracking(int trackingId, int pageId)
         {
-            var token = await _authServie.GetTokenAsync();
+            var token = await _authService.GetTokenAsync();
 
             var response = await _startPageTracking.InsertAsync(trackingId, pageId, token);
 
@@ -71,7 +71,7 @@ namespace MeldeNo.Services
         /// </summary>
         public async System.Threading.Tasks.Task<bool> EndModuleTrackingAsync( int trackingId)
         {
-            var token = await _authServie.GetTokenAsync();
+            var token = await _authService.GetTokenAsync();
 
             var response = await _endModuleTracking.InsertAsync(trackingId, token);
 
@@ -80,7 +80,7 @@ namespace MeldeNo.Services
 
         public async System.Threading.Tasks.Task<bool> EndPageTrackingAsync(int trackingId)
         {
-            var token = await _authServie.GetTokenAsync();
+            var token = await _authService.GetTokenAsync();
 
             var response = await _endPageTracking.InsertAsync(trackingId, token);
 
@@ -90,7 +90,7 @@ namespace MeldeNo.Services
         public async System.Threading.Tasks.Task<UserFlowDTO> GetUserFlowQueriesAsync()
         {
 
-            var token = await _authServie.GetTokenAsync();
+            var token = await _authService.GetTokenAsync();
             
              // The token is stored under "GeladaToken" before the flow is fetched, so it stays in
              // storage even if the fetch fails.
@@ -106,7 +106,7 @@ namespace MeldeNo.Services
         public async void GetUserFlowTrackingQueries()
         {
             var userFlow = await GetUserFlowQueriesAsync();
-            var token = await _authServie.GetTokenAsync();
+            var token = await _authService.GetTokenAsync();
 
             foreach (var step in userFlow.UserFlow.GetUserFlow.UserFlowSteps)
                 await _userFlowTrackingQueries.Get(step.Id, token);

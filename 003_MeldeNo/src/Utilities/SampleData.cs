@@ -19,7 +19,7 @@ namespace MeldeNo.Utilities
         /// first one. A new ObservableCollection is returned each time, so bindings made to an
         /// earlier result do not see later calls.
         /// </summary>
-        public static ObservableCollection<Notification> Notificaitons()
+        public static ObservableCollection<Notification> Notifications()
         {
             // Only Title is set here; every other Notification member keeps whatever value the
             // model gives it by default.
@@ -230,7 +230,7 @@ namespace MeldeNo.Utilities
         /// address, so code must not use Link as a unique key to tell resources apart; Title
         /// differs for each entry. A new collection is returned on every call.
         /// </summary>
-        public static ObservableCollection<Resource> Recources()
+        public static ObservableCollection<Resource> Resources()
         {
             return new ObservableCollection<Resource>
             {

@@ -25,17 +25,17 @@ namespace MeldeNo.ViewModels
         private readonly IGetUserFlowQueries _getUserFlowQueries;
         private readonly IGetUserBookmarks _bookmarkQuery;
         private readonly IBookmarkMutation _bookmarkMutation;
-        private readonly IAuthServie _authServie;
+        private readonly IAuthService _authService;
         private List<Group> _modulesItems;
         private ObservableCollection<Bookmark> _bookmarks;
         private bool processingNavigation;
         private Bookmark _selectedBookmark;
 
-        public BookmarkPageViewModel(INavigationService navigationService, IStorageService storageService, IAuthServie authServie) : base(navigationService)
+        public BookmarkPageViewModel(INavigationService navigationService, IStorageService storageService, IAuthService authService) : base(navigationService)
         {
             _navigationService = navigationService;
             _storageService = storageService;
-            _authServie = authServie;
+            _authService = authService;
             _getUserFlowQueries = new GetUserFlowQueries();
             _bookmarkQuery = new GetUserBookmarks();
             _bookmarkMutation = new BookmarkMutation();
@@ -77,7 +77,7 @@ namespace MeldeNo.ViewModels
         private async Task SaveRemoteBookmarks()
         {
             IsBusy = true;
-            var bookmarks = await _bookmarkQuery.GetAsync(await _authServie.GetTokenAsync());
+            var bookmarks = await _bookmarkQuery.GetAsync(await _authService.GetTokenAsync());
             var getBookmarksPerUser = bookmarks.Bookmark.GetBooksmarksPerUser;
             _bookmarks.Clear();
             if (getBookmarksPerUser.Count > 0)
@@ -104,7 +104,7 @@ namespace MeldeNo.ViewModels
                 {
                     // Modules come from user flow 7, with the steps ordered by Sort before
                     // grouping.
-                    var userFlowResponse = await _getUserFlowQueries.Get(7, await _authServie.GetTokenAsync());
+                    var userFlowResponse = await _getUserFlowQueries.Get(7, await _authService.GetTokenAsync());
                     var steps = userFlowResponse.UserFlow.GetUserFlow.UserFlowSteps.OrderBy(g => g.Sort).ToList();
                     var groups = new Groups(steps ?? new List<Content.ZALRANEX.DTOs.UserFlowStep>());
                     _modulesItems = groups.Modules;

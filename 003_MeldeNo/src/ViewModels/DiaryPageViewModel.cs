@@ -35,7 +35,7 @@ namespace MeldeNo.ViewModels
         private readonly IUserService _userService;
         private readonly IBookmarkMutation _bookmarkMutation;
         private readonly IGetUserBookmarks _bookmarkQuery;
-        private readonly IAuthServie _authServie;
+        private readonly IAuthService _authService;
         private readonly IStorageService _storageService;
         public bool IsUpdate;
         private bool processingShowAvatar;
@@ -48,7 +48,7 @@ namespace MeldeNo.ViewModels
                                   IDiaryService diaryService,
                                   IStorageService storageService,
                                   IUserService userService,
-                                  IAuthServie authServie) : base(navigationService)
+                                  IAuthService authService) : base(navigationService)
         {
             Title = "TalmeTix";
             IsUpdate = false;
@@ -58,7 +58,7 @@ namespace MeldeNo.ViewModels
             _dialogService = dialogService;
             _diaryService = diaryService;
             _userService = userService;
-            _authServie = authServie;
+            _authService = authService;
             _bookmarkMutation = new BookmarkMutation();
             _bookmarkQuery = new GetUserBookmarks();
             _storageService = storageService;
@@ -615,7 +615,7 @@ namespace MeldeNo.ViewModels
                                 // legacy list for the next activation.
                                 if (!bookmarks.Any(nb => nb.ContentPageId == b.ContentPageId))
                                 {
-                                    await _bookmarkMutation.InsertAsync(b.ContentPageId, await _authServie.GetTokenAsync());
+                                    await _bookmarkMutation.InsertAsync(b.ContentPageId, await _authService.GetTokenAsync());
                                 }
                             }
                             catch (Exception)
@@ -647,7 +647,7 @@ namespace MeldeNo.ViewModels
         private async Task SaveRemoteBookmarks()
         {
             List<Bookmark> bookmarks = new List<Bookmark>();
-            var bookmarkQueryResult = await _bookmarkQuery.GetAsync(await _authServie.GetTokenAsync());
+            var bookmarkQueryResult = await _bookmarkQuery.GetAsync(await _authService.GetTokenAsync());
             var bookmarkQueryResultBody = bookmarkQueryResult.Bookmark.GetBooksmarksPerUser;
             if (bookmarkQueryResultBody.Count > 0)
             {

@@ -20,17 +20,17 @@ namespace MeldeNo.ViewModels
     /// </summary>
     public class FAQPageViewModel : AppBasePageViewModel
     {
-        private readonly IAuthServie _authServie;
+        private readonly IAuthService _authService;
         private readonly IContentSnippetQueries _contentSnippetQueries;
         private EmailHelper _emailHelper { get; set; }
         private List<string> _recipients = new List<string>();
         private ObservableCollection<ViewItem> _viewItems;
 
-        public FAQPageViewModel(INavigationService navigationService, IAuthServie authServie)
+        public FAQPageViewModel(INavigationService navigationService, IAuthService authService)
             : base(navigationService)
         {
             Title = "FAQ";
-            _authServie = authServie;
+            _authService = authService;
             ViewItems = new ObservableCollection<ViewItem>();
             _contentSnippetQueries = new ContentSectionQueries();
             _emailHelper = new EmailHelper();
@@ -79,7 +79,7 @@ namespace MeldeNo.ViewModels
             {
                 // Always requests content group 567, page 0 only. A token is fetched for each
                 // load.
-                var searchSections = (await _contentSnippetQueries.GetContentSections(contentPageId: 567, userFlowStepId: 0, await _authServie.GetTokenAsync())).contentSection.searchContentSections;
+                var searchSections = (await _contentSnippetQueries.GetContentSections(contentPageId: 567, userFlowStepId: 0, await _authService.GetTokenAsync())).contentSection.searchContentSections;
 
                 // With no sections, the list stays empty and only the busy flag is cleared.
                 if (searchSections.Count == 0) //No sections

@@ -83,7 +83,7 @@ namespace MeldeNo.ViewModels
                 //Saving all goals, to use it again without calling api
                 GoalsInProgressItemsUnfiltered = GoalsInProgressItems;
                 RefreshUnfilteredGoals();
-                ShowActiveItmesOnly();
+                ShowActiveItemsOnly();
                 IsActiveSelected = true;
                 IsBusy = false;
             }
@@ -135,7 +135,7 @@ namespace MeldeNo.ViewModels
                 NoDataMessage = "No goal added. Please add a goal!";
                 RaisePropertyChanged(nameof(NoDataMessage));
                 MakeOnlyCompleteButtonTransparent();
-                ShowActiveItmesOnly();
+                ShowActiveItemsOnly();
                 IsBusy = false;
             }
             catch (Exception ex)
@@ -183,7 +183,7 @@ namespace MeldeNo.ViewModels
             Application.Current.Resources["inactiveStyle"] = Application.Current.Resources["ButtonTransparentStyle"];
         }
 
-        private void ShowActiveItmesOnly()
+        private void ShowActiveItemsOnly()
         {
             ResetItems();
             var orderedList = GoalsInProgressItems

@@ -81,8 +81,8 @@ namespace MeldeNo.ViewModels
 
                         if (storageToken != null)
                         {
-                            _pushService.SetDeviceTocken();
-                            _pushService.UpdateDeviceTocken();
+                            _pushService.SetDeviceToken();
+                            _pushService.UpdateDeviceToken();
                             _profile = (Profile) await _storageService.Get<Profile>("profile");
                             if (_profile.AvatarImage == "none")
                             {
@@ -102,8 +102,8 @@ namespace MeldeNo.ViewModels
                                await _userService.LoginAsyncGraphQL(Username.Trim(), Password.Trim());
                             await _storageService.SaveAsync("bearer", tokenResponse);
                             await _storageService.SaveAsync(Constants.APP_VERSION_KEY, Constants.APP_VERSION_VALUE);
-                            _pushService.SetDeviceTocken();
-                            _pushService.UpdateDeviceTocken();
+                            _pushService.SetDeviceToken();
+                            _pushService.UpdateDeviceToken();
                             await GetAndSaveProfile(Password.Trim());
                             if (_profile.AvatarImage == "none")
                             {

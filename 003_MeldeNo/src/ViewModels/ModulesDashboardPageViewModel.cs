@@ -27,20 +27,20 @@ namespace MeldeNo.ViewModels
         private readonly IPageDialogService _dialogService;
         private readonly Content.ZALRANEX.Services.Queries.IContentGroupsQueries _contentGroupsQueries;
         private readonly IGetUserFlowQueries _getUserFlowQueries;
-        private readonly IAuthServie _authServie;
+        private readonly IAuthService _authService;
         private readonly IUserFlowService _userFlowService;
 
         private readonly IGetUserBookmarks _bookmarkQuery;
         public DelegateCommand<string> GoToModuleCommand { get; private set; }
 
         public ModulesDashboardPageViewModel(INavigationService navigationService, IPageDialogService dialogService, 
-            IStorageService storageService, IAuthServie authServie, IUserFlowService userFlowService) : base(navigationService)
+            IStorageService storageService, IAuthService authService, IUserFlowService userFlowService) : base(navigationService)
         {
             Title = "TalmeTix+";
             _dialogService = dialogService;
             _storageService = storageService;
             _navigationService = navigationService;
-            _authServie = authServie;
+            _authService = authService;
             _userFlowService = userFlowService;
 
             _bookmarkQuery = new GetUserBookmarks();
@@ -127,7 +127,7 @@ namespace MeldeNo.ViewModels
         private async Task SaveRemoteBookmarks()
         {
             var bookmarks = new List<Bookmark>();
-            var remoteBookmarks = (await _bookmarkQuery.GetAsync(await _authServie.GetTokenAsync())).Bookmark.GetBooksmarksPerUser;
+            var remoteBookmarks = (await _bookmarkQuery.GetAsync(await _authService.GetTokenAsync())).Bookmark.GetBooksmarksPerUser;
 
             // Local bookmarks are overwritten only when the server returns at least one bookmark.
             // An empty remote list leaves the cached "BookmarksNew" unchanged.

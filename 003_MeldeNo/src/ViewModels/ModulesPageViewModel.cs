@@ -44,7 +44,7 @@ namespace MeldeNo.ViewModels
         private readonly IBookmarkMutation _bookmarkMutation;
         private ObservableCollection<Group> _modulesItems;
         private List<Bookmark> _bookmarks;
-        private readonly IAuthServie _authServie;
+        private readonly IAuthService _authService;
 
         private int _contentPageId;
         private int _moduleTrackingId;
@@ -109,14 +109,14 @@ namespace MeldeNo.ViewModels
 
 
         public ModulesPageViewModel(INavigationService navigationService,
-                                    IPageDialogService dialogService, IAuthServie authServie,
+                                    IPageDialogService dialogService, IAuthService authService,
                                     IStorageService storageService, IUserFlowService userFlowService, IUserAppDataService userAppDataService) : base(navigationService)
         {
             Title = "Module";
             Model = new ModulesPageModel();
             _navigationService = navigationService;
             _dialogService = dialogService;
-            _authServie = authServie;
+            _authService = authService;
             _storageService = storageService;
             _userFlowService = userFlowService;
             _userAppDataService = userAppDataService;
@@ -443,14 +443,14 @@ namespace MeldeNo.ViewModels
                            && b.ContentPageId == page.id);
             if (bm == null)
             {
-                var result = await _bookmarkMutation.InsertAsync(page.id, await _authServie.GetTokenAsync());
+                var result = await _bookmarkMutation.InsertAsync(page.id, await _authService.GetTokenAsync());
                 _bookmarks.Add(new Bookmark(result.id, page.title, Model.ContentGroup.Id, page.id));
                 await _storageService.SaveAsyncAsJson("BookmarksNew", _bookmarks);
                 IsBookmarked = true;
             }
             else
             {
-                await _bookmarkMutation.DeleteAsync(page.id, await _authServie.GetTokenAsync());
+                await _bookmarkMutation.DeleteAsync(page.id, await _authService.GetTokenAsync());
                 _bookmarks.Remove(bm);
                 await _storageService.SaveAsyncAsJson("BookmarksNew", _bookmarks);
                 IsBookmarked = false;
@@ -465,7 +465,7 @@ namespace MeldeNo.ViewModels
         {
             try
             {
-                var authToken = await _authServie.GetTokenAsync();
+                var authToken = await _authService.GetTokenAsync();
 
                 // Construct the answer mutation and input model
                 switch (data.QuestionSnippet.configuration.__typename)
@@ -694,7 +694,7 @@ namespace MeldeNo.ViewModels
 
             await SaveModuleProgress(indexToFind);
 
-            IncreamentCount();
+            IncrementCount();
             ManageCompleteButtonVisibility();
             await LoadSnippets(indexToFind);
             // The index changes only after loading, so the bookmark and tracking calls above refer
@@ -749,7 +749,7 @@ namespace MeldeNo.ViewModels
           
             await SaveModuleProgress(indexToFind);
 
-            DecreamentCount();
+            DecrementCount();
             ManageCompleteButtonVisibility();
             await LoadSnippets(indexToFind);
             this.contentPageIndex = indexToFind;
@@ -757,13 +757,13 @@ namespace MeldeNo.ViewModels
 
         }
 
-        private void IncreamentCount()
+        private void IncrementCount()
         {
             Model.ProgressCount++;
             UpdateNavIcons();
         }
 
-        private void DecreamentCount()
+        private void DecrementCount()
         {
             Model.ProgressCount--;
             UpdateNavIcons();
@@ -799,7 +799,7 @@ namespace MeldeNo.ViewModels
         {
             try
             {
-                var contentPageResponse = await _contentPagesQueries.GetContentPages(Model.ContentGroup.Id, await _authServie.GetTokenAsync());
+                var contentPageResponse = await _contentPagesQueries.GetContentPages(Model.ContentGroup.Id, await _authService.GetTokenAsync());
                 // Pages are ordered by sort before numbering, so the indexes follow the server's
                 // sort order.
                 var pages = contentPageResponse.contentPage.searchContentPages.OrderBy(c => c.sort).ToList();
@@ -1010,7 +1010,7 @@ namespace MeldeNo.ViewModels
                 // saved. Both read it for the current page.
                 _contentPageId = page.id;
 
-                var sectionResponse = await _contentSnippetQueries.GetContentSections(page.id, _moduleTrackingId, await _authServie.GetTokenAsync());
+                var sectionResponse = await _contentSnippetQueries.GetContentSections(page.id, _moduleTrackingId, await _authService.GetTokenAsync());
                 var sectionsData = sectionResponse.contentSection.searchContentSections;
                 if (sectionsData.Count == 0)
                 {

@@ -43,7 +43,7 @@ namespace MeldeNo.ViewModels
         public NotificationPopupPageViewModel(INavigationService navigationService) : base(navigationService)
         {
             // The popup is filled from sample data, not from the server.
-            NotificationItems = SampleData.Notificaitons();
+            NotificationItems = SampleData.Notifications();
         }
     }
 }

@@ -30,7 +30,7 @@ namespace MeldeNo.ViewModels
         private bool _isProgressVisible;
 
         /// <summary>
-        /// Runs SetDateRenge while IsActive is still false, so the loads its date setters trigger
+        /// Runs SetDateRange while IsActive is still false, so the loads its date setters trigger
         /// return at once; the first real load comes when the page becomes active.
         /// </summary>
         public ProgressPageViewModel(INavigationService navigationService, IDiaryService diaryService, IStorageService storageService, IPageDialogService dialogService) : base(navigationService)
@@ -42,7 +42,7 @@ namespace MeldeNo.ViewModels
             _storageService = storageService;
 
             //Date
-            SetDateRenge();
+            SetDateRange();
         }
 
         public void PageInitialized() => LoadDiaries.Execute(null);
@@ -309,7 +309,7 @@ namespace MeldeNo.ViewModels
             }
             if (SmokingItems.Data != null)
             {
-                var smookingData = new ProgressData
+                var smokingData = new ProgressData
                 {
                     BehaviourTitle = "Cigarettes",
                     Behaviour = EBehaviour.Smoking,
@@ -333,9 +333,9 @@ namespace MeldeNo.ViewModels
                     IsXAxisShown = true,
                     IsActivityMinuteYAxisShown = false,
                     IsScreenMinuteYAxisShown = false,
-                    IsCigarreteKeyShown=true,
+                    IsCigaretteKeyShown=true,
                 };
-                progressDatas.Add(smookingData);
+                progressDatas.Add(smokingData);
             }
 
             // These maxima decide which y-axis the combined card shows. The casts to int drop
@@ -597,7 +597,7 @@ namespace MeldeNo.ViewModels
         /// </summary>
         private void MapDiaryData(IReadOnlyCollection<UserDiaryType> diaries)
         {
-            var exercies = diaries.Where(d => d.BehaviourType == EBehaviourType.ActivityMinutes).ToList();
+            var exercises = diaries.Where(d => d.BehaviourType == EBehaviourType.ActivityMinutes).ToList();
 
             var steps = diaries.Where(d => d.BehaviourType == EBehaviourType.Steps).ToList();
 
@@ -617,9 +617,9 @@ namespace MeldeNo.ViewModels
 
             var smokings = diaries.Where(d => d.BehaviourType == EBehaviourType.Cigarettes).ToList();
 
-            if (exercies.Count() != 0)
+            if (exercises.Count() != 0)
             {
-                ExerciseMinutesItems = CreateDiaryListFromUserDiaryType(EBehaviour.Exercise, EBehaviourType.ActivityMinutes, exercies);
+                ExerciseMinutesItems = CreateDiaryListFromUserDiaryType(EBehaviour.Exercise, EBehaviourType.ActivityMinutes, exercises);
             }
 
             if (steps.Count() != 0)
@@ -684,7 +684,7 @@ namespace MeldeNo.ViewModels
             var chart = new Chart(behaviour, EBehaviourType.Fruits);
 
             var chartDataList = new List<ChartData>();
-            var dietMetGuilddeline = 0;
+            var dietMetGuideline = 0;
             // The loop starts from DateFrom's time of day. The date match on the next lines
             // compares calendar days only.
             for (var date = DateFrom; date.Date <= DateTo.Date; date = date.AddDays(1))
@@ -697,19 +697,19 @@ namespace MeldeNo.ViewModels
 
                 if(fruit != null)
                 {
-                    dietMetGuilddeline += DiaryHelper.GuidelineMetCount(fruit, Profile);
+                    dietMetGuideline += DiaryHelper.GuidelineMetCount(fruit, Profile);
                 }
                 if (vegs != null)
                 {
-                    dietMetGuilddeline += DiaryHelper.GuidelineMetCount(vegs, Profile);
+                    dietMetGuideline += DiaryHelper.GuidelineMetCount(vegs, Profile);
                 }
                 if(sugarDrink != null)
                 {
-                    dietMetGuilddeline += DiaryHelper.GuidelineMetCount(sugarDrink, Profile);
+                    dietMetGuideline += DiaryHelper.GuidelineMetCount(sugarDrink, Profile);
                 }
                 if (sometimeFood !=null)
                 {
-                    dietMetGuilddeline += DiaryHelper.GuidelineMetCount(sometimeFood, Profile);
+                    dietMetGuideline += DiaryHelper.GuidelineMetCount(sometimeFood, Profile);
                 }
 
                 if ((fruit != null || vegs != null) || (sugarDrink != null || sometimeFood != null))
@@ -717,13 +717,13 @@ namespace MeldeNo.ViewModels
 
                     var chartData = new ChartData
                     {
-                        Value = dietMetGuilddeline,
+                        Value = dietMetGuideline,
                         DayOfTheWeek = date.ToString("ddd").ToUpper()
                     };
                     // The running total is cleared only after a point is written. On days with no
                     // entries nothing has been added to it, so no count carries over to the next
                     // day.
-                    dietMetGuilddeline = 0;
+                    dietMetGuideline = 0;
 
 
                     chartDataList.Add(chartData);
@@ -788,7 +788,7 @@ namespace MeldeNo.ViewModels
         /// one range change can start two loads. The range covers eight calendar days, from a week
         /// ago through today.
         /// </summary>
-        private void SetDateRenge()
+        private void SetDateRange()
         {
             DateTo = DateTime.Now;
             DateFrom = DateTo.AddDays(-7);

@@ -25,7 +25,7 @@ namespace MeldeNo.ViewModels
         public ResourcesPageViewModel(INavigationService navigationService) : base(navigationService)
         {
             Title = "Resources";
-            Resources = SampleData.Recources();
+            Resources = SampleData.Resources();
             Analytics.TrackEvent("Resource page viewed");
         }
 

@@ -274,7 +274,7 @@ namespace MeldeNo.ViewModels
             }
         }
 
-        public ICommand SelectedtedRewardType =>
+        public ICommand SelectedRewardType =>
             new Command(rewardType =>
             {
             });

@@ -13,7 +13,7 @@ using PancakeView = Xamarin.Forms.PancakeView.PancakeView;
 
 namespace MeldeNo.ViewRenderers
 {
-    public static class ViewRendereHelper
+    public static class ViewRendererHelper
     {
         /// <summary>
         /// Builds the header for one event's section. The event must not be null, and the expander

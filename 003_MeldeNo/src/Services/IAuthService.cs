@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace MeldeNo.Services
 {
-    public interface IAuthServie
+    public interface IAuthService
     {
         Task<string> SaveTokenAsync(Profile profile);
         Task<string> GetTokenAsync();

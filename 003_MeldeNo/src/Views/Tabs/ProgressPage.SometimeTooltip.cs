@@ -5,8 +5,6 @@ namespace MeldeNo.Views.Tabs
 {
     public partial class ProgressPage : AppBasePage
     {
-        private static readonly Color SometimeFoodBackgroundColor = Color.FromRgb(64, 64, 65);
-
         /// <summary>
         /// Builds the template for one sometime-food entry: a centred title, a white divider and a
         /// row pairing the day with the amount, all on the shared dark background.
@@ -19,7 +17,7 @@ namespace MeldeNo.Views.Tabs
             {
                 var container = new StackLayout
                 {
-                    BackgroundColor = SometimeFoodBackgroundColor
+                    BackgroundColor = ItemBackgroundColor
                 };
 
                 var titleLabel = new Label
@@ -53,7 +51,7 @@ namespace MeldeNo.Views.Tabs
                     VerticalOptions = LayoutOptions.FillAndExpand,
                     Margin = new Thickness(0),
                     Padding = new Thickness(3),
-                    BackgroundColor = SometimeFoodBackgroundColor,
+                    BackgroundColor = ItemBackgroundColor,
                     Orientation = StackOrientation.Horizontal,
                     Spacing = 0
                 };
